@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Lorvolin.Bus.AdminConsole.AcDocument;
+
+namespace Lorvolin.Bus.AdminConsole.AcFileIO
+{
+	public class DataFileNx10v43x : DataFileNx10v42x
+	{
+		public DataFileNx10v43x()
+		{
+		}
+
+		protected override unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
+		{
+			int result = base.LoadBinNx(pDat, nFileSize, propRec);
+			if (result != 3000)
+			{
+				return result;
+			}
+			ushort b = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
+			ushort num = *(ushort*)((byte*)pDat + 107744);
+			if ((int)b != (int)num)
+			{
+				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 74, b, num));
+				return 3023;
+			}
+			propRec.SetValue(1031, (int)(*((byte*)pDat + 107736)));
+			return 3000;
+		}
+
+		protected override unsafe int SaveBinNx(void* pDat, int nFileSize, RecProperties propRec)
+		{
+			int result = base.SaveBinNx(pDat, nFileSize, propRec);
+			if (result != 3000)
+			{
+				return result;
+			}
+			Encoding.GetEncoding("utf-8");
+			*((int*)pDat) = -411113602;
+			int num = 0;
+			propRec.GetValue(1031, out num);
+			byte* dataPtr = (byte*)pDat + 107736;
+			*((sbyte*)dataPtr) = (sbyte)num;
+			*(ushort*)((byte*)pDat + 107744) = this.SETUP_SumValue(dataPtr, 8U);
+			return 3000;
+		}
+
+		protected override unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model)
+		{
+			string text = null;
+			int result = base.LoadBinCsvNx(pDat, nFileSize, ref recProp, model);
+			if (result != 3000)
+			{
+				return result;
+			}
+			if (64746 >= *(ushort*)((byte*)pDat + 4))
+			{
+				RecProperties recProperties = new RecPropertiesNx1V43x();
+				recProperties.InitFuncs(true);
+				text = null;
+				ushort b = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
+				ushort num = *(ushort*)((byte*)pDat + 107744);
+				if ((int)b != (int)num)
+				{
+					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 349, b, num));
+					return 3023;
+				}
+				if (recProperties.GetString(1031, (int)(*((byte*)pDat + 107736)), out text) != 0)
+				{
+					text = string.Empty;
+				}
+				using (RecStructData value = new RecStructData("sEventOnvif.bEveRecExtend", text, 6010013, 6040001, 6050002, 6040393, -1, -1))
+				{
+					recProp.Add(value);
+				}
+				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107727)), out text) != 0)
+				{
+					text = string.Empty;
+				}
+				using (RecStructData value2 = new RecStructData("sSecPcTls.bVersion[" + 3 + "]", text, 6010019, 6040279, 6040281, 6000393, -1, -1))
+				{
+					recProp.Add(value2);
+				}
+			}
+			return 3000;
+		}
+
+		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
+		{
+			int num = CheckVerBin(*(ushort*)(pFileBuf + 4));
+			if (3000 != num)
+			{
+				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 157, *(ushort*)(pFileBuf + 4)));
+				return num;
+			}
+			num = this.CheckSizeBin(dwFileLen);
+			if (3000 != num)
+			{
+				AppLog.Write("Size Error!:" + 165);
+				return num;
+			}
+			return 3000;
+		}
+
+		protected override ushort GetSoftwareVersion()
+		{
+			return 64746;
+		}
+
+		protected override int GeFileSizeNx4()
+		{
+			return 107748;
+		}
+
+		protected override unsafe int SetupVerBin(void* pDat)
+		{
+			ushort version = this.GetSoftwareVersion();
+			*(ushort*)((byte*)pDat + 4) = version;
+			*((short*)pDat + 3) = (short)((version & 255) + (version >> 8));
+			return 3000;
+		}
+
+		protected override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
+		{
+			if (*(pFileBuf + 8) != 19)
+			{
+				return 3014;
+			}
+			ushort num = *(ushort*)(pFileBuf + 4);
+			if ((uint)this.GetSoftwareVersion() <= (uint)num)
+			{
+				int num2 = this.CheckVerBinAll(num);
+				if (3000 != num2)
+				{
+					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 198, *(ushort*)(pFileBuf + 4)));
+					return num2;
+				}
+				int num3 = this.CheckSizeBinAll(dwFileLen);
+				if (3000 != num3)
+				{
+					AppLog.Write("Size Error!:" + 206);
+					return num3;
+				}
+			}
+			return 3000;
+		}
+
+		protected override int CheckVerBinAll(ushort fileVersion)
+		{
+			if (64746 != fileVersion)
+			{
+				return base.CheckVerBinAll(fileVersion);
+			}
+			return 3000;
+		}
+
+		protected override int CheckSizeBinAll(int len)
+		{
+			if (107748 != len)
+			{
+				return base.CheckSizeBinAll(len);
+			}
+			return 3000;
+		}
+	}
+}

@@ -1,0 +1,107 @@
+using System;
+using Lorvolin.Bus.AdminConsole.AcCommon;
+using Lorvolin.Bus.AdminConsole.AcDocument;
+
+namespace Lorvolin.Bus.AdminConsole.AcFileIO
+{
+    /// <summary>
+    /// NV25v14xファイルクラス
+    /// </summary>   
+    public class DataFileNv25v14x : DataFileNv25v13x
+    {
+        /// <summary>
+        /// CNEバイナリーイメージに変換する
+        /// </summary>
+        /// <param name="pDat">出力先バッファのポインタ</param>
+        /// <param name="nFileSize">出力するバッファのサイズ</param>
+        /// <returns>CfileIo.RET_OK:成功</returns>
+        unsafe protected override int MakeBinary(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int lRtn = base.MakeBinary(pDat, nFileSize, propRec);
+            if (CfileIo.RET_OK != lRtn)
+            {
+                /* 異常終了 */
+                return lRtn;
+            }
+            /* ターゲットCNEでのコードページを指定 ※ここから */
+            System.Text.Encoding.GetEncoding("utf-8");
+
+            /* MODELSELECT */
+            int i = 0;
+            propRec.GetValue(RecKeys.EDIT_FILE_MODEL_SELECT, ref i);
+            sbyte* wkm = (sbyte*)(pDat) + 133916;
+            *(wkm) = (sbyte)i;
+
+            ushort csum;
+
+
+            /* CHECKSUM */
+            csum = SETUP_SumValue((sbyte*)(pDat) + 133916,
+                4u);
+
+            *(ushort*)((sbyte*)pDat + 133920) = Endian(csum);
+
+            csum = SETUP_SumValue((sbyte*)(pDat) + 133916,
+                4u);
+
+            *(ushort*)((sbyte*)pDat + 133912) = Endian(csum);
+
+            return lRtn;
+        }
+
+        protected override int GeFileSizeNv()
+        {
+            return 133924;
+        }
+
+        protected override int CheckVerBin(ushort fileVersion)
+        {
+
+            if (65529 != fileVersion)
+            {
+                if (CfileIo.RET_OK != base.CheckVerBin(fileVersion))
+                {
+                    return 3024;
+                }
+            }
+            return CfileIo.RET_OK;
+
+        }
+
+        protected override int CheckSizeBin(int len)
+        {
+            if (133924 != len)
+            {
+                if (CfileIo.RET_OK != base.CheckSizeBin(len))
+                {
+                    return 3022;
+                }
+            }
+            return CfileIo.RET_OK;
+        }
+
+        protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
+        {
+            int rst = CheckVerBin(Endian(*(ushort*)(pFileBuf + 4)));
+            if (rst != CfileIo.RET_OK)
+            {
+                AppLog.Write(String.Format("File Version Error!::{0:D} 0x{1:X2}", 228, Endian(*(ushort*)(pFileBuf + 4))));
+                return rst;
+            }
+
+            rst = CheckSizeBin(dwFileLen);
+            if (rst != CfileIo.RET_OK)
+            {
+                AppLog.Write("Size Error!:" + 236);
+                return rst;
+            }
+
+            return CfileIo.RET_OK;
+        }
+
+        protected override uint GetSoftwareVersion()
+        {
+            return 65529u;
+        }
+    }
+}

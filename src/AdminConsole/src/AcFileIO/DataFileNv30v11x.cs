@@ -1,0 +1,108 @@
+using System;
+using System.Text;
+using Lorvolin.Bus.AdminConsole.AcCommon;
+using Lorvolin.Bus.AdminConsole.AcDocument;
+
+namespace Lorvolin.Bus.AdminConsole.AcFileIO
+{
+    /// <summary>
+    /// NV30v11xファイルクラス
+    /// </summary>   
+    public class DataFileNv30v11x : DataFileNv30v10x
+    {
+        /// <summary>
+        /// CNEバイナリーイメージに変換する
+        /// </summary>
+        /// <param name="pDat">出力先バッファのポインタ</param>
+        /// <param name="nFileSize">出力するバッファのサイズ</param>
+        /// <returns>CfileIo.RET_OK:成功</returns>
+        unsafe protected override int MakeBinary(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int lRtn = base.MakeBinary(pDat, nFileSize, propRec);
+            if (CfileIo.RET_OK != lRtn)
+            {
+                /* 異常終了 */
+                return lRtn;
+            }
+            /* ターゲットCNEでのコードページを指定 ※ここから */
+            Encoding.GetEncoding("utf-8");
+
+            /* BIT RATE Value */
+            propRec.SetValue(RecKeys.EDIT_FILE_TOTAL_BITRATE, (int)(*(byte*)((sbyte*)pDat + 103256)));
+
+            /* BIT RATE UNIT */
+            propRec.SetValue(RecKeys.EDIT_FILE_UNIT_BITRATE, (int)(*(byte*)((sbyte*)pDat + 103257)));
+
+            /* TP IN DETECT */
+            for (int i = 0; i < 4; i++)
+            {
+                bool rslt = (0x01 == *((byte*)((sbyte*)pDat + 103260 + i)));
+                propRec.SetValue(RecKeys.EDIT_FILE_CAM_DETECT, i, rslt);
+            }
+            
+            /* PRESET NAME */
+            for (int i = 0; i < 32; i++)
+            {
+                propRec.SetValue(RecKeys.EDIT_FILE_PRESET_NAME, i, (int)(*(byte*)((sbyte*)pDat + 103264 + i)));
+            }
+
+            return CfileIo.RET_OK;
+        }
+
+        protected override int GeFileSizeNv()
+        {
+            return 103300;
+        }
+
+        protected override int CheckSizeBin(int len)
+        {
+            if (103300 != len)
+            {
+                if (CfileIo.RET_OK != base.CheckSizeBin(len))
+                {
+                    return 3022;
+                }
+            }
+            return CfileIo.RET_OK;
+        }
+
+        /// <summary>
+        /// ファイルバージョンの検査
+        /// </summary>
+        protected override int CheckVerBin(ushort fileVersion)
+        {
+            if (65533 != fileVersion)
+            {
+                if (CfileIo.RET_OK != base.CheckVerBin(fileVersion))
+                {
+                    return 3024;
+                }
+            }
+            return CfileIo.RET_OK;
+        }
+
+        protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
+        {
+            int rst = CheckVerBin(Endian(*(ushort*)(pFileBuf + 4)));
+            if (rst != CfileIo.RET_OK)
+            {
+                AppLog.Write(String.Format("File Version Error!::{0:D} 0x{1:X2}", 286, Endian(*(ushort*)(pFileBuf + 4))));
+                return rst;
+            }
+
+            rst = CheckSizeBin(dwFileLen);
+            if (rst != CfileIo.RET_OK)
+            {
+                AppLog.Write("Size Error!:" + 294);
+                return rst;
+            }
+
+            return CfileIo.RET_OK;
+        }
+
+        protected override uint GetSoftwareVersion()
+        {
+            return 65533u;
+        }
+    }
+}

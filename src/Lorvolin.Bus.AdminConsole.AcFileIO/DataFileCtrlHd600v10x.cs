@@ -1,0 +1,333 @@
+using System;
+using System.Globalization;
+using Lorvolin.Bus.AdminConsole.AcDocument;
+
+#region ACSiCloud追加機能用のDLL参照
+#if ACS
+    using AcCommon;
+    using Lorvolin.Solmevia.ACS.Common;
+    using Lorvolin.Solmevia.ACS.AcCommon.Document;
+#endif
+#endregion
+
+namespace Lorvolin.Bus.AdminConsole.AcFileIO
+{
+	/// <summary>
+	/// HD600v10x用のセットアップファイル制御を行うクラスです。
+	/// </summary>
+	public class DataFileCtrlHd600v10x : DataFileCtrlHd600
+	{
+		/// <summary>
+		/// NDR識別コード取得プロパティ
+		/// </summary>
+		protected override int NdrModelNo
+		{
+			get { return 9; }
+		}
+
+		/// <summary>
+		/// スケジュールを読み込みます。
+		/// </summary>
+		/// <param name="sch">読み込み用配列</param>
+		/// <param name="propRec">設定保持クラス</param>
+		protected unsafe virtual int LoadSchedule(DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch, RecProperties propRec)
+		{
+			int cnt2;
+			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
+
+			// スケジュール数取得
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out cnt2);
+			int cnt = 0;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out cnt);
+
+			// スケジュール
+			for (int j = 0; j < cnt2; j++)
+			{
+				tbl = &sch[j];
+				// 全動作
+				if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedMode, tbl->wSchAlEv))
+				{
+					break;
+				}
+				propRec.SetValue((int)GcArrayId.GcArraySchedMode, j, tbl->wSchAlEv);
+
+				// 録画動作
+				for (int k = 0; k < cnt; k++)
+				{
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedRecDays, tbl->a[k].wSchRecDays))
+					{
+						goto RET;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedRecDays, j, k, tbl->a[k].wSchRecDays);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedRecTimes, tbl->wSchAlEv, tbl->a[k].wSchRecTimes))
+					{
+						goto RET;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedRecTimes, j, k, tbl->a[k].wSchRecTimes);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedRecTimee, tbl->a[k].wSchRecTimee))
+					{
+						goto RET;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedRecTimee, j, k, tbl->a[k].wSchRecTimee);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedRecTime, tbl->wSchAlEv, tbl->a[k].wSchRecTime))
+					{
+						goto RET;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedRecTime, j, k, tbl->a[k].wSchRecTime);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedEvtPostTime, tbl->a[k].bSchCamEvtPostTime))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamEvtPostTime Error!:{0:D} [{1:D}][{2:D}]0x{3:X2}",
+													MAIN_ERRCODE_SCHED_CAM_EVTT_RATE_T,
+													j,
+													k,
+													tbl->a[k].bSchCamEvtPostTime));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVTT_RATE_T;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedEvtPostTime, j, k, tbl->a[k].bSchCamEvtPostTime);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedEvtPostRateMode, tbl->a[k].bSchCamEvtPostRate))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamEvtPostRate Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamEvtPostRate));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedEvtPostRateMode, j, k, tbl->a[k].bSchCamEvtPostRate);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedEvtPreTime, tbl->a[k].bSchCamEvtPreTime))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamEvtPreTime Error!:{0:D} [{1:D}][{2:D}]0x{3:X2}",
+													MAIN_ERRCODE_SCHED_CAM_EVTT_RATE_T,
+													j,
+													k,
+													tbl->a[k].bSchCamEvtPreTime));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVTT_RATE_T;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedEvtPreTime, j, k, tbl->a[k].bSchCamEvtPreTime);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedEvtPreRateMode, tbl->a[k].bSchCamEvtPreRate))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamEvtPreRate Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamEvtPreRate));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedEvtPreRateMode, j, k, tbl->a[k].bSchCamEvtPreRate);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedEvtPreQuality, tbl->a[k].bSchCamEvtPreQuality))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamEvtPreQuality Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamEvtPreQuality));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchedEvtPreQuality, j, k, tbl->a[k].bSchCamEvtPreQuality);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchRateMode, tbl->a[k].bSchCamScheduleRate))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamScheduleRate Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamScheduleRate));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchRateMode, j, k, tbl->a[k].bSchCamScheduleRate);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchQuality, tbl->a[k].bSchCamScheduleQuality))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamScheduleQuality Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamScheduleQuality));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchQuality, j, k, tbl->a[k].bSchCamScheduleQuality);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchMnlRateMode, tbl->a[k].bSchCamManualRate))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamManualRate Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamManualRate));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchMnlRateMode, j, k, tbl->a[k].bSchCamManualRate);
+
+					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchMnlQuality, tbl->a[k].bSchCamManualQuality))
+					{
+						AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamManualQuality Error!:{0:D} [{1:D}][{2:D}]0x{3:X4}",
+													MAIN_ERRCODE_SCHED_CAM_EVT_RATE,
+													j,
+													k,
+													tbl->a[k].bSchCamManualQuality));
+						return EnAcErrorCode.DF_ERR_SCHED_CAM_EVT_RATE;
+					}
+					propRec.SetValue((int)GcArrayId.GcArraySchMnlQuality, j, k, tbl->a[k].bSchCamManualQuality);
+				}
+
+				if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedResolution, tbl->bSchAlCamResolution))
+				{
+					AppLog.Write(string.Format(CultureInfo.InvariantCulture,
+													"SchCamResolution Error!:{0:D} [{1:D}]0x{2:X2}",
+													MAIN_ERRCODE_SCHED_CAM_RESOLUTION,
+													j,
+													tbl->bSchAlCamResolution));
+					return EnAcErrorCode.DF_ERR_SCHED_CAM_RESOLUTION;
+				}
+				tbl++;
+			}
+		RET:
+			return EnAcErrorCode.DF_ERR_NONE;
+		}
+
+		/// <summary>
+		/// スケジュールを保存します。
+		/// </summary>
+		/// <param name="propRec">設定保持クラス</param>
+		/// <param name="sch">読み込み用配列</param>
+		protected unsafe virtual int SaveSchedule(RecProperties propRec, DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch)
+		{
+			int j, k;
+			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
+
+			// スケジュール数取得
+			int cnt2;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out cnt2);
+			int cnt = 0;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out cnt);
+
+			int value = 0;
+			// スケジュール
+			for (j = 0; j < cnt2; j++)
+			{
+				tbl = &sch[j];
+
+				// 全動作
+				propRec.GetValue((int)GcArrayId.GcArraySchedMode, j, out value);
+				tbl->wSchAlEv = (ushort)value;
+
+				// 録画動作
+				for (k = 0; k < cnt; k++)
+				{
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecDays, j, k, out value);
+					tbl->a[k].wSchRecDays = (ushort)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecTimes, j, k, out value);
+					tbl->a[k].wSchRecTimes = (ushort)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecTimee, j, k, out value);
+					tbl->a[k].wSchRecTimee = (ushort)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecTime, j, k, out value);
+					tbl->a[k].wSchRecTime = (ushort)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPostTime, j, k, out value);
+					tbl->a[k].bSchCamEvtPostTime = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPostRateMode, j, k, out value);
+					tbl->a[k].bSchCamEvtPostRate = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreTime, j, k, out value);
+					tbl->a[k].bSchCamEvtPreTime = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreRateMode, j, k, out value);
+					tbl->a[k].bSchCamEvtPreRate = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreQuality, j, k, out value);
+					tbl->a[k].bSchCamEvtPreQuality = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchRateMode, j, k, out value);
+					tbl->a[k].bSchCamScheduleRate = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchQuality, j, k, out value);
+					tbl->a[k].bSchCamScheduleQuality = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchMnlRateMode, j, k, out value);
+					tbl->a[k].bSchCamManualRate = (byte)value;
+
+					propRec.GetValue((int)GcArrayId.GcArraySchMnlQuality, j, k, out value);
+					tbl->a[k].bSchCamManualQuality = (byte)value;
+				}
+
+				propRec.GetValue((int)GcArrayId.GcArraySchedResolution, j, out value);
+				tbl->bSchAlCamResolution = (byte)value;
+			}
+			return EnAcErrorCode.DF_ERR_NONE;
+		}
+
+		/// <summary>
+		/// セットアップ情報を保持したバッファの整合性をチェックします。
+		/// </summary>
+		/// <param name="pFileBuf">セットアップ情報を格納したバッファ</param>
+		/// <param name="dwFileLen">ファイルのサイズ</param>
+		/// <returns>0:OK	その他NG</returns>
+		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
+		{
+			int retCode;
+			ushort value;
+			// ファイルバージョンチェック
+			value = Endian(*(UInt16*)(((Byte*)pFileBuf) + 4));
+			retCode = CheckVerBin(value);
+			if (EnAcErrorCode.DF_ERR_NONE != retCode)
+			{
+				return retCode;
+			}
+
+			// ファイルサイズチェック
+			retCode = CheckSizeBin(dwFileLen);
+			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+		}
+
+		/// <summary>
+		/// ファイルバージョンをチェックします。
+		/// </summary>
+		/// <param name="fileVersion">ファイルバージョン</param>
+		/// <returns>0 or 負の値</returns>
+		protected override int CheckVerBin(ushort fileVersion)
+		{
+			return (fileVersion != 0xFFFE) ?
+				EnAcErrorCode.DF_ERR_BIN_VERSION : EnAcErrorCode.DF_ERR_NONE;
+		}
+
+		/// <summary>
+		/// ファイルのサイズをチェックします。
+		/// </summary>
+		/// <param name="len">ファイルのサイズ</param>
+		/// <returns>0 or 負の値</returns>
+		protected override int CheckSizeBin(int len)
+		{
+			return (len == 25040) ? EnAcErrorCode.DF_ERR_NONE : EnAcErrorCode.DF_ERR_BIN_SIZE;
+		}
+
+		/// <summary>
+		/// RecProperties作成
+		/// </summary>
+		/// <returns>RecProperties</returns>
+		protected override RecProperties CreateRecProperties()
+		{
+			return new RecPropertiesHd600v10x();
+		}
+	}
+}
