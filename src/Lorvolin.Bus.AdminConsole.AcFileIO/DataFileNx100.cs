@@ -56,6 +56,64 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             return (rc);
         }
+
+        /// <summary>
+        /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み用(NX網定義ファイルに基づいた形式)
+        /// </summary>
+        protected abstract unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec);
+
+        /// <summary>
+        /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み用(CSVレコードプロパティ)
+        /// </summary>
+        protected abstract unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
+
+        /// <summary>
+        /// 設定バックアップファイルレイアウトチェック(CSV用)
+        /// </summary>
+        protected abstract unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
+
+        /// <summary>
+        /// ファイルサイズチェック(v1.0 のサイズの時モデル名を返す)
+        /// </summary>
+        protected abstract ushort CheckSizeBinNx4(int len, ref string model);
+
+        /// <summary>
+        /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み(反転を戻し、妥当性チェック後 LoadBinNx)
+        /// </summary>
+        protected override unsafe int LoadBin(string fileName, RecProperties propRec)
+        {
+            return this.LoadBinary(fileName, true, 0, this.ValidSetupFileBin, (p, len) => this.LoadBinNx(p, len, propRec));
+        }
+
+        /// <summary>
+        /// ﾊﾞｲﾅﾘﾌｧｲﾙ書き込み(バージョン、SaveBinNx の後、反転して書き出す)
+        /// </summary>
+        protected override unsafe int SaveBin(RecProperties propRec, string strFileName)
+        {
+            return this.SaveBinary(strFileName, this.GeFileSizeNx4(), (p, len) =>
+            {
+                this.SetupVerBin(p);
+                return this.SaveBinNx(p, len, propRec);
+            });
+        }
+
+        /// <summary>
+        /// CSVレコード読み込み
+        /// </summary>
+        /// <param name="fileName">ファイル名</param>
+        /// <param name="recProp">読み込んだレコードの追加先</param>
+        /// <returns>成功：3000</returns>
+        public unsafe int LoadCsv(string fileName, ref List<RecStructData> recProp)
+        {
+            List<RecStructData> records = recProp;
+
+            return this.LoadBinary(fileName, true, 0, this.ValidSetupFileBinCsv, (p, len) =>
+            {
+                string model = string.Empty;
+                this.CheckSizeBinNx4(len, ref model);
+                return this.LoadBinCsvNx(p, len, ref records, model);
+            });
+        }
     }
 
     /// <summary>
@@ -71,12 +129,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <summary>
         /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み用(CSVレコードプロパティ＋ビットNX100用)
         /// </summary>
-        protected abstract unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
+        protected abstract override unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
 
         /// <summary>
         /// 設定バックアップファイルレイアウトチェック(U2&amp;NX100)
         /// </summary>
-        protected abstract unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
+        protected abstract override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
 
         /// <summary>
         /// 書出し(NX対応)
@@ -101,7 +159,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <summary>
         /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み用(NX網定義ファイルに基づいた形式)
         /// </summary>
-        protected virtual unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
+        protected override unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
         { 
             return (int)ProcessStatus.SUCCESS;
         }
@@ -194,7 +252,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <summary>
         /// ファイルサイズチェック
         /// </summary>
-        protected virtual ushort CheckSizeBinNx4(int len, ref string model)
+        protected override ushort CheckSizeBinNx4(int len, ref string model)
         {
             ushort sw = 0x0000FFFF;
            
