@@ -37,7 +37,7 @@ namespace Lorvolin.Bus.AdminConsole.AcCommon
     /// <summary>
     /// 共有インスタンス
     /// </summary>
-    public static class SharedInstance
+    public static partial class SharedInstance
     {
         /// <summary>
         /// アプリケーションログ(null の時は書き込まない)
