@@ -53,13 +53,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
 			int num = 0;
-			propRec.GetValue(1028, out num);
+			propRec.GetValue(1028, ref num);
 			*((sbyte*)pDat + 103325) = (sbyte)num;
 			int i = 0;
 			byte* versionPtr = (byte*)pDat + 107724;
 			do
 			{
-				propRec.GetValue(1029, i, out num);
+				propRec.GetValue(1029, i, ref num);
 				*((sbyte*)versionPtr + i) = (sbyte)num;
 				i++;
 			}
@@ -89,7 +89,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 402, b, num));
 					return 3023;
 				}
-				if (recProperties.GetString(1028, (int)(*((byte*)pDat + 103325)), out text) != 0)
+				if (recProperties.GetString(1028, (int)(*((byte*)pDat + 103325)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
@@ -97,7 +97,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					recProp.Add(value);
 				}
-				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107725)), out text) != 0)
+				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107725)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
@@ -105,7 +105,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					recProp.Add(value2);
 				}
-				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107726)), out text) != 0)
+				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107726)), ref text) != 0)
 				{
 					text = string.Empty;
 				}

@@ -32,7 +32,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
 			int num = 0;
-			propRec.GetValue(1030, out num);
+			propRec.GetValue(1030, ref num);
 			*((sbyte*)pDat + 96337) = (sbyte)num;
 			*(ushort*)((byte*)pDat + 103352) = this.SETUP_SumValue((byte*)pDat, 103352U);
 			return 3000;
@@ -51,7 +51,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				RecProperties recProperties = new RecPropertiesNx1V42x();
 				recProperties.InitFuncs(true);
 				text = null;
-				if (recProperties.GetString(1030, (int)(*((byte*)pDat + 96337)), out text) != 0)
+				if (recProperties.GetString(1030, (int)(*((byte*)pDat + 96337)), ref text) != 0)
 				{
 					text = string.Empty;
 				}

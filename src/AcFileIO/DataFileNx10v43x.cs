@@ -39,7 +39,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
 			int num = 0;
-			propRec.GetValue(1031, out num);
+			propRec.GetValue(1031, ref num);
 			byte* dataPtr = (byte*)pDat + 107736;
 			*((sbyte*)dataPtr) = (sbyte)num;
 			*(ushort*)((byte*)pDat + 107744) = this.SETUP_SumValue(dataPtr, 8U);
@@ -66,7 +66,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 349, b, num));
 					return 3023;
 				}
-				if (recProperties.GetString(1031, (int)(*((byte*)pDat + 107736)), out text) != 0)
+				if (recProperties.GetString(1031, (int)(*((byte*)pDat + 107736)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
@@ -74,7 +74,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					recProp.Add(value);
 				}
-				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107727)), out text) != 0)
+				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107727)), ref text) != 0)
 				{
 					text = string.Empty;
 				}

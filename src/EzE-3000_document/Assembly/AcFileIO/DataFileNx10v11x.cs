@@ -143,7 +143,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     recProp.Add(rs);
                 }
 
-                if (0 != propRec.GetString(1012, (int)(*((Byte*)pDat + 88165)), ref strTmp))
+                if (0 != propRec.GetString(1013, (int)(*((Byte*)pDat + 88165)), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }

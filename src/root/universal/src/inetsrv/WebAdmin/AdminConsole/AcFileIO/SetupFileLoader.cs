@@ -8,7 +8,7 @@ using Lorvolin.Bus.AdminConsole.AcDocument;
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {
     // ファイル読み込みクラス NX10v10以降
-    public class SetupFileLoader : DataFileNx100
+    public partial class SetupFileLoader : DataFileNx100
     {
 
         #region コンストラクタ
