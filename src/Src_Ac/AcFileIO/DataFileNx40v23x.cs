@@ -89,14 +89,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             for (int i = 0; i < SETUP_Setup_bVisionSetup.Length; i++)
             {
-                propRec.GetValue(RecPropertiesNx4V23x.SECT_USER_SETUP_VISION_CAM_PAR_MODE, i, out camParMode);
+                propRec.GetValue(RecPropertiesNx4V23x.SECT_USER_SETUP_VISION_CAM_PAR_MODE, i, ref camParMode);
                 *((sbyte*)pDat + 297287 + i * AcSize.SetupRegisterNx4.SETUP_FUNC_PARAM_NAME) = (sbyte)camParMode;
             }
             for (int k = 0; k < SETUP_RegUser.s_nUsr.Length; ++k)
             {
                 for (int j = 0; j < SETUP_RegUserCam.s_nCam.Length; ++j)
                 {
-                    propRec.GetValue(RecPropertiesNx4V23x.SECT_CAM_PARTITION_CAM_DISP, k, j, out camParMode);
+                    propRec.GetValue(RecPropertiesNx4V23x.SECT_CAM_PARTITION_CAM_DISP, k, j, ref camParMode);
                     if (camParMode == 0)
                     {
                         *((sbyte*)pDat + 303912 + (k * SETUP_RegUserCam.s_nCam.Length + j) * RecPropertiesNx4V23x.CAM_REG_USER_SIZE)
@@ -121,7 +121,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
 
-            propRec.GetValue(RecPropertiesNx4V23x.SECT_USER_SETUP_ADMIN_CAM_PAR_MODE, 0, out camParMode);
+            propRec.GetValue(RecPropertiesNx4V23x.SECT_USER_SETUP_ADMIN_CAM_PAR_MODE, 0, ref camParMode);
             *((sbyte*)pDat + 297211) = (sbyte)camParMode;
 
             // チェックサム値作成
@@ -161,7 +161,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 for (int i = 0; i < SETUP_Setup_bVisionSetup.Length; i++)
                 {
-                    if (recData.GetString(RecPropertiesNx4V23x.SECT_USER_SETUP_VISION_CAM_PAR_MODE, *((byte*)pDat + 297287 + i * AcSize.SetupRegisterNx4.SETUP_FUNC_PARAM_NAME), out workString)
+                    if (recData.GetString(RecPropertiesNx4V23x.SECT_USER_SETUP_VISION_CAM_PAR_MODE, *((byte*)pDat + 297287 + i * AcSize.SetupRegisterNx4.SETUP_FUNC_PARAM_NAME), ref workString)
                         != 0)
                     {
                         workString = string.Empty;
@@ -203,7 +203,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                 }
 
-                if (recData.GetString(RecPropertiesNx4V23x.SECT_USER_SETUP_ADMIN_CAM_PAR_MODE, *((byte*)pDat + 297211), out workString)
+                if (recData.GetString(RecPropertiesNx4V23x.SECT_USER_SETUP_ADMIN_CAM_PAR_MODE, *((byte*)pDat + 297211), ref workString)
                         != 0)
                 {
                     workString = string.Empty;

@@ -62,14 +62,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Int32 workdate = default(Int32);
             void* workPos;
 
-            propRec.GetValue(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR, out workdate);
+            propRec.GetValue(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR, ref workdate);
             workPos = (byte*)pDat + 320300;
             *((sbyte*)workPos) = (sbyte)workdate;
 
-            propRec.GetValue(RecPropertiesNx4V24x.NO_FITMODE_FULLSCRN_MAIN_MONI_DISPLAY, out workdate);
+            propRec.GetValue(RecPropertiesNx4V24x.NO_FITMODE_FULLSCRN_MAIN_MONI_DISPLAY, ref workdate);
             *((sbyte*)pDat + 284501) = (sbyte)workdate;
 
-            propRec.GetValue(RecPropertiesNx4V23x.FACE_ALM_HIGHQUALITY, out workdate);
+            propRec.GetValue(RecPropertiesNx4V23x.FACE_ALM_HIGHQUALITY, ref workdate);
             *((sbyte*)pDat + 277287) = (sbyte)workdate;
 
             // チェックサム値作成
@@ -107,7 +107,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 if (recData.GetString(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR
-                                        , *((byte*)pDat + 320300), out workString) != 0)
+                                        , *((byte*)pDat + 320300), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }
@@ -118,7 +118,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 recProp.Add(recStru);
 
                 if (recData.GetString(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR
-                                         , *((byte*)pDat + 284501), out workString) != 0)
+                                         , *((byte*)pDat + 284501), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }
@@ -129,7 +129,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 recProp.Add(recStru);
 
                 if (recData.GetString(RecPropertiesNx4V23x.FACE_ALM_HIGHQUALITY
-                                         , *((byte*)pDat + 277287), out workString) != 0)
+                                         , *((byte*)pDat + 277287), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }

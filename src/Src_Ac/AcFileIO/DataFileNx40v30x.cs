@@ -68,13 +68,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             *((Int32*)pDat) = AcConst.LIC_ID;
 
-            propRec.GetValue(RecPropertiesNx4V30x.SNMPV3_ENABLE, out wData);
+            propRec.GetValue(RecPropertiesNx4V30x.SNMPV3_ENABLE, ref wData);
             *((sbyte*)pDat + 320312) = (sbyte)wData;
             wPos = 0;
             for (int i = 0; i < RecPropertiesNx4V30x.EV_SURV_SNMPV3_USRLIST_COUNT; i++)
             {
                 wPos = RecPropertiesNx4V30x.POS_EV_SURV_SNMPV3_USRLIST_START + (i * RecPropertiesNx4V30x.EV_SURV_USRLIST_SIZE);
-                propRec.GetValue(RecPropertiesNx4V30x.SECT_EV_SURV_SNMPV3_LIST, i, out wData);
+                propRec.GetValue(RecPropertiesNx4V30x.SECT_EV_SURV_SNMPV3_LIST, i, ref wData);
                 *((sbyte*)pDat + wPos) = (sbyte)wData;
             }
             // チェックサム値作成
@@ -110,7 +110,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     return AcConst.RC_ERR_CHECKSUMERR;
                 }
                 if (recData.GetString(RecPropertiesNx4V30x.SNMPV3_ENABLE
-                                        , *((byte*)pDat + 320312), out workString) != 0)
+                                        , *((byte*)pDat + 320312), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }

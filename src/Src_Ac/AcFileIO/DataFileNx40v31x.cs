@@ -64,13 +64,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var encoder = Encoding.GetEncoding("utf-8");
             string stval = null;
             *((Int32*)pDat) = AcConst.LIC_ID;
-            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_LEVEL, out wData);
+            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_LEVEL, ref wData);
             *((sbyte*)pDat + 320324) = (sbyte)wData;
-            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_AUTH, out wData);
+            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_AUTH, ref wData);
             *((sbyte*)pDat + 320325) = (sbyte)wData;
-            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_ENCRYPT, out wData);
+            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_ENCRYPT, ref wData);
             *((sbyte*)pDat + 320326) = (sbyte)wData;
-            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_USER_NAME, out stval);
+            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_USER_NAME, ref stval);
             byte[] bufafter = new byte[encoder.GetByteCount(stval)];
             bufafter = encoder.GetBytes(stval);
             if (bufafter.Length > 0)
@@ -81,7 +81,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     *((byte*)pDat + 320332 + i) = bufafter[i];
                 }
             }
-            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_USER_PSSWORD, out stval);
+            propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_USER_PSSWORD, ref stval);
             bufafter = new byte[encoder.GetByteCount(stval)];
             bufafter = encoder.GetBytes(stval);
             if (bufafter.Length > 0)
@@ -123,7 +123,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     return AcConst.RC_ERR_CHECKSUMERR;
                 }
                 if (recData.GetString(RecPropertiesNx4V31x.SNMPV3_SEC_LEVEL
-                                        , *((byte*)pDat + 320324), out workString) != 0)
+                                        , *((byte*)pDat + 320324), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }
@@ -134,7 +134,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 recProp.Add(recStruSLev);
                 if (recData.GetString(RecPropertiesNx4V31x.SNMPV3_SEC_AUTH
-                                        , *((byte*)pDat + 320325), out workString) != 0)
+                                        , *((byte*)pDat + 320325), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }
@@ -145,7 +145,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 recProp.Add(recStruSAuth);
 
                 if (recData.GetString(RecPropertiesNx4V31x.SNMPV3_SEC_ENCRYPT
-                                        , *((byte*)pDat + 320326), out workString) != 0)
+                                        , *((byte*)pDat + 320326), ref workString) != 0)
                 {
                     workString = string.Empty;
                 }

@@ -29,7 +29,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return n;
             }
 
-            ushort wSum = DataFileBase.SETUP_SumValue((byte*)pDat + 320408, 448);
+            ushort wSum = SETUP_SumValue((byte*)pDat + 320408, 448);
             ushort wFileSum = *(ushort*)((byte*)pDat + 320856);
             if (wSum != wFileSum)
             {
@@ -141,8 +141,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 tp += 56;
             } while (index < 8);
 
-            *(ushort*)((byte*)pDat + 301912) = DataFileBase.SETUP_SumValue((byte*)pDat, 301912);
-            *(ushort*)((byte*)pDat + 320856) = DataFileBase.SETUP_SumValue((byte*)pDat + 320408, 448);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912);
+            *(ushort*)((byte*)pDat + 320856) = SETUP_SumValue((byte*)pDat + 320408, 448);
             return 3000;
         }
         #endregion
@@ -177,7 +177,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 {
 
 
-                    ushort wSum = DataFileBase.SETUP_SumValue((byte*)pDat + 320408, 448);
+                    ushort wSum = SETUP_SumValue((byte*)pDat + 320408, 448);
                     ushort wFileSum = *(ushort*)((byte*)pDat + 320856);
                     if (wSum != wFileSum)
                     {

@@ -29,7 +29,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return n;
             }
 
-            ushort wSum = DataFileBase.SETUP_SumValue((byte*)pDat + 320860, 8);
+            ushort wSum = SETUP_SumValue((byte*)pDat + 320860, 8);
             ushort wFileSum = *(ushort*)((byte*)pDat + 320868);
             if (wSum != wFileSum)
             {
@@ -83,8 +83,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 *((byte*)pDat + 320860 + i) = (byte)retVal;
             }
 
-            *(ushort*)((byte*)pDat + 301912) = DataFileBase.SETUP_SumValue((byte*)pDat, 301912);
-            *(ushort*)((byte*)pDat + 320868) = DataFileBase.SETUP_SumValue((byte*)pDat + 320860, 8);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912);
+            *(ushort*)((byte*)pDat + 320868) = SETUP_SumValue((byte*)pDat + 320860, 8);
             return 3000;
         }
         #endregion
@@ -116,7 +116,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 str = null;
 
                 {
-                    ushort wSum = DataFileBase.SETUP_SumValue((byte*)pDat + 320860, 8);
+                    ushort wSum = SETUP_SumValue((byte*)pDat + 320860, 8);
                     ushort wFileSum = *(ushort*)((byte*)pDat + 320868);
                     if (wSum != wFileSum)
                     {

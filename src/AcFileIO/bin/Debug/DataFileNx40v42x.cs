@@ -60,7 +60,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             *((byte*)pDat + 292897) = (byte)retVal;
 
 
-            *(ushort*)((byte*)pDat + 301912) = DataFileBase.SETUP_SumValue((byte*)pDat, 301912);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912);
             return 3000;
         }
         #endregion

@@ -29,7 +29,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return n;
             }
 
-            ushort wSum = DataFileBase.SETUP_SumValue((byte*)pDat + 320872, 8);
+            ushort wSum = SETUP_SumValue((byte*)pDat + 320872, 8);
             ushort wFileSum = *(ushort*)((byte*)pDat + 320880);
             if (wSum != wFileSum)
             {
@@ -68,7 +68,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(1031, ref retVal);
             *((byte*)pDat + 320872) = (byte)retVal;
 
-            *(ushort*)((byte*)pDat + 320880) = DataFileBase.SETUP_SumValue((byte*)pDat + 320872, 8);
+            *(ushort*)((byte*)pDat + 320880) = SETUP_SumValue((byte*)pDat + 320872, 8);
             return 3000;
         }
         #endregion
@@ -103,7 +103,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 {
 
 
-                    ushort wSum = DataFileBase.SETUP_SumValue((byte*)pDat + 320872, 8);
+                    ushort wSum = SETUP_SumValue((byte*)pDat + 320872, 8);
                     ushort wFileSum = *(ushort*)((byte*)pDat + 320880);
                     if (wSum != wFileSum)
                     {

@@ -22,7 +22,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <param name="recProp">パラメータテーブル</param>
         /// <param name="model">モデル名</param>
         /// <returns>処理結果</returns>
-        protected abstract unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
+        protected abstract override unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
 
         /// <summary>
         /// バイナリCSVファイルをチェックする
@@ -30,7 +30,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <param name="pFileBuf">ファイルの先頭ポインタ</param>
         /// <param name="dwFileLen">ファイルサイズ</param>
         /// <returns>処理結果</returns>
-        protected abstract unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
+        protected abstract override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
 
         /// <summary>
         /// コンストラクター
@@ -68,7 +68,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <param name="nFileSize">バイナリファイルのサイズ</param>
         /// <param name="propRec">書き込むデータテーブル</param>
         /// <returns>処理結果</returns>
-        protected virtual unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
+        protected override unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
         {
             return (int)ResultCodes.ERR_CODE_SUCCESS;
         }
@@ -177,7 +177,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <param name="len">ファイルサイズ</param>
         /// <param name="model">モデル名(出力)</param>
         /// <returns>筐体カテゴリ</returns>
-        protected virtual UInt16 CheckSizeBinNx4(int len, ref string model)
+        protected override UInt16 CheckSizeBinNx4(int len, ref string model)
         {
             UInt16 nwork = 65535;
             if (301916 == len)

@@ -10,7 +10,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
     /// <summary>
     /// DataFile(NX4J5)
     /// </summary>
-    public class SetupFileReader : DataFileNx400
+    public partial class SetupFileReader : DataFileNx400
     {
         #region "コンストラクタ"
         public SetupFileReader()
