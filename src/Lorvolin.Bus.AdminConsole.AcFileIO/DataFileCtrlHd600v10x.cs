@@ -30,7 +30,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="sch">読み込み用配列</param>
 		/// <param name="propRec">設定保持クラス</param>
-		protected unsafe virtual int LoadSchedule(DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch, RecProperties propRec)
+		protected unsafe override int LoadSchedule(DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch, RecProperties propRec)
 		{
 			int cnt2;
 			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
@@ -196,6 +196,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 													tbl->bSchAlCamResolution));
 					return EnAcErrorCode.DF_ERR_SCHED_CAM_RESOLUTION;
 				}
+				propRec.SetValue((int)GcArrayId.GcArraySchedResolution, j, tbl->bSchAlCamResolution);
 				tbl++;
 			}
 		RET:
@@ -207,7 +208,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="propRec">設定保持クラス</param>
 		/// <param name="sch">読み込み用配列</param>
-		protected unsafe virtual int SaveSchedule(RecProperties propRec, DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch)
+		protected unsafe override int SaveSchedule(RecProperties propRec, DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch)
 		{
 			int j, k;
 			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
@@ -225,53 +226,53 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				tbl = &sch[j];
 
 				// 全動作
-				propRec.GetValue((int)GcArrayId.GcArraySchedMode, j, out value);
+				propRec.GetValue((int)GcArrayId.GcArraySchedMode, j, ref value);
 				tbl->wSchAlEv = (ushort)value;
 
 				// 録画動作
 				for (k = 0; k < cnt; k++)
 				{
-					propRec.GetValue((int)GcArrayId.GcArraySchedRecDays, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecDays, j, k, ref value);
 					tbl->a[k].wSchRecDays = (ushort)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedRecTimes, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecTimes, j, k, ref value);
 					tbl->a[k].wSchRecTimes = (ushort)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedRecTimee, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecTimee, j, k, ref value);
 					tbl->a[k].wSchRecTimee = (ushort)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedRecTime, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedRecTime, j, k, ref value);
 					tbl->a[k].wSchRecTime = (ushort)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPostTime, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPostTime, j, k, ref value);
 					tbl->a[k].bSchCamEvtPostTime = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPostRateMode, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPostRateMode, j, k, ref value);
 					tbl->a[k].bSchCamEvtPostRate = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreTime, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreTime, j, k, ref value);
 					tbl->a[k].bSchCamEvtPreTime = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreRateMode, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreRateMode, j, k, ref value);
 					tbl->a[k].bSchCamEvtPreRate = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreQuality, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchedEvtPreQuality, j, k, ref value);
 					tbl->a[k].bSchCamEvtPreQuality = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchRateMode, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchRateMode, j, k, ref value);
 					tbl->a[k].bSchCamScheduleRate = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchQuality, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchQuality, j, k, ref value);
 					tbl->a[k].bSchCamScheduleQuality = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchMnlRateMode, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchMnlRateMode, j, k, ref value);
 					tbl->a[k].bSchCamManualRate = (byte)value;
 
-					propRec.GetValue((int)GcArrayId.GcArraySchMnlQuality, j, k, out value);
+					propRec.GetValue((int)GcArrayId.GcArraySchMnlQuality, j, k, ref value);
 					tbl->a[k].bSchCamManualQuality = (byte)value;
 				}
 
-				propRec.GetValue((int)GcArrayId.GcArraySchedResolution, j, out value);
+				propRec.GetValue((int)GcArrayId.GcArraySchedResolution, j, ref value);
 				tbl->bSchAlCamResolution = (byte)value;
 			}
 			return EnAcErrorCode.DF_ERR_NONE;

@@ -238,7 +238,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="newFile">マージ先ファイル名(バイナリ保存先名)の文字列</param>
 		/// <param name="mergeFlg">書き込みするデータの条件</param>
 		/// <returns>0:OK　その他NG</returns>
-		protected override int MergeFileBin(string baseFile, string copyFile, string newFile, Int64 mergeFlg)
+		protected internal override int MergeFileBin(string baseFile, string copyFile, string newFile, Int64 mergeFlg)
 		{
 			int retCode = (new DataFileCtrlHd600v22x()).MergeFileBin(baseFile, copyFile, newFile, mergeFlg);
 

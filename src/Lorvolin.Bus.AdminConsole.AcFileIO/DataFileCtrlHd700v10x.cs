@@ -220,6 +220,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 													tbl->bSchAlCamResolution));
 					return EnAcErrorCode.DF_ERR_SCHED_CAM_RESOLUTION;
 				}
+				propRec.SetValue((int)GcArrayId.GcArraySchedResolution, j, tbl->bSchAlCamResolution);
 				tbl++;
 			}
 		RET:
@@ -267,7 +268,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				tbl = &sch[j];
 				// カメラの録画モード
-				propRec.GetValue((int)GcArrayId.GcArraySchedRecConSw, j, out value);
+				propRec.GetValue((int)GcArrayId.GcArraySchedRecConSw, j, ref value);
 				tbl->SchRecConSw = (byte)value;
 			}
 			return EnAcErrorCode.DF_ERR_NONE;

@@ -80,7 +80,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// 比較する為の配列に値を格納する
 			for (int k = 0; k < src.Length; k++)
 			{
-				PropRec.GetValue((int)RecPropertiesNd4.GcArrayId.GcArrayPortforwardPort, k, out cpValue);
+				PropRec.GetValue((int)RecPropertiesNd4.GcArrayId.GcArrayPortforwardPort, k, ref cpValue);
 				src[k] = (UInt16)cpValue;
 			}
 
