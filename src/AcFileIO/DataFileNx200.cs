@@ -7,9 +7,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 	{
 		protected List<RecStructData> m_fRecPropNx4;
 
-		protected abstract unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
+		protected abstract override unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
 
-		protected abstract unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
+		protected abstract override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
 
 		public DataFileNx200()
 		{
@@ -31,7 +31,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			return base.WriteBinary(binFileName, buf, bufLen);
 		}
 
-		protected virtual unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
+		protected override unsafe int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
 		{
 			return 3000;
 		}
@@ -112,7 +112,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			return (ushort)~((num >> 16) + (num & 0xFFFFU));
 		}
 
-		protected virtual ushort CheckSizeBinNx4(int len, ref string model)
+		protected override ushort CheckSizeBinNx4(int len, ref string model)
 		{
 			ushort num = 65525;
 			if (119452 == len)

@@ -40,7 +40,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#region 追加したエリアのチェック部分(20x用はoverride)
 			// チェックサム2
 			UInt16 checksum2 = SETUP_SumValue((byte*)pDat + 0x1D29C, (119464 - 119452));
-			UInt16 r_checksum2 = *(UInt16*)((uint)pDat + 0x1D2A8);
+			UInt16 r_checksum2 = *(UInt16*)((byte*)pDat + 0x1D2A8);
 			if (checksum2 != r_checksum2)
 			{
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 71, checksum2, r_checksum2));
@@ -49,12 +49,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			#region 領域データコンバート
-			propRec.SetValue(980, *(UInt16*)((uint)pDat + 0x1D29C));
-			propRec.SetValue(981, *(UInt16*)((uint)pDat + 0x1D29E));
-			propRec.SetValue(982, *(Int32*)((uint)pDat + 0x1D2A0));
-			propRec.SetValue(983, *(Int32*)((uint)pDat + 0x1D2A4));
-			propRec.SetValue(984, *(Byte*)((uint)pDat + 0x195F4));
-			propRec.SetValue(985, *(Byte*)((uint)pDat + 0x1980F));
+			propRec.SetValue(980, *(UInt16*)((byte*)pDat + 0x1D29C));
+			propRec.SetValue(981, *(UInt16*)((byte*)pDat + 0x1D29E));
+			propRec.SetValue(982, *(Int32*)((byte*)pDat + 0x1D2A0));
+			propRec.SetValue(983, *(Int32*)((byte*)pDat + 0x1D2A4));
+			propRec.SetValue(984, *(Byte*)((byte*)pDat + 0x195F4));
+			propRec.SetValue(985, *(Byte*)((byte*)pDat + 0x1980F));
 			#endregion
 
 			return (int)Define.DataFileError.OK;
@@ -83,33 +83,33 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return netres;
 			}
 
-			int value;
+			int value = 0;
 			Encoding enc = Encoding.GetEncoding("utf-8");
 
 			#region 追加データコンバート
 			// バージョン
 			*((uint*)pDat) = 0xE77EE77E;
 
-			propRec.GetValue(980, out value);
-			*((Int16*)((uint)pDat + 0x1D29C)) = (Int16)value;
-			propRec.GetValue(981, out value);
-			*((Int16*)((uint)pDat + 0x1D29E)) = (Int16)value;
-			propRec.GetValue(982, out value);
-			*((Int32*)((uint)pDat + 0x1D2A0)) = (Int32)value;
-			propRec.GetValue(983, out value);
-			*((Int32*)((uint)pDat + 0x1D2A4)) = (Int32)value;
-			propRec.GetValue(984, out value);
-			*((SByte*)((uint)pDat + 0x195F4)) = (SByte)value;
-			propRec.GetValue(985, out value);
-			*((SByte*)((uint)pDat + 0x1980F)) = (SByte)value;
+			propRec.GetValue(980, ref value);
+			*((Int16*)((byte*)pDat + 0x1D29C)) = (Int16)value;
+			propRec.GetValue(981, ref value);
+			*((Int16*)((byte*)pDat + 0x1D29E)) = (Int16)value;
+			propRec.GetValue(982, ref value);
+			*((Int32*)((byte*)pDat + 0x1D2A0)) = (Int32)value;
+			propRec.GetValue(983, ref value);
+			*((Int32*)((byte*)pDat + 0x1D2A4)) = (Int32)value;
+			propRec.GetValue(984, ref value);
+			*((SByte*)((byte*)pDat + 0x195F4)) = (SByte)value;
+			propRec.GetValue(985, ref value);
+			*((SByte*)((byte*)pDat + 0x1980F)) = (SByte)value;
 			#endregion
 
 			#region チェックサム計算
 
 			// チェックサム2
-			*((UInt16*)((uint)pDat + 0x1D2A8)) = SETUP_SumValue((byte*)pDat + 0x1D29C, (119464 - 119452));
+			*((UInt16*)((byte*)pDat + 0x1D2A8)) = SETUP_SumValue((byte*)pDat + 0x1D29C, (119464 - 119452));
 			// チェックサム
-			*((UInt16*)((uint)pDat + 0x1D298)) = SETUP_SumValue((byte*)pDat, 0x1D298);
+			*((UInt16*)((byte*)pDat + 0x1D298)) = SETUP_SumValue((byte*)pDat, 0x1D298);
 
 			#endregion
 
@@ -137,7 +137,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return netres;
 			}
 
-			if (VER_11X >= *(UInt16*)((uint)pDat + 0x04))
+			if (VER_11X >= *(UInt16*)((byte*)pDat + 0x04))
 			{
 				RecProperties prop = new RecPropertiesNx2V11x();
 				prop.InitFuncs(true);
@@ -147,7 +147,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				// チェックサム2
 				UInt16 checksum2 = SETUP_SumValue((byte*)pDat + 0x1D29C, (119464 - 119452));
-				UInt16 r_checksum2 = *(UInt16*)((uint)pDat + 0x1D2A8);
+				UInt16 r_checksum2 = *(UInt16*)((byte*)pDat + 0x1D2A8);
 				if (checksum2 != r_checksum2)
 				{
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 399, checksum2, r_checksum2));
@@ -155,7 +155,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 				#endregion
 
-				if (0 != prop.GetString(980, *(UInt16*)((uint)pDat + 0x1D29C), out value))
+				if (0 != prop.GetString(980, *(UInt16*)((byte*)pDat + 0x1D29C), ref value))
 				{
 					value = string.Empty;
 				}
@@ -163,7 +163,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data0);
 				(data0 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(981, *(UInt16*)((uint)pDat + 0x1D29E), out value))
+				if (0 != prop.GetString(981, *(UInt16*)((byte*)pDat + 0x1D29E), ref value))
 				{
 					value = string.Empty;
 				}
@@ -171,7 +171,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data1);
 				(data1 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(982, *(Int32*)((uint)pDat + 0x1D2A0), out value))
+				if (0 != prop.GetString(982, *(Int32*)((byte*)pDat + 0x1D2A0), ref value))
 				{
 					value = string.Empty;
 				}
@@ -179,7 +179,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data2);
 				(data2 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(983, *(Int32*)((uint)pDat + 0x1D2A4), out value))
+				if (0 != prop.GetString(983, *(Int32*)((byte*)pDat + 0x1D2A4), ref value))
 				{
 					value = string.Empty;
 				}
@@ -187,7 +187,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data3);
 				(data3 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(984, *(Byte*)((uint)pDat + 0x195F4), out value))
+				if (0 != prop.GetString(984, *(Byte*)((byte*)pDat + 0x195F4), ref value))
 				{
 					value = string.Empty;
 				}
@@ -195,7 +195,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data4);
 				(data4 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(985, *(Byte*)((uint)pDat + 0x1980F), out value))
+				if (0 != prop.GetString(985, *(Byte*)((byte*)pDat + 0x1980F), ref value))
 				{
 					value = string.Empty;
 				}
@@ -217,10 +217,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int dwFileLen
 			)
 		{
-			int bRet = CheckVerBin(*(UInt16*)((uint)pFileBuf + 4));
+			int bRet = CheckVerBin(*(UInt16*)((byte*)pFileBuf + 4));
 			if (((int)Define.DataFileError.OK) != bRet)
 			{
-				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 207, *(UInt16*)((uint)pFileBuf + 4)));
+				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 207, *(UInt16*)((byte*)pFileBuf + 4)));
 				return bRet;
 			}
 
@@ -260,8 +260,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		protected override unsafe int SetupVerBin(void* pDat)
 		{
 			UInt16 ver = GetSoftwareVersion();
-			*((UInt16*)((uint)pDat + 4)) = ver;
-			*((Int16*)((uint)pDat + 6)) = (Int16)((ver & 0x00FF) + (ver >> 8));
+			*((UInt16*)((byte*)pDat + 4)) = ver;
+			*((Int16*)((byte*)pDat + 6)) = (Int16)((ver & 0x00FF) + (ver >> 8));
 			return (int)Define.DataFileError.OK;
 		}
 		#endregion
@@ -277,7 +277,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			)
 		{
 			#region 20外付けチェックで使う項目の妥当性確認
-			byte category = *(byte*)((uint)pFileBuf + 8);
+			byte category = *(byte*)((byte*)pFileBuf + 8);
 			if (category != 0x12)
 			{
 				return (int)Define.DataFileError.INVALID_SETUP_CATEGORY;
@@ -285,13 +285,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			int bRet;
-			UInt16 fileVesion = *(UInt16*)((uint)pFileBuf + 4);
+			UInt16 fileVesion = *(UInt16*)((byte*)pFileBuf + 4);
 			if (GetSoftwareVersion() <= fileVesion)
 			{
 				bRet = CheckVerBinAll(fileVesion);
 				if (((int)Define.DataFileError.OK) != bRet)
 				{
-					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 248, *(UInt16*)((uint)pFileBuf + 4)));
+					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 248, *(UInt16*)((byte*)pFileBuf + 4)));
 					return bRet;
 				}
 

@@ -43,7 +43,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#region 追加したエリアのチェック部分(20x用はoverride)
 			// チェックサム3
 			UInt16 checksum3 = SETUP_SumValue((byte*)pDat + 0x1D2AC, (120852 - 119468));
-			UInt16 r_checksum3 = *(UInt16*)((uint)pDat + 0x1D814);
+			UInt16 r_checksum3 = *(UInt16*)((byte*)pDat + 0x1D814);
 			if (checksum3 != r_checksum3)
 			{
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 78, checksum3, r_checksum3));
@@ -52,7 +52,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			// チェックサム4
 			UInt16 checksum4 = SETUP_SumValue((byte*)pDat + 0x1D818, (120896 - 120856));
-			UInt16 r_checksum4 = *(UInt16*)((uint)pDat + 0x1D840);
+			UInt16 r_checksum4 = *(UInt16*)((byte*)pDat + 0x1D840);
 			if (checksum4 != r_checksum4)
 			{
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 88, checksum4, r_checksum4));
@@ -61,55 +61,55 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			#region 領域データコンバート
-			propRec.SetValue(986, *(Byte*)((uint)pDat + 0x1D2AC));
-			propRec.SetValue(987, *(Byte*)((uint)pDat + 0x1D2AD));
-			propRec.SetValue(988, *(Byte*)((uint)pDat + 0x1D2AE));
+			propRec.SetValue(986, *(Byte*)((byte*)pDat + 0x1D2AC));
+			propRec.SetValue(987, *(Byte*)((byte*)pDat + 0x1D2AD));
+			propRec.SetValue(988, *(Byte*)((byte*)pDat + 0x1D2AE));
 
 			for (i = 0; 32 > i; ++i)
 			{
-				propRec.SetValue(989, i, *(Byte*)((uint)pDat + 0x1D2B0 + i));
+				propRec.SetValue(989, i, *(Byte*)((byte*)pDat + 0x1D2B0 + i));
 			}
 			for (i = 0; 2 > i; ++i)
 			{
-				propRec.SetValue(990, i, *(Byte*)((uint)pDat + 0x1D2D0 + ((uint)324 * i)));
+				propRec.SetValue(990, i, *(Byte*)((byte*)pDat + 0x1D2D0 + ((uint)324 * i)));
 
 				value2 = new byte[64];
 				for (int j = 0; 64 > j; ++j)
 				{
-					value2[j] = *(Byte*)((uint)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j);
+					value2[j] = *(Byte*)((byte*)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j);
 				}
 				propRec.SetValue(991, i, value2);
 
-				value = GetStringUtf8((byte*)((uint)pDat + 0x1D314 + ((uint)324 * i)), 256);
+				value = GetStringUtf8((byte*)((byte*)pDat + 0x1D314 + ((uint)324 * i)), 256);
 				propRec.SetValue(992, i, value);
 			}
 			for (i = 0; 2 > i; ++i)
 			{
-				propRec.SetValue(993, i, *(Byte*)((uint)pDat + 0x1D558 + ((uint)8 * i)));
-				propRec.SetValue(994, i, *(Byte*)((uint)pDat + 0x1D559 + ((uint)8 * i)));
-				propRec.SetValue(995, i, *(Byte*)((uint)pDat + 0x1D55C + ((uint)8 * i)));
-				propRec.SetValue(996, i, *(Byte*)((uint)pDat + 0x1D55D + ((uint)8 * i)));
+				propRec.SetValue(993, i, *(Byte*)((byte*)pDat + 0x1D558 + ((uint)8 * i)));
+				propRec.SetValue(994, i, *(Byte*)((byte*)pDat + 0x1D559 + ((uint)8 * i)));
+				propRec.SetValue(995, i, *(Byte*)((byte*)pDat + 0x1D55C + ((uint)8 * i)));
+				propRec.SetValue(996, i, *(Byte*)((byte*)pDat + 0x1D55D + ((uint)8 * i)));
 			}
-			propRec.SetValue(997, *(Byte*)((uint)pDat + 0x1D568));
+			propRec.SetValue(997, *(Byte*)((byte*)pDat + 0x1D568));
 
 			for (i = 0; 5 > i; ++i)
 			{
 				value2 = new byte[64];
 				for (int j = 0; 64 > j; ++j)
 				{
-					value2[j] = *(Byte*)((uint)pDat + 0x1D56C + ((uint)136 * i) + (uint)j);
+					value2[j] = *(Byte*)((byte*)pDat + 0x1D56C + ((uint)136 * i) + (uint)j);
 				}
 				propRec.SetValue(998, i, value2);
 
-				value = GetStringUtf8((byte*)((uint)pDat + 0x1D5AC + ((uint)136 * i)), 33);
+				value = GetStringUtf8((byte*)((byte*)pDat + 0x1D5AC + ((uint)136 * i)), 33);
 				propRec.SetValue(999, i, value);
 
-				value = GetStringUtf8((byte*)((uint)pDat + 0x1D5D0 + ((uint)136 * i)), 33);
+				value = GetStringUtf8((byte*)((byte*)pDat + 0x1D5D0 + ((uint)136 * i)), 33);
 				propRec.SetValue(1000, i, value);
 			}
-			propRec.SetValue(1001, *(Byte*)((uint)pDat + 0x1D818));
+			propRec.SetValue(1001, *(Byte*)((byte*)pDat + 0x1D818));
 
-			value = GetStringUtf8((byte*)((uint)pDat + 0x1D81C), 33);
+			value = GetStringUtf8((byte*)((byte*)pDat + 0x1D81C), 33);
 			propRec.SetValue(1002, value);
 			#endregion
 
@@ -134,7 +134,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			)
 		{
 			int i;
-			int value;
+			int value = 0;
 			int netres = base.SaveBinNx(pDat, nFileSize, propRec);
 			if (((int)Define.DataFileError.OK) != netres)
 			{
@@ -150,97 +150,97 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// バージョン
 			*((uint*)pDat) = 0xE77EE77E;
 
-			propRec.GetValue(986, out value);
-			*((SByte*)((uint)pDat + 0x1D2AC)) = (SByte)value;
-			propRec.GetValue(987, out value);
-			*((SByte*)((uint)pDat + 0x1D2AD)) = (SByte)value;
-			propRec.GetValue(988, out value);
-			*((SByte*)((uint)pDat + 0x1D2AE)) = (SByte)value;
+			propRec.GetValue(986, ref value);
+			*((SByte*)((byte*)pDat + 0x1D2AC)) = (SByte)value;
+			propRec.GetValue(987, ref value);
+			*((SByte*)((byte*)pDat + 0x1D2AD)) = (SByte)value;
+			propRec.GetValue(988, ref value);
+			*((SByte*)((byte*)pDat + 0x1D2AE)) = (SByte)value;
 
 			for (i = 0; 32 > i; ++i)
 			{
-				propRec.GetValue(989, i, out value);
-				*((SByte*)((uint)pDat + 0x1D2B0 + i)) = (SByte)value;
+				propRec.GetValue(989, i, ref value);
+				*((SByte*)((byte*)pDat + 0x1D2B0 + i)) = (SByte)value;
 			}
 			for (i = 0; 2 > i; ++i)
 			{
-				propRec.GetValue(990, i, out value);
-				*((SByte*)((uint)pDat + 0x1D2D0 + ((uint)324 * i))) = (SByte)value;
+				propRec.GetValue(990, i, ref value);
+				*((SByte*)((byte*)pDat + 0x1D2D0 + ((uint)324 * i))) = (SByte)value;
 
 				value2 = new byte[64];
-				propRec.GetValue(991, i, out value2);
+				propRec.GetValue(991, i, ref value2);
 				for (int j = 0; 64 > j; ++j)
 				{
-					*((Byte*)((uint)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j)) = value2[j];
+					*((Byte*)((byte*)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j)) = value2[j];
 				}
 
-				propRec.GetValue(992, i, out value3);
+				propRec.GetValue(992, i, ref value3);
 				value4 = new byte[enc.GetByteCount(value3)];
 				value4 = enc.GetBytes(value3);
 				if (0 < value4.Length)
 				{
 					for (int j = 0; j < Math.Min(value4.Length, 256); j++)
 					{
-						*((byte*)((uint)pDat + 0x1D314 + ((uint)324 * i) + (uint)j)) = value4[j];
+						*((byte*)((byte*)pDat + 0x1D314 + ((uint)324 * i) + (uint)j)) = value4[j];
 					}
 				}
 			}
 			for (i = 0; 2 > i; ++i)
 			{
-				propRec.GetValue(993, i, out value);
-				*((SByte*)((uint)pDat + 0x1D558 + ((uint)8 * i))) = (SByte)value;
-				propRec.GetValue(994, i, out value);
-				*((SByte*)((uint)pDat + 0x1D559 + ((uint)8 * i))) = (SByte)value;
-				propRec.GetValue(995, i, out value);
-				*((SByte*)((uint)pDat + 0x1D55C + ((uint)8 * i))) = (SByte)value;
-				propRec.GetValue(996, i, out value);
-				*((SByte*)((uint)pDat + 0x1D55D + ((uint)8 * i))) = (SByte)value;
+				propRec.GetValue(993, i, ref value);
+				*((SByte*)((byte*)pDat + 0x1D558 + ((uint)8 * i))) = (SByte)value;
+				propRec.GetValue(994, i, ref value);
+				*((SByte*)((byte*)pDat + 0x1D559 + ((uint)8 * i))) = (SByte)value;
+				propRec.GetValue(995, i, ref value);
+				*((SByte*)((byte*)pDat + 0x1D55C + ((uint)8 * i))) = (SByte)value;
+				propRec.GetValue(996, i, ref value);
+				*((SByte*)((byte*)pDat + 0x1D55D + ((uint)8 * i))) = (SByte)value;
 			}
-			propRec.GetValue(997, out value);
-			*((SByte*)((uint)pDat + 0x1D568)) = (SByte)value;
+			propRec.GetValue(997, ref value);
+			*((SByte*)((byte*)pDat + 0x1D568)) = (SByte)value;
 
 			for (i = 0; 5 > i; ++i)
 			{
 				value2 = new byte[64];
-				propRec.GetValue(998, i, out value2);
+				propRec.GetValue(998, i, ref value2);
 				for (int j = 0; 64 > j; ++j)
 				{
-					*((Byte*)((uint)pDat + 0x1D56C + ((uint)136 * i) + (uint)j)) = value2[j];
+					*((Byte*)((byte*)pDat + 0x1D56C + ((uint)136 * i) + (uint)j)) = value2[j];
 				}
 
-				propRec.GetValue(999, i, out value3);
+				propRec.GetValue(999, i, ref value3);
 				value4 = new byte[enc.GetByteCount(value3)];
 				value4 = enc.GetBytes(value3);
 				if (0 < value4.Length)
 				{
 					for (int j = 0; j < Math.Min(value4.Length, 33); j++)
 					{
-						*((byte*)((uint)pDat + 0x1D5AC + ((uint)136 * i) + (uint)j)) = value4[j];
+						*((byte*)((byte*)pDat + 0x1D5AC + ((uint)136 * i) + (uint)j)) = value4[j];
 					}
 				}
 
-				propRec.GetValue(1000, i, out value3);
+				propRec.GetValue(1000, i, ref value3);
 				value4 = new byte[enc.GetByteCount(value3)];
 				value4 = enc.GetBytes(value3);
 				if (0 < value4.Length)
 				{
 					for (int j = 0; j < Math.Min(value4.Length, 33); j++)
 					{
-						*((byte*)((uint)pDat + 0x1D5D0 + ((uint)136 * i) + (uint)j)) = value4[j];
+						*((byte*)((byte*)pDat + 0x1D5D0 + ((uint)136 * i) + (uint)j)) = value4[j];
 					}
 				}
 			}
-			propRec.GetValue(1001, out value);
-			*((SByte*)((uint)pDat + 0x1D818)) = (SByte)value;
+			propRec.GetValue(1001, ref value);
+			*((SByte*)((byte*)pDat + 0x1D818)) = (SByte)value;
 
-			propRec.GetValue(1002, out value3);
+			propRec.GetValue(1002, ref value3);
 			value4 = new byte[enc.GetByteCount(value3)];
 			value4 = enc.GetBytes(value3);
 			if (0 < value4.Length)
 			{
 				for (int j = 0; j < Math.Min(value4.Length, 33); j++)
 				{
-					*((byte*)((uint)pDat + 0x1D81C + (uint)j)) = value4[j];
+					*((byte*)((byte*)pDat + 0x1D81C + (uint)j)) = value4[j];
 				}
 			}
 			#endregion
@@ -248,9 +248,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#region チェックサム計算
 
 			// チェックサム3
-			*((UInt16*)((uint)pDat + 0x1D814)) = SETUP_SumValue((byte*)pDat + 0x1D2AC, (120852 - 119468));
+			*((UInt16*)((byte*)pDat + 0x1D814)) = SETUP_SumValue((byte*)pDat + 0x1D2AC, (120852 - 119468));
 			// チェックサム4
-			*((UInt16*)((uint)pDat + 0x1D840)) = SETUP_SumValue((byte*)pDat + 0x1D818, 40);
+			*((UInt16*)((byte*)pDat + 0x1D840)) = SETUP_SumValue((byte*)pDat + 0x1D818, 40);
 
 			#endregion
 
@@ -280,7 +280,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			#region 追加したエリアのチェック部分(20x用はoverride)
 
-			if (VER_20X >= *(UInt16*)((uint)pDat + 0x04))
+			if (VER_20X >= *(UInt16*)((byte*)pDat + 0x04))
 			{
 				RecProperties prop = new RecPropertiesNx2V20x();
 				prop.InitFuncs(true);
@@ -288,7 +288,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				// チェックサムはoverride前に処理されているようだが、一応処理しておきます
 				// チェックサム3
 				UInt16 checksum3 = SETUP_SumValue((byte*)pDat + 119468, (120852 - 119468));
-				UInt16 r_checksum3 = *(UInt16*)((uint)pDat + 0x1D814);
+				UInt16 r_checksum3 = *(UInt16*)((byte*)pDat + 0x1D814);
 				if (checksum3 != r_checksum3)
 				{
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 577, checksum3, r_checksum3));
@@ -297,14 +297,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				// チェックサム4
 				UInt16 checksum4 = SETUP_SumValue((byte*)pDat + 0x1D818, (120896 - 120856));
-				UInt16 r_checksum4 = *(UInt16*)((uint)pDat + 0x1D840);
+				UInt16 r_checksum4 = *(UInt16*)((byte*)pDat + 0x1D840);
 				if (checksum4 != r_checksum4)
 				{
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 587, checksum4, r_checksum4));
 					return (Int32)Define.DataFileError.SETUP_CHECKSUM_ERROR;
 				}
 
-				if (0 != prop.GetString(1001, *(Byte*)((uint)pDat + 0x1D818), out value))
+				if (0 != prop.GetString(1001, *(Byte*)((byte*)pDat + 0x1D818), ref value))
 				{
 					value = string.Empty;
 				}
@@ -332,10 +332,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int dwFileLen
 			)
 		{
-			int bRet = CheckVerBin(*(UInt16*)((uint)pFileBuf + 4));
+			int bRet = CheckVerBin(*(UInt16*)((byte*)pFileBuf + 4));
 			if (((int)Define.DataFileError.OK) != bRet)
 			{
-				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 380, *(UInt16*)((uint)pFileBuf + 4)));
+				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 380, *(UInt16*)((byte*)pFileBuf + 4)));
 				return bRet;
 			}
 
@@ -375,8 +375,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		protected override unsafe int SetupVerBin(void* pDat)
 		{
 			UInt16 ver = GetSoftwareVersion();
-			*((UInt16*)((uint)pDat + 4)) = ver;
-			*((Int16*)((uint)pDat + 6)) = (Int16)((ver & 0x00FF) + (ver >> 8));
+			*((UInt16*)((byte*)pDat + 4)) = ver;
+			*((Int16*)((byte*)pDat + 6)) = (Int16)((ver & 0x00FF) + (ver >> 8));
 			return (int)Define.DataFileError.OK;
 		}
 		#endregion
@@ -392,7 +392,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			)
 		{
 			#region 20外付けチェックで使う項目の妥当性確認
-			byte category = *(byte*)((uint)pFileBuf + 8);
+			byte category = *(byte*)((byte*)pFileBuf + 8);
 			if (category != 0x12)
 			{
 				return (int)Define.DataFileError.INVALID_SETUP_CATEGORY;
@@ -400,13 +400,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			int bRet;
-			UInt16 fileVesion = *(UInt16*)((uint)pFileBuf + 4);
+			UInt16 fileVesion = *(UInt16*)((byte*)pFileBuf + 4);
 			if (GetSoftwareVersion() <= fileVesion)
 			{
 				bRet = CheckVerBinAll(fileVesion);
 				if (((int)Define.DataFileError.OK) != bRet)
 				{
-					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 421, *(UInt16*)((uint)pFileBuf + 4)));
+					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 421, *(UInt16*)((byte*)pFileBuf + 4)));
 					return bRet;
 				}
 

@@ -11,7 +11,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 	/// <summary>
 	/// nx20v10x用setupファイルの処理サブクラス（バイナリ、CSV）
 	/// </summary>
-	public class DataFileNx20v10x : DataFileNx200
+	public partial class DataFileNx20v10x : DataFileNx200
 	{
 		#region ////// データ変換関連処理（バイナリ）
 
