@@ -193,16 +193,22 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         }
 
         [Fact]
-        public void LoadCsvRefusesAnotherModel()
+        public void LoadCsvRefusesAnotherModelAndABadChecksum()
         {
             string file = Path.Combine(dir, "model.bin");
             new DataFileNx20v43x().Save(NewV43Record(), file);
-            byte[] plain = ReadPlain(file);
+            byte[] good = ReadPlain(file);
+            List<RecStructData> records = new List<RecStructData>();
+
+            byte[] plain = (byte[])good.Clone();
             plain[8] = 17;
             WritePlain(file, plain);
-
-            List<RecStructData> records = new List<RecStructData>();
             Assert.Equal(3014, new DataFileNx20v43x().LoadCsv(file, ref records));
+
+            plain = (byte[])good.Clone();
+            plain[100] ^= 0x40;
+            WritePlain(file, plain);
+            Assert.Equal(3023, new DataFileNx20v43x().LoadCsv(file, ref records));
             Assert.Empty(records);
         }
 
