@@ -39,16 +39,16 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             return nRtn;
         }
 
-        unsafe protected virtual int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
+        unsafe protected override int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)
         {
             return (int)AcRtnStatus.RT_OK;
         }
 
-        protected abstract unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
+        protected abstract override unsafe int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model);
 
         #endregion
 
-        protected abstract unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
+        protected abstract override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen);
 
         /// <summary>
         /// 各バイト列の各ビットを反転したものを返す
@@ -156,7 +156,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             return (ushort)~sum2;
         }
 
-        protected virtual ushort CheckSizeBinNx4(int len, ref string model)
+        protected override ushort CheckSizeBinNx4(int len, ref string model)
         {
             ushort nRtn = 0xFFFF;
 

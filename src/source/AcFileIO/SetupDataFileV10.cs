@@ -4,7 +4,7 @@ using Lorvolin.Bus.AdminConsole.AcDocument;
 
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {
-    unsafe public class SetupDataFileV10:DataFileNx300
+    unsafe public partial class SetupDataFileV10:DataFileNx300
     {
         public SetupDataFileV10():base()
         {
