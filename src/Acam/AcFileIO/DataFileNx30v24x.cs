@@ -88,7 +88,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 
-			if( 0xFE10 >= *((ushort *)((byte *)pDat + 4)) )
+			if( 65008 >= *((ushort *)((byte *)pDat + 4)) )
 			{
 				propRec = new AcDocument.RecPropertiesNx3V24x();
 				propRec.InitFuncs(true);
@@ -162,7 +162,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override ushort GetSoftwareVersion()
 		{
-			return 0xFE10;
+			return 65008;
 		}
 
 		protected override int GeFileSizeNx4()
@@ -212,7 +212,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override int CheckVerBinAll( ushort fileVersion )
 		{
-			if( ( 0xFE10 != fileVersion)
+			if( ( 65008 != fileVersion)
 			)
 			{
 				return base.CheckVerBinAll( fileVersion );

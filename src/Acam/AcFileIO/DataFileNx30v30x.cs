@@ -104,7 +104,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 
-			if( 0xFE0F >= *((ushort *)((byte *)pDat + 4)) )
+			if( 65007 >= *((ushort *)((byte *)pDat + 4)) )
 			{
 				propRec = new AcDocument.RecPropertiesNx3V30x();
 				propRec.InitFuncs(true);
@@ -114,8 +114,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				strval = null;
 
-				csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125324), 8);
-				val = *((ushort*)((byte*)pDat + 125332));
+				csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125336), 8);
+				val = *((ushort*)((byte*)pDat + 125344));
 				if (csm != val)
 				{
 					AppLog.Write(string.Format( "CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 410, csm, val));
@@ -156,7 +156,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override ushort GetSoftwareVersion()
 		{
-			return 0xFE0F;
+			return 65007;
 		}
 
 		protected override int GeFileSizeNx4()
@@ -206,7 +206,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override int CheckVerBinAll( ushort fileVersion )
 		{
-			if( ( 0xFE0F != fileVersion)
+			if( ( 65007 != fileVersion)
 			)
 			{
 				return base.CheckVerBinAll( fileVersion );

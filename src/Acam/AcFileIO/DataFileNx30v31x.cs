@@ -119,7 +119,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 
-			if( 0xFE0E >= *((ushort *)((byte *)pDat + 4)) )
+			if( 65006 >= *((ushort *)((byte *)pDat + 4)) )
 			{
 				propRec = new AcDocument.RecPropertiesNx3V31x();
 				propRec.InitFuncs(true);
@@ -200,7 +200,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override ushort GetSoftwareVersion()
 		{
-			return 0xFE0E;
+			return 65006;
 		}
 
 		protected override int GeFileSizeNx4()
@@ -250,7 +250,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override int CheckVerBinAll( ushort fileVersion )
 		{
-			if( ( 0xFE0E != fileVersion)
+			if( ( 65006 != fileVersion)
 			)
 			{
 				return base.CheckVerBinAll( fileVersion );

@@ -176,7 +176,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 
-			if( 0xFE0D >= *((ushort *)((byte *)pDat + 4)) )
+			if( 65005 >= *((ushort *)((byte *)pDat + 4)) )
 			{
 				
 				propRec = new AcDocument.RecPropertiesNx3V40x();
@@ -279,7 +279,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		 protected override ushort GetSoftwareVersion()
 		{
-			return 0xFE0D;
+			return 65005;
 		}
 
 		protected override int GeFileSizeNx4()
@@ -329,7 +329,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override int CheckVerBinAll( ushort fileVersion )
 		{
-			if( ( 0xFE0D != fileVersion)
+			if( ( 65005 != fileVersion)
 			)
 			{
 				return base.CheckVerBinAll( fileVersion );
