@@ -11,7 +11,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
 
     public class Nx300Tests : IDisposable
     {
-        // [start, length) -> sum at, in file order; the main section [0, 119448) is summed last.
+        // 各セクション [開始, 長さ) → チェックサム位置(ファイル順、メイン [0, 119448) は最後)
         private static readonly int[,] Sections =
         {
             { 119452, 12, 119464 }, { 119468, 1384, 120852 }, { 120856, 40, 120896 }, { 120900, 320, 121220 },
@@ -36,7 +36,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         [InlineData("v43", 125908, 65002)]
         public void SaveThenLoadWithTheSameClassGivesBackEveryValue(string version, int size, int fileVersion)
         {
-            // the values to save: every key of the class, read from a file of random bytes
+            // 保存する値: 乱数のファイルから読んだクラスの全キー
             string source = Path.Combine(dir, "source.dat");
             File.WriteAllBytes(source, RandomFile(size, (ushort)fileVersion));
             RecProperties values = new RecProperties();
@@ -138,7 +138,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             File.WriteAllBytes(file, bad);
             Assert.Equal(3014, new DataFileNx30v43x().LoadCsv(file, ref records));
 
-            // v1.0 main section, then the v3.0 section
+            // v1.0 のメインセクション、v3.0 のセクション
             foreach (int at in new[] { 100, 125336 })
             {
                 bad = (byte[])good.Clone();
@@ -154,8 +154,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         }
 
         /// <summary>
-        /// On-disk file (inverted) of random bytes below 0x80, the given version word and every section sum
-        /// that fits in the size.
+        /// 0x80 未満の乱数、指定バージョン、サイズに収まる全セクションのチェックサムを持つファイル(反転済み)
         /// </summary>
         private static byte[] RandomFile(int size, ushort version)
         {
@@ -179,7 +178,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         }
 
         /// <summary>
-        /// Ones' complement sum of the little-endian 16-bit words (the family's section checksum).
+        /// リトルエンディアン 16 ビットワードの 1 の補数和(セクションのチェックサム)
         /// </summary>
         private static ushort Sum(byte[] buf, int start, int len)
         {
@@ -194,7 +193,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         }
 
         /// <summary>
-        /// Every value a RecProperties holds (byte arrays as lists, to compare by content).
+        /// RecProperties の全設定値(byte[] は内容で比べるためリストにする)
         /// </summary>
         private static Dictionary<object, object> Entries(RecProperties prop)
         {
