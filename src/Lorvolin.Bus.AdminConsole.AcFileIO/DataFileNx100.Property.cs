@@ -324,6 +324,22 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         }
 
         /// <summary>
+        /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み用(v1.2 部)
+        /// </summary>
+        protected override unsafe int LoadBinNv(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int rc;
+
+            rc = base.LoadBinNv(pDat, nFileSize, propRec);
+            if (rc != (int)ProcessStatus.SUCCESS)
+            {
+                return rc;
+            }
+
+            return this.LoadBinNvV12x((byte*)pDat + 103300, propRec);
+        }
+
+        /// <summary>
         /// ファイルサイズ取得
         /// </summary>
         protected override int GeFileSizeNv()
@@ -530,11 +546,40 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             *((sbyte*)p0) = (sbyte)tmp;
 
             // チェックサム
-            sum = SETUP_SumValue(p0, 4);
+            sum = SETUP_SumValue((byte*)p0, 4);
             *(ushort*)((byte*)pDat + 133916) = Endian(sum);
 
             return rc;
         }//!MakeBinary
+
+        /// <summary>
+        /// ﾊﾞｲﾅﾘﾌｧｲﾙ読み込み用(v1.4 部)
+        /// </summary>
+        protected override unsafe int LoadBinNv(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int rc;
+            ushort calc_sum;
+            ushort file_sum;
+
+            rc = base.LoadBinNv(pDat, nFileSize, propRec);
+            if (rc != (int)ProcessStatus.SUCCESS)
+            {
+                return rc;
+            }
+
+            // チェックサム
+            calc_sum = SETUP_SumValue((byte*)pDat + 133912, 4);
+            file_sum = Endian(*(ushort*)((byte*)pDat + 133916));
+            if (calc_sum != file_sum)
+            {
+                AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 133916, calc_sum, file_sum));
+                return 3023;
+            }
+
+            propRec.SetValue(280, (int)(*((byte*)pDat + 133912)));
+
+            return rc;
+        }
 
         /// <summary>
         /// ファイルサイズ取得

@@ -306,10 +306,28 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             *((sbyte*)pDat + 133829) = (sbyte)val;
 
             /* CHECKSUM */
-            ushort csRst = SETUP_SumValue((sbyte*)pDat + 103304, 30528u);
+            ushort csRst = SETUP_SumValue((byte*)pDat + 103304, 30528u);
             *(ushort*)((sbyte*)pDat + 133832) = Endian(csRst);
 
             return CfileIo.RET_OK;
+        }
+
+        /// <summary>
+        /// バイナリーイメージから設定を読み込む(v1.2 部)
+        /// </summary>
+        /// <param name="pDat">バイナリーイメージのポインタ</param>
+        /// <param name="nFileSize">ファイルサイズ</param>
+        /// <returns>CfileIo.RET_OK:成功</returns>
+        unsafe protected override int LoadBinNv(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int lRtn = base.LoadBinNv(pDat, nFileSize, propRec);
+            if (CfileIo.RET_OK != lRtn)
+            {
+                /* 異常終了 */
+                return lRtn;
+            }
+
+            return LoadBinNvV12x((byte*)pDat + 103304, propRec);
         }
 
         protected override int GeFileSizeNv()

@@ -36,17 +36,47 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 
             /* CHECKSUM */
-            csum = SETUP_SumValue((sbyte*)(pDat) + 133916,
+            csum = SETUP_SumValue((byte*)(pDat) + 133916,
                 4u);
 
             *(ushort*)((sbyte*)pDat + 133920) = Endian(csum);
 
-            csum = SETUP_SumValue((sbyte*)(pDat) + 133916,
+            csum = SETUP_SumValue((byte*)(pDat) + 133916,
                 4u);
 
             *(ushort*)((sbyte*)pDat + 133912) = Endian(csum);
 
             return lRtn;
+        }
+
+        /// <summary>
+        /// バイナリーイメージから設定を読み込む(v1.4 部)
+        /// </summary>
+        /// <param name="pDat">バイナリーイメージのポインタ</param>
+        /// <param name="nFileSize">ファイルサイズ</param>
+        /// <returns>CfileIo.RET_OK:成功</returns>
+        unsafe protected override int LoadBinNv(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int lRtn = base.LoadBinNv(pDat, nFileSize, propRec);
+            if (CfileIo.RET_OK != lRtn)
+            {
+                /* 異常終了 */
+                return lRtn;
+            }
+
+            /* CHECKSUM */
+            ushort csum = SETUP_SumValue((byte*)(pDat) + 133916, 4u);
+            ushort fsum = Endian(*(ushort*)((byte*)pDat + 133920));
+            if (csum != fsum)
+            {
+                AppLog.Write(String.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 133920, csum, fsum));
+                return 3023;
+            }
+
+            /* MODELSELECT */
+            propRec.SetValue(RecKeys.EDIT_FILE_MODEL_SELECT, (int)(*((byte*)pDat + 133916)));
+
+            return CfileIo.RET_OK;
         }
 
         protected override int GeFileSizeNv()

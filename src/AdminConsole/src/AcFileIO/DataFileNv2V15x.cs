@@ -6,7 +6,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
     /// <summary>
     /// NV2V15xファイルクラス
     /// </summary>
-    public class DataFileNv2V15x : DataFileNv2V13x
+    public class DataFileNv2V15x : DataFileNv25v13x
     {
         /// <summary>
         /// 受け渡し用マージフラグ

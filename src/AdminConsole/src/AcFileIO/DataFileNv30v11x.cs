@@ -16,9 +16,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <param name="pDat">出力先バッファのポインタ</param>
         /// <param name="nFileSize">出力するバッファのサイズ</param>
         /// <returns>CfileIo.RET_OK:成功</returns>
-        unsafe protected override int MakeBinary(void* pDat, int nFileSize, RecProperties propRec)
+        unsafe protected override int LoadBinNv(void* pDat, int nFileSize, RecProperties propRec)
         {
-            int lRtn = base.MakeBinary(pDat, nFileSize, propRec);
+            int lRtn = base.LoadBinNv(pDat, nFileSize, propRec);
             if (CfileIo.RET_OK != lRtn)
             {
                 /* 異常終了 */
@@ -44,6 +44,49 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             for (int i = 0; i < 32; i++)
             {
                 propRec.SetValue(RecKeys.EDIT_FILE_PRESET_NAME, i, (int)(*(byte*)((sbyte*)pDat + 103264 + i)));
+            }
+
+            return CfileIo.RET_OK;
+        }
+
+        /// <summary>
+        /// CNEバイナリーイメージに変換する(v1.1 部：ビットレート、検知、プリセット名)
+        /// </summary>
+        /// <param name="pDat">出力先バッファのポインタ</param>
+        /// <param name="nFileSize">出力するバッファのサイズ</param>
+        /// <returns>CfileIo.RET_OK:成功</returns>
+        unsafe protected override int MakeBinary(void* pDat, int nFileSize, RecProperties propRec)
+        {
+            int lRtn = base.MakeBinary(pDat, nFileSize, propRec);
+            if (CfileIo.RET_OK != lRtn)
+            {
+                /* 異常終了 */
+                return lRtn;
+            }
+
+            int val = 0;
+            bool rslt = false;
+
+            /* BIT RATE Value */
+            propRec.GetValue(RecKeys.EDIT_FILE_TOTAL_BITRATE, ref val);
+            *((byte*)pDat + 103256) = (byte)val;
+
+            /* BIT RATE UNIT */
+            propRec.GetValue(RecKeys.EDIT_FILE_UNIT_BITRATE, ref val);
+            *((byte*)pDat + 103257) = (byte)val;
+
+            /* TP IN DETECT */
+            for (int i = 0; i < 4; i++)
+            {
+                propRec.GetValue(RecKeys.EDIT_FILE_CAM_DETECT, i, ref rslt);
+                *((byte*)pDat + 103260 + i) = (byte)(rslt ? 0x01 : 0x00);
+            }
+
+            /* PRESET NAME */
+            for (int i = 0; i < 32; i++)
+            {
+                propRec.GetValue(RecKeys.EDIT_FILE_PRESET_NAME, i, ref val);
+                *((byte*)pDat + 103264 + i) = (byte)val;
             }
 
             return CfileIo.RET_OK;
