@@ -1,7 +1,7 @@
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {
     /// <summary>
-    /// NV300/NV250 v1.1 以降の設定キー(値は NV300 v1.2/v1.4 が同じ項目に使うキー)
+    /// NV300/NV250 v1.1 以降の設定キー(値は NV300 v1.2/v1.4 が同じ項目に使うキー。v1.1 の 4 項目は他の NV キーと重ならない値)
     /// </summary>
     public static class RecKeys
     {
