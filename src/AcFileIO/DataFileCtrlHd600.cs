@@ -9,6 +9,9 @@
 // 件数(スケジュール 16、録画動作 8)は RecPropertiesHd*.GetArrayLength の値。読込・書出しとも反転しない。
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {
+    using System;
+    using System.IO;
+
     using Lorvolin.Bus.AdminConsole.AcDocument;
     using Lorvolin.Bus.AdminConsole.AcFileIO.DataFileHd600v10x;
 
@@ -88,25 +91,31 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 rc = this.LoadBin(copyFile, copyRec);
             }
 
-            if (EnAcErrorCode.DF_ERR_NONE == rc && 0 != (mergeFlg & (long)DataFileNd400.MergeFlags.SetupSheduleRec))
+            if (EnAcErrorCode.DF_ERR_NONE != rc)
             {
-                // スケジュールはファイルと同じ配置のバッファを経由して移す
-                byte[] buf = new byte[HD_FILE_SIZE];
-                fixed (byte* p = buf)
-                {
-                    this.SaveSchedule(copyRec, Schedules(p));
-                    rc = this.LoadSchedule(Schedules(p), baseRec);
-                }
+                return rc;
+            }
+
+            // 実行するインスタンスの機種によらず、baseFile をそのまま写し、mergeFlg の部分だけ copyFile から取り込む
+            byte[] merged = File.ReadAllBytes(baseFile);
+            byte[] copy = File.ReadAllBytes(copyFile);
+            if (0 != (mergeFlg & (long)DataFileNd400.MergeFlags.SetupSheduleRec))
+            {
+                int count;
+                baseRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out count);
+                Array.Copy(copy, HD_SCHEDULE_OFFSET, merged, HD_SCHEDULE_OFFSET, count * sizeof(S_SETUP_SCHEDULEREC_HD6V10));
             }
 
             if (0 != (mergeFlg & (long)DataFileNd400.MergeFlags.SetupDDNS))
             {
-                byte[] ddns = new byte[HD_DDNS_SIZE];
-                copyRec.GetValue((int)GcArrayId.GcArrayDdns, ref ddns);
-                baseRec.SetValue((int)GcArrayId.GcArrayDdns, ddns);
+                // DDNS 設定は有無を表すバージョンとともに copyFile のものにする
+                Array.Resize(ref merged, copy.Length);
+                Array.Copy(copy, 4, merged, 4, 2);
+                Array.Copy(copy, HD_FILE_SIZE, merged, HD_FILE_SIZE, copy.Length - HD_FILE_SIZE);
             }
 
-            return (EnAcErrorCode.DF_ERR_NONE == rc) ? this.SaveBin(baseRec, newFile) : rc;
+            File.WriteAllBytes(newFile, merged);
+            return EnAcErrorCode.DF_ERR_NONE;
         }
 
         /// <summary>

@@ -120,15 +120,18 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             Assert.NotEqual(0, fromOld.GetValue((int)GcArrayId.GcArrayDdns, ref ddns));
         }
 
-        [Fact]
-        public void MergeTakesCopySchedulesOnlyWithTheScheduleFlag()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void MergeTakesCopySchedulesOrDdnsByFlagKeepsTheBaseModelAndRefusesABadFile(bool hd700)
         {
             string baseFile = Path.Combine(dir, "base.dat");
             string copyFile = Path.Combine(dir, "copy.dat");
             string newFile = Path.Combine(dir, "new.dat");
-            DataFileCtrlHd600v22x ctrl = new DataFileCtrlHd600v22x();
-            RecProperties baseRec = new RecPropertiesHd600v22x();
-            RecProperties copyRec = new RecPropertiesHd600v22x();
+            DataFileCtrlHd600 ctrl = hd700 ? (DataFileCtrlHd600)new DataFileCtrlHd700v22x() : new DataFileCtrlHd600v22x();
+            Func<RecProperties> newRec = () => hd700 ? (RecProperties)new RecPropertiesHd700v22x() : new RecPropertiesHd600v22x();
+            RecProperties baseRec = newRec();
+            RecProperties copyRec = newRec();
             SetSchedule(baseRec, 1);
             SetSchedule(copyRec, 2);
             baseRec.SetValue((int)GcArrayId.GcArrayDdns, Ddns(1));
@@ -136,18 +139,29 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             Assert.Equal(3000, ctrl.Save(baseRec, baseFile));
             Assert.Equal(3000, ctrl.Save(copyRec, copyFile));
 
-            RecProperties merged = new RecPropertiesHd600v22x();
+            RecProperties merged = newRec();
             byte[] ddns = null;
             Assert.Equal(3000, ctrl.Merge(baseFile, copyFile, newFile, (long)DataFileNd400.MergeFlags.SetupSheduleRec));
+            Assert.Equal(hd700 ? 10 : 9, File.ReadAllBytes(newFile)[8]);
             Assert.Equal(3000, ctrl.Load(newFile, merged));
-            AssertSchedule(merged, 2, false);
+            AssertSchedule(merged, 2, hd700);
             merged.GetValue((int)GcArrayId.GcArrayDdns, ref ddns);
             Assert.Equal(Ddns(1), ddns);
 
-            merged = new RecPropertiesHd600v22x();
-            Assert.Equal(3000, ctrl.Merge(baseFile, copyFile, newFile, 0));
+            merged = newRec();
+            Assert.Equal(3000, ctrl.Merge(baseFile, copyFile, newFile, (long)DataFileNd400.MergeFlags.SetupDDNS));
+            Assert.Equal(hd700 ? 10 : 9, File.ReadAllBytes(newFile)[8]);
             Assert.Equal(3000, ctrl.Load(newFile, merged));
-            AssertSchedule(merged, 1, false);
+            AssertSchedule(merged, 1, hd700);
+            merged.GetValue((int)GcArrayId.GcArrayDdns, ref ddns);
+            Assert.Equal(Ddns(2), ddns);
+
+            File.Delete(newFile);
+            byte[] bytes = File.ReadAllBytes(copyFile);
+            bytes[5] = 0xFC;
+            File.WriteAllBytes(copyFile, bytes);
+            Assert.Equal(3024, ctrl.Merge(baseFile, copyFile, newFile, (long)DataFileNd400.MergeFlags.SetupSheduleRec));
+            Assert.False(File.Exists(newFile));
         }
 
         [Fact]
