@@ -118,7 +118,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 
 				/* 全画面全画面表示 */
-				if ( propRec.GetString( 1012,*((byte *)pDat + 103925), ref strval) != 0 )
+				if ( propRec.GetString( 1013,*((byte *)pDat + 103925), ref strval) != 0 )
 				{
 					strval = string.Empty;
 				}

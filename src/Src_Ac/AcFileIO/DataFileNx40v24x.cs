@@ -117,7 +117,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     , AcCsvTag.CAT_SETTING1_OPERATION_SETUP, AcCsvTag.SHEET_EMG_EMGAUDIO_BEHAVIOR, -1, -1, -1);
                 recProp.Add(recStru);
 
-                if (recData.GetString(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR
+                if (recData.GetString(RecPropertiesNx4V24x.NO_FITMODE_FULLSCRN_MAIN_MONI_DISPLAY
                                          , *((byte*)pDat + 284501), ref workString) != 0)
                 {
                     workString = string.Empty;
