@@ -202,7 +202,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //--------------------
                 // 縦横比を自動調整
                 //--------------------
-                if (propRec.GetString(APP_ALARMEV_EMGAUDIO, (int)(*((byte*)pDat + 103925)), ref strCon) != 0)
+                if (propRec.GetString(APP_DISPLAY_NOFITMODEFULL, (int)(*((byte*)pDat + 103925)), ref strCon) != 0)
                 {
                     strCon = string.Empty;
                 }

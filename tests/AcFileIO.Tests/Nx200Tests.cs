@@ -148,6 +148,30 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         }
 
         [Fact]
+        public void V43SaveCutsSnmpAndAlarmNamesToTheirFields()
+        {
+            string file = Path.Combine(dir, "long.bin");
+            RecProperties rec = NewV43Record();
+            rec.SetValue(1021, new string('u', 40));
+            rec.SetValue(1022, "e");
+            rec.SetValue(1026, 0, new string('n', 60));
+            rec.SetValue(1026, 1, "b");
+
+            Assert.Equal(3000, new DataFileNx20v43x().Save(rec, file));
+            RecProperties back = new RecProperties();
+            Assert.Equal(3000, new DataFileNx20v43x().Load(file, back));
+            string text = null;
+            back.GetValue(1021, ref text);
+            Assert.Equal(new string('u', 33), text);
+            back.GetValue(1022, ref text);
+            Assert.Equal("e", text);
+            back.GetValue(1026, 0, ref text);
+            Assert.Equal(new string('n', 49), text);
+            back.GetValue(1026, 1, ref text);
+            Assert.Equal("b", text);
+        }
+
+        [Fact]
         public void LoadRefusesABadSectionChecksum()
         {
             string file = Path.Combine(dir, "sum.bin");

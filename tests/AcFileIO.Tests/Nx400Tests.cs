@@ -114,6 +114,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             RecProperties rec = new RecProperties();
             rec.SetValue((int)E_RECKEY_IX.sLanSVSttArea, "area");
             rec.SetValue(980, 0x4321);
+            rec.SetValue(999, 0, new string('a', 40));
+            rec.SetValue(1000, 0, "p");
             rec.SetValue(1002, "viewer-pass");
             rec.SetValue(1005, 19, new byte[] { 192, 168, 0, 1 });
             rec.SetValue(RecPropertiesNx4V23x.SECT_CAM_PARTITION_CAM_DISP, 31, 127, 1);
@@ -138,6 +140,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             Assert.Equal("area", s);
             back.GetValue(980, ref n);
             Assert.Equal(0x4321, n);
+            back.GetValue(999, 0, ref s);
+            Assert.Equal(new string('a', 33), s);
+            back.GetValue(1000, 0, ref s);
+            Assert.Equal("p", s);
             back.GetValue(1002, ref s);
             Assert.Equal("viewer-pass", s);
             back.GetValue(1005, 19, ref bytes);

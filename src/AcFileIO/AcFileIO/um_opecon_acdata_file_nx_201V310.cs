@@ -79,7 +79,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue((int)ePropListNx20v31x.SnmpPassWord, ref strBuf);
             byte[] arrPassWord = new byte[enc.GetByteCount(strBuf)];
             arrPassWord = enc.GetBytes(strBuf);
-            for (iCnt = 0; iCnt < arrPassWord.Length; iCnt++)
+            for (iCnt = 0; iCnt < Math.Min(arrPassWord.Length, (int)eOffsetNx.SIZ_D_szSnmpPassWord); iCnt++)
             {
                 *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpPassWord + iCnt) = arrPassWord[iCnt];
             }
@@ -87,7 +87,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue((int)ePropListNx20v31x.SnmpEncPassWord, ref strBuf);
             byte[] arrEncPassWord = new byte[enc.GetByteCount(strBuf)];
             arrEncPassWord = enc.GetBytes(strBuf);
-            for (iCnt = 0; iCnt < arrEncPassWord.Length; iCnt++)
+            for (iCnt = 0; iCnt < Math.Min(arrEncPassWord.Length, (int)eOffsetNx.SIZ_D_szSnmpEncPassWord); iCnt++)
             {
                 *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpEncPassWord + iCnt) = arrEncPassWord[iCnt];
             }

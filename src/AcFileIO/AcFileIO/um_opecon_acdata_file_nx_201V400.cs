@@ -129,7 +129,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     propRec.GetValue((int)ePropListNx20v40x.szName, i, ref strBuf);
                     pName = new byte[enc.GetByteCount(strBuf)];
                     pName = enc.GetBytes(strBuf);
-                    for (j = 0; j < pName.Length; j++)
+                    for (j = 0; j < Math.Min(pName.Length, (int)eOffsetNxV40x.SIZ_szName); j++)
                     {
                         *(byte*)(((byte*)p) - (uint)eOffsetNxV40x.OFS_szName + j) = pName[j];
                     }

@@ -203,7 +203,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.GetValue(992, i, ref strIpAdr);
 				byte[] iIcamSnapId = new byte[oEncode.GetByteCount(strIpAdr)];
 				iIcamSnapId = oEncode.GetBytes(strIpAdr);
-				for(int j = 0; j < iIcamSnapId.Length; j++)
+				for(int j = 0; j < Math.Min(iIcamSnapId.Length, 256); j++)
 				{
 					*((byte*)pDat + 302196 + 64 + (i * 324) + j) = iIcamSnapId[j];		//	bIcamSnapId									byte[256]
 				}
@@ -239,7 +239,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.GetValue(999, i, ref strGetIcubeAdr);
 				byte[] iIcubeAdtr = new byte[oEncode.GetByteCount(strGetIcubeAdr)];
 				iIcubeAdtr = oEncode.GetBytes(strGetIcubeAdr);
-				for(int j = 0; j < iIcubeAdtr.Length; j++)
+				for(int j = 0; j < Math.Min(iIcubeAdtr.Length, 33); j++)
 				{
 					*((byte*)pDat + 302924 + (i * 136) + j) = iIcubeAdtr[j];		//	bIcubeAdr								byte[33]
 				}
@@ -247,7 +247,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.GetValue(1000, i, ref strGetIcubePass);
 				byte[] iIcubePass = new byte[oEncode.GetByteCount(strGetIcubePass)];
 				iIcubePass = oEncode.GetBytes(strGetIcubePass);
-				for(int j = 0; j < iIcubePass.Length; j++)
+				for(int j = 0; j < Math.Min(iIcubePass.Length, 33); j++)
 				{
 					*((byte*)pDat + 302924 + 36 + (i * 136) + j) = iIcubePass[j];	//	bIcubePass								byte[33]
 				}

@@ -96,7 +96,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			propRec.GetValue(1002, ref strPass);
 			byte[] iIcamPass = new byte[oEncode.GetByteCount(strPass)];
 			iIcamPass = oEncode.GetBytes(strPass);
-			for(i = 0; i < iIcamPass.Length; i++)
+			for(i = 0; i < Math.Min(iIcamPass.Length, 33); i++)
 			{
 				*((byte*)pDat + 303544 + i + 4) = iIcamPass[i];	// bPassword								byte[33]
 			}
