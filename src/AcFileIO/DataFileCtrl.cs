@@ -18,6 +18,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected unsafe delegate int BinaryStep(byte* pFileBuf, int dwFileLen);
 
         /// <summary>
+        /// 妥当性チェックがサイズより先に読むヘッダ(マジック、バージョン、機種)のサイズ
+        /// </summary>
+        private const int HEADER_SIZE = 9;
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public DataFileCtrl()
@@ -116,7 +121,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected unsafe int LoadBinary(string fileName, bool inverted, int bufLen, BinaryStep valid, BinaryStep step)
         {
             byte[] file = File.ReadAllBytes(fileName);
-            byte[] buf = new byte[Math.Max(file.Length, bufLen)];
+            byte[] buf = new byte[Math.Max(file.Length, Math.Max(bufLen, HEADER_SIZE))];
 
             for (int ix = 0; ix < file.Length; ix++)
             {

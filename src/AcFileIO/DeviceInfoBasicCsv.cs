@@ -255,7 +255,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 							if (9 < itemNum) {
 
 								// 機器情報CSV:TelnetポートNo
-								listDevInfo[i].TelnetPort = Int32.Parse(items[(int)ColNum.ColTelnetPortNo], null);
+								int tmpTelnetPort;
+								if (false == Int32.TryParse(items[(int)ColNum.ColTelnetPortNo], out tmpTelnetPort)) {
+									WriteAppLog(String.Format(null, "[DeviceInfoBasicCsv::Load] FileName:{0:s} / TelnetCheckErr:{1:s}", fileName, items[(int)ColNum.ColTelnetPortNo]));
+									retCode = MakeDllRetCode(DLL_RETCODE.LIB_ERR, DLL_APPCODE.AC_ERR_P_FILE_ITEM_NO);
+									return retCode;
+								}
+								listDevInfo[i].TelnetPort = tmpTelnetPort;
 							}
 
 							if (10 < itemNum) {

@@ -215,7 +215,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 
 				//save
-				Save();
+				bReturn = Save();
 				
 			}catch(XmlException e){
 				//***ログファイル保存処理
@@ -404,7 +404,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				iLineEnd = strWholeText.Length;
 			}
 
-			resultTxt = strWholeText.Substring(wkTxt.Length + iTxtpos, iLineEnd - iTxtpos - wkTxt.Length);
+			// 値の開始位置(キーワードが行末にある時は行末)
+			iTxtpos = Math.Min(wkTxt.Length + iTxtpos, iLineEnd);
+			resultTxt = strWholeText.Substring(iTxtpos, iLineEnd - iTxtpos);
 
 			// 不要な文字除外処理
 			resultTxt = resultTxt.Trim();

@@ -210,6 +210,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 												tbl->bSchMaxRecRate));
 					return EnAcErrorCode.DF_ERR_SCHED_CAM_MAX_REC_RATE;
 				}
+				propRec.SetValue((int)GcArrayId.GcArraySchedMaxRecRate, j, tbl->bSchMaxRecRate);
 
 				if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedResolution, tbl->bSchAlCamResolution))
 				{
@@ -270,6 +271,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				// カメラの録画モード
 				propRec.GetValue((int)GcArrayId.GcArraySchedRecConSw, j, ref value);
 				tbl->SchRecConSw = (byte)value;
+
+				// 最大録画レート
+				propRec.GetValue((int)GcArrayId.GcArraySchedMaxRecRate, j, ref value);
+				tbl->bSchMaxRecRate = (byte)value;
 			}
 			return EnAcErrorCode.DF_ERR_NONE;
 		}

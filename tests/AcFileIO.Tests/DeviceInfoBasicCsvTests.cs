@@ -161,6 +161,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             ftp.FtpPort = 65536;
             csv.Save(file, new[] { ftp });
             Assert.Equal(item, csv.Load(file, ref loaded));
+            csv.Save(file, new[] { Device((int)CsvDeviceModelId.Nx100, "192.168.0.10") });
+            string[] columns = File.ReadAllText(file, Encoding.Unicode).TrimEnd('\r', '\n').Split('\t');
+            columns[9] = string.Empty;
+            File.WriteAllText(file, string.Join("\t", columns) + "\n", Encoding.Unicode);
+            Assert.Equal(item, csv.Load(file, ref loaded));
 
             foreach (string line in new[] { "NX100\t192.168.0.10", "NX100\t192.168.0.10\t80", "NX100\t192.168.0.10\t80\t21\tnot-encoded" })
             {

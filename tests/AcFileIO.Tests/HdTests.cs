@@ -28,12 +28,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             Directory.Delete(dir, true);
         }
 
-        // schedule 3, event 5 get values from seed (1..4); HD700 also the recording mode
+        // schedule 3, event 5 get values from seed (1..4); HD700 also the recording mode and the max recording rate
         private static void SetSchedule(RecProperties rec, int seed)
         {
             rec.SetValue((int)GcArrayId.GcArraySchedMode, 3, 1 + seed % 2);
             rec.SetValue((int)GcArrayId.GcArraySchedResolution, 3, 1 + seed % 3);
             rec.SetValue((int)GcArrayId.GcArraySchedRecConSw, 3, 1);
+            rec.SetValue((int)GcArrayId.GcArraySchedMaxRecRate, 3, 20 + seed);
             for (int i = 0; i < EventKeys.Length; i++)
             {
                 rec.SetValue((int)EventKeys[i], 3, 5, 1 + (i + seed) % 4);
@@ -49,6 +50,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             Assert.Equal(1 + seed % 3, value);
             Assert.Equal(hd700 ? 0 : 1, rec.GetValue((int)GcArrayId.GcArraySchedRecConSw, 3, ref value));
             Assert.Equal(hd700 ? 1 : 0, value);
+            Assert.Equal(hd700 ? 0 : 1, rec.GetValue((int)GcArrayId.GcArraySchedMaxRecRate, 3, ref value));
+            Assert.Equal(hd700 ? 20 + seed : 0, value);
             for (int i = 0; i < EventKeys.Length; i++)
             {
                 Assert.Equal(0, rec.GetValue((int)EventKeys[i], 3, 5, ref value));
@@ -171,6 +174,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             DataFileCtrl ctrl = new DataFileCtrlHd600v10x();
             Assert.Equal(3000, ctrl.Save(new RecPropertiesHd600v10x(), file));
             byte[] good = File.ReadAllBytes(file);
+
+            File.WriteAllBytes(file, new byte[0]);
+            Assert.Equal(3024, ctrl.Load(file, new RecPropertiesHd600v10x()));
 
             byte[] bytes = (byte[])good.Clone();
             bytes[5] = 0xFD;

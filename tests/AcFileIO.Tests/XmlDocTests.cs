@@ -53,6 +53,18 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
         }
 
         [Fact]
+        public void SetTextGivesFalseWhenTheFileCannotBeWritten()
+        {
+            string sub = Path.Combine(dir, "gone");
+            Directory.CreateDirectory(sub);
+            XmlDoc doc = new XmlDoc();
+            doc.Load(Path.Combine(sub, "s.xml"));
+            Directory.Delete(sub, true);
+
+            Assert.False(doc.SetText("net/host", "cam1"));
+        }
+
+        [Fact]
         public void ChildNamesAndTextsListTheChildrenInDocumentOrder()
         {
             string file = Path.Combine(dir, "c.xml");
@@ -121,6 +133,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO.Tests
             Assert.Equal(80, doc.GetKeywordValue("port", text));
             Assert.Equal(string.Empty, doc.GetKeywordString("user", text));
             Assert.Equal(-1, doc.GetKeywordValue("name", text));
+            Assert.Equal(-1, doc.GetKeywordValue("none", text));
+            Assert.Equal(string.Empty, doc.GetKeywordString("port", "port\nname=x"));
         }
     }
 }
