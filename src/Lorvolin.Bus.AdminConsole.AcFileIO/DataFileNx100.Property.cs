@@ -3,10 +3,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
     using System;
     using System.IO;
     using Lorvolin.Bus.AdminConsole;
-    using Lorvolin.Bus.AdminConsole.AcUtility;
     using Lorvolin.Bus.AdminConsole.AcDocument;
-
-    using MODEL_TYPE = AcDocument.MODEL_TYPE;
 
     /// <summary>
     /// 設定ファイル(Ｖ3.0NV7.9対応)

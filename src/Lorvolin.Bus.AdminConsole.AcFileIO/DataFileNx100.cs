@@ -3,10 +3,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
     using System.Collections.Generic;
 
     using Lorvolin.Bus.AdminConsole;
-    using Lorvolin.Bus.AdminConsole.AcUtility;
     using Lorvolin.Bus.AdminConsole.AcDocument;
-
-    using MODEL_TYPE = AcDocument.MODEL_TYPE;
 
     /// <summary>
     /// 制御ファイルクラス(NX制御用)

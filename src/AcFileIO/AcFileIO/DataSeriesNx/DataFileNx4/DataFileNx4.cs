@@ -2,8 +2,6 @@ using System;
 using Lorvolin.Bus.AdminConsole.AcDocument;
 using System.IO;
 using System.Windows.Forms;
-using Lorvolin.Bus.AdminConsole.AcFunction;
-using Lorvolin.Bus.AdminConsole.AcSystem;
 
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {

@@ -3,8 +3,6 @@ using System.Text;
 using System.IO;
 using System.Windows.Forms;
 using Lorvolin.Bus.AdminConsole.AcDocument;
-using Lorvolin.Bus.AdminConsole.Definitions;
-using Lorvolin.Bus.AdminConsole.Distributions;
 
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {

@@ -4,8 +4,6 @@ using System.Text;
 using System.IO;
 using System.Windows.Forms;
 using Lorvolin.Bus.AdminConsole.AcDocument;
-using Lorvolin.Bus.AdminConsole.Definitions;
-using Lorvolin.Bus.AdminConsole.Distributions;
 using System.Management;
 
 namespace Lorvolin.Bus.AdminConsole.AcFileIO

@@ -1,4 +1,0 @@
-namespace Lorvolin.Bus.AdminConsole.Definitions
-{
-    // DataFileNx40v20x.cs、DataFileNx40v21x.cs、DataFileNx40v22x.cs が using する名前空間(使う型はない)
-}
