@@ -1,7 +1,5 @@
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
 {
-    using Lorvolin.Bus.AdminConsole.AcCommon;
-
     /// <summary>
     /// 処理結果コードの種別(上位)
     /// </summary>
@@ -66,10 +64,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <param name="text">ログ文字列</param>
         protected static void WriteAppLog(string text)
         {
-            if (null != SharedInstance.AppLog)
-            {
-                SharedInstance.AppLog.Write(text);
-            }
+            AppLog.Write(text);
         }
     }
 }
