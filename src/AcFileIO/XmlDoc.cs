@@ -32,7 +32,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		private int m_nLastErrCode;
 		private string m_strLastErrText;
 		private string m_strOpenedXmlFile;
-		private string m_strEncKey;
 
 		/// <summary> XmlAccessの最後のエラーを示すコードを返す。 </summary>
 		public int LastErrorCode
@@ -57,7 +56,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			m_strLastErrText		= string.Empty;
 			m_strOpenedXmlFile		= null;
-			m_strEncKey				= null;
 		}
 
 		/// <summary>
@@ -74,9 +72,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				outFile = new StreamWriter(new FileStream(strXmlFileName, FileMode.CreateNew), Encoding.Unicode);
 				outFile.Write("<?xml version=\"1.0\" encoding=\"UTF-16\"?>\n");
 				outFile.Write("<xml_data>\n");
-				string	strAux;
-				strAux = "</xml_data>\n";
-				outFile.Write(strAux);
+				outFile.Write("</xml_data>\n");
 				outFile.Close();
 			}
 			
@@ -141,11 +137,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 				// NodeTypeがTextでなかった場合
 				if (false == bReturn) {
-					strValue = cend.OuterXml;
-					string tmp; 
-					tmp = strValue.Replace("/>", string.Empty);
-					strValue = tmp;
-					if (0 < tmp.Length) {
+					strValue = cend.OuterXml.Replace("/>", string.Empty);
+					if (0 < strValue.Length) {
 						if ('<' == strValue[0]) {
 							strValue = strValue.Substring(1);
 						}
@@ -187,7 +180,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					string	 strPath;
 					string[] splitPath;
 					// パス区切りで配列に詰める
-					splitPath = strElementPath.Split(Convert.ToChar("/"));
+					splitPath = strElementPath.Split('/');
 
 					// 順に要素挿入
 					strPath = "//xml_data";
@@ -320,10 +313,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			bool	bRet;
 			string	wkText;
-			Exception	excep;
 
 			wkText		= null;
-			excep		= null;
 			bRet		= false;
 
 			try {
@@ -333,9 +324,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					bRet = true;
 				}
 			} catch (Exception ex) {
-				excep = ex;
 				if(null != SharedInstance.AppLog)
-					SharedInstance.AppLog.Write(excep.ToString());
+					SharedInstance.AppLog.Write(ex.ToString());
 			}
 
 			return bRet;
