@@ -5,7 +5,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
     using System.Collections;
     using System.IO;
     using System.Net;
-    using System.Runtime.InteropServices;
     using System.Text;
 
     /// <summary>
@@ -37,7 +36,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         public Boolean AuthOutput;
         public Boolean Encryption;
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool IsSuccess(int ret)
         {
             return FileCtrl.IsSuccess(ret);
@@ -486,7 +484,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="strIpAddr">IPアドレス 文字列</param>
 		/// <returns>true: 問題なし　false: 問題あり</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         private bool CheckIpAddr(string strIpAddr)
 		{
 			bool	blChk;
@@ -528,7 +525,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="strPortNum">ポート番号 文字列</param>
 		/// <returns>true: 問題なし　false: 問題あり</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         private bool CheckPortNum(string strPortNum)
 		{
 			bool blChk = true;

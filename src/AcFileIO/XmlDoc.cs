@@ -4,7 +4,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 	using System;
 	using System.Collections.Generic;
     using System.IO;
-	using System.Runtime.InteropServices;
     using System.Text;
     using System.Xml;
     using System.Windows.Forms;
@@ -63,7 +62,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="strXmlFileName"></param>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public virtual bool Load(string strXmlFileName)
 		{
 			// ファイルが無ければ新規作成
@@ -93,7 +91,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// 上書き保存
 		/// </summary>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public virtual bool Save()
 		{
 			if (null == m_strOpenedXmlFile) {
@@ -117,7 +114,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="strElementPath">データの取得先要素へのパス</param>
 		/// <param name="strValue">取得したデータ</param>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public bool GetText(string strElementPath, ref string strValue)
 		{
 			strValue = string.Empty;
@@ -159,7 +155,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="strElementPath">データの設定先要素へのパス</param>
 		/// <param name="newText">設定するデータ</param>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public bool SetText(string strElementPath, string newText)
 		{
 			bool	bReturn;
@@ -230,7 +225,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="strElementPath">キー名</param>
 		/// <param name="childNodes">取得してきた配列</param>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public bool GetChildNodeNames(string strElementPath, ref string[] childNodes)
 		{
 			bool bRet = true;
@@ -268,7 +262,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="strElementPath">キー名</param>
 		/// <param name="values">取得してきたリスト</param>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public bool GetChildTexts(string strElementPath, ref List<string> values)
 		{
 			bool bRet = true;
@@ -306,7 +299,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="strElementPath">データの取得先要素へのパス</param>
 		/// <param name="tagValue">取得した数値</param>
 		/// <returns>処理結果コード</returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public bool GetValue(string strElementPath, ref int tagValue)
 		{
 			const bool OK = true;
@@ -337,7 +329,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="strElementPath">データの設定先要素へのパス</param>
 		/// <param name="newValue">設定するデータ</param>
 		/// <returns></returns>
-		[return: MarshalAs(UnmanagedType.U1)] 
         public bool SetValue(string strElementPath, int newValue)
 		{
 			const bool OK = true;
