@@ -18,18 +18,18 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return result;
 			}
-			ushort b = this.SETUP_SumValue((byte*)pDat, 103352U);
-			ushort num = *(ushort*)((byte*)pDat + 103352);
-			if ((int)b != (int)num)
+			ushort sum = this.SETUP_SumValue((byte*)pDat, 103352U);
+			ushort fileSum = *(ushort*)((byte*)pDat + 103352);
+			if ((int)sum != (int)fileSum)
 			{
-				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 84, b, num));
+				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 84, sum, fileSum));
 				return 3023;
 			}
-			b = this.SETUP_SumValue((byte*)pDat + 107724, 8U);
-			num = *(ushort*)((byte*)pDat + 107732);
-			if ((int)b != (int)num)
+			sum = this.SETUP_SumValue((byte*)pDat + 107724, 8U);
+			fileSum = *(ushort*)((byte*)pDat + 107732);
+			if ((int)sum != (int)fileSum)
 			{
-				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 94, b, num));
+				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 94, sum, fileSum));
 				return 3023;
 			}
 			propRec.SetValue(1028, (int)(*((byte*)pDat + 103325)));
@@ -52,15 +52,15 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
-			int num = 0;
-			propRec.GetValue(1028, ref num);
-			*((sbyte*)pDat + 103325) = (sbyte)num;
+			int value = 0;
+			propRec.GetValue(1028, ref value);
+			*((sbyte*)pDat + 103325) = (sbyte)value;
 			int i = 0;
 			byte* versionPtr = (byte*)pDat + 107724;
 			do
 			{
-				propRec.GetValue(1029, i, ref num);
-				*((sbyte*)versionPtr + i) = (sbyte)num;
+				propRec.GetValue(1029, i, ref value);
+				*((sbyte*)versionPtr + i) = (sbyte)value;
 				i++;
 			}
 			while (i < 8);
@@ -82,36 +82,36 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				RecProperties recProperties = new RecPropertiesNx1V41x();
 				recProperties.InitFuncs(true);
 				text = null;
-				ushort b = this.SETUP_SumValue((byte*)pDat + 107724, 8U);
-				ushort num = *(ushort*)((byte*)pDat + 107732);
-				if ((int)b != (int)num)
+				ushort sum = this.SETUP_SumValue((byte*)pDat + 107724, 8U);
+				ushort fileSum = *(ushort*)((byte*)pDat + 107732);
+				if ((int)sum != (int)fileSum)
 				{
-					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 402, b, num));
+					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 402, sum, fileSum));
 					return 3023;
 				}
 				if (recProperties.GetString(1028, (int)(*((byte*)pDat + 103325)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
-				using (RecStructData value = new RecStructData("sMaintenance.bPoeSupErrDetect", text, 6010017, 6080002, 6080235, -1, -1, -1))
+				using (RecStructData rs = new RecStructData("sMaintenance.bPoeSupErrDetect", text, 6010017, 6080002, 6080235, -1, -1, -1))
 				{
-					recProp.Add(value);
+					recProp.Add(rs);
 				}
 				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107725)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
-				using (RecStructData value2 = new RecStructData("sSecPcTls.bVersion[" + 1 + "]", text, 6010019, 6040279, 6040281, 6000391, -1, -1))
+				using (RecStructData rs = new RecStructData("sSecPcTls.bVersion[" + 1 + "]", text, 6010019, 6040279, 6040281, 6000391, -1, -1))
 				{
-					recProp.Add(value2);
+					recProp.Add(rs);
 				}
 				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107726)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
-				using (RecStructData value3 = new RecStructData("sSecPcTls.bVersion[" + 2 + "]", text, 6010019, 6040279, 6040281, 6000392, -1, -1))
+				using (RecStructData rs = new RecStructData("sSecPcTls.bVersion[" + 2 + "]", text, 6010019, 6040279, 6040281, 6000392, -1, -1))
 				{
-					recProp.Add(value3);
+					recProp.Add(rs);
 				}
 			}
 			return 3000;
@@ -119,17 +119,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
-			int num = CheckVerBin(*(ushort*)(pFileBuf + 4));
-			if (3000 != num)
+			int result = CheckVerBin(*(ushort*)(pFileBuf + 4));
+			if (3000 != result)
 			{
 				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 210, *(ushort*)(pFileBuf + 4)));
-				return num;
+				return result;
 			}
-			num = this.CheckSizeBin(dwFileLen);
-			if (3000 != num)
+			result = this.CheckSizeBin(dwFileLen);
+			if (3000 != result)
 			{
 				AppLog.Write("Size Error!:" + 218);
-				return num;
+				return result;
 			}
 			return 3000;
 		}
@@ -158,20 +158,20 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return 3014;
 			}
-			ushort num = *(ushort*)(pFileBuf + 4);
-			if ((uint)this.GetSoftwareVersion() <= (uint)num)
+			ushort fileVersion = *(ushort*)(pFileBuf + 4);
+			if ((uint)this.GetSoftwareVersion() <= (uint)fileVersion)
 			{
-				int num2 = this.CheckVerBinAll(num);
-				if (3000 != num2)
+				int verResult = this.CheckVerBinAll(fileVersion);
+				if (3000 != verResult)
 				{
 					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 251, *(ushort*)(pFileBuf + 4)));
-					return num2;
+					return verResult;
 				}
-				int num3 = this.CheckSizeBinAll(dwFileLen);
-				if (3000 != num3)
+				int sizeResult = this.CheckSizeBinAll(dwFileLen);
+				if (3000 != sizeResult)
 				{
 					AppLog.Write("Size Error!:" + 259);
-					return num3;
+					return sizeResult;
 				}
 			}
 			return 3000;

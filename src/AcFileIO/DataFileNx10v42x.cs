@@ -31,9 +31,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
-			int num = 0;
-			propRec.GetValue(1030, ref num);
-			*((sbyte*)pDat + 96337) = (sbyte)num;
+			int value = 0;
+			propRec.GetValue(1030, ref value);
+			*((sbyte*)pDat + 96337) = (sbyte)value;
 			*(ushort*)((byte*)pDat + 103352) = this.SETUP_SumValue((byte*)pDat, 103352U);
 			return 3000;
 		}
@@ -55,9 +55,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					text = string.Empty;
 				}
-				using (RecStructData value = new RecStructData("sNWSetup.sNwSnmp.bSubNetOnly", text, 6010015, 6060047, 6060123, -1, -1, -1))
+				using (RecStructData rs = new RecStructData("sNWSetup.sNwSnmp.bSubNetOnly", text, 6010015, 6060047, 6060123, -1, -1, -1))
 				{
-					recProp.Add(value);
+					recProp.Add(rs);
 				}
 			}
 			return 3000;
@@ -65,17 +65,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
-			int num = CheckVerBin(*(ushort*)(pFileBuf + 4));
-			if (3000 != num)
+			int result = CheckVerBin(*(ushort*)(pFileBuf + 4));
+			if (3000 != result)
 			{
 				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 158, *(ushort*)(pFileBuf + 4)));
-				return num;
+				return result;
 			}
-			num = this.CheckSizeBin(dwFileLen);
-			if (3000 != num)
+			result = this.CheckSizeBin(dwFileLen);
+			if (3000 != result)
 			{
 				AppLog.Write("Size Error!:" + 166);
-				return num;
+				return result;
 			}
 			return 3000;
 		}
@@ -104,20 +104,20 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return 3014;
 			}
-			ushort num = *(ushort*)(pFileBuf + 4);
-			if ((uint)this.GetSoftwareVersion() <= (uint)num)
+			ushort fileVersion = *(ushort*)(pFileBuf + 4);
+			if ((uint)this.GetSoftwareVersion() <= (uint)fileVersion)
 			{
-				int num2 = this.CheckVerBinAll(num);
-				if (3000 != num2)
+				int verResult = this.CheckVerBinAll(fileVersion);
+				if (3000 != verResult)
 				{
 					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 199, *(ushort*)(pFileBuf + 4)));
-					return num2;
+					return verResult;
 				}
-				int num3 = this.CheckSizeBinAll(dwFileLen);
-				if (3000 != num3)
+				int sizeResult = this.CheckSizeBinAll(dwFileLen);
+				if (3000 != sizeResult)
 				{
 					AppLog.Write("Size Error!:" + 207);
-					return num3;
+					return sizeResult;
 				}
 			}
 			return 3000;

@@ -18,11 +18,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return result;
 			}
-			ushort b = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
-			ushort num = *(ushort*)((byte*)pDat + 107744);
-			if ((int)b != (int)num)
+			ushort sum = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
+			ushort fileSum = *(ushort*)((byte*)pDat + 107744);
+			if ((int)sum != (int)fileSum)
 			{
-				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 74, b, num));
+				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 74, sum, fileSum));
 				return 3023;
 			}
 			propRec.SetValue(1031, (int)(*((byte*)pDat + 107736)));
@@ -38,10 +38,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
-			int num = 0;
-			propRec.GetValue(1031, ref num);
+			int value = 0;
+			propRec.GetValue(1031, ref value);
 			byte* dataPtr = (byte*)pDat + 107736;
-			*((sbyte*)dataPtr) = (sbyte)num;
+			*((sbyte*)dataPtr) = (sbyte)value;
 			*(ushort*)((byte*)pDat + 107744) = this.SETUP_SumValue(dataPtr, 8U);
 			return 3000;
 		}
@@ -59,28 +59,28 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				RecProperties recProperties = new RecPropertiesNx1V43x();
 				recProperties.InitFuncs(true);
 				text = null;
-				ushort b = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
-				ushort num = *(ushort*)((byte*)pDat + 107744);
-				if ((int)b != (int)num)
+				ushort sum = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
+				ushort fileSum = *(ushort*)((byte*)pDat + 107744);
+				if ((int)sum != (int)fileSum)
 				{
-					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 349, b, num));
+					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 349, sum, fileSum));
 					return 3023;
 				}
 				if (recProperties.GetString(1031, (int)(*((byte*)pDat + 107736)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
-				using (RecStructData value = new RecStructData("sEventOnvif.bEveRecExtend", text, 6010013, 6040001, 6050002, 6040393, -1, -1))
+				using (RecStructData rs = new RecStructData("sEventOnvif.bEveRecExtend", text, 6010013, 6040001, 6050002, 6040393, -1, -1))
 				{
-					recProp.Add(value);
+					recProp.Add(rs);
 				}
 				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107727)), ref text) != 0)
 				{
 					text = string.Empty;
 				}
-				using (RecStructData value2 = new RecStructData("sSecPcTls.bVersion[" + 3 + "]", text, 6010019, 6040279, 6040281, 6000393, -1, -1))
+				using (RecStructData rs = new RecStructData("sSecPcTls.bVersion[" + 3 + "]", text, 6010019, 6040279, 6040281, 6000393, -1, -1))
 				{
-					recProp.Add(value2);
+					recProp.Add(rs);
 				}
 			}
 			return 3000;
@@ -88,17 +88,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
-			int num = CheckVerBin(*(ushort*)(pFileBuf + 4));
-			if (3000 != num)
+			int result = CheckVerBin(*(ushort*)(pFileBuf + 4));
+			if (3000 != result)
 			{
 				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 157, *(ushort*)(pFileBuf + 4)));
-				return num;
+				return result;
 			}
-			num = this.CheckSizeBin(dwFileLen);
-			if (3000 != num)
+			result = this.CheckSizeBin(dwFileLen);
+			if (3000 != result)
 			{
 				AppLog.Write("Size Error!:" + 165);
-				return num;
+				return result;
 			}
 			return 3000;
 		}
@@ -127,20 +127,20 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return 3014;
 			}
-			ushort num = *(ushort*)(pFileBuf + 4);
-			if ((uint)this.GetSoftwareVersion() <= (uint)num)
+			ushort fileVersion = *(ushort*)(pFileBuf + 4);
+			if ((uint)this.GetSoftwareVersion() <= (uint)fileVersion)
 			{
-				int num2 = this.CheckVerBinAll(num);
-				if (3000 != num2)
+				int verResult = this.CheckVerBinAll(fileVersion);
+				if (3000 != verResult)
 				{
 					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 198, *(ushort*)(pFileBuf + 4)));
-					return num2;
+					return verResult;
 				}
-				int num3 = this.CheckSizeBinAll(dwFileLen);
-				if (3000 != num3)
+				int sizeResult = this.CheckSizeBinAll(dwFileLen);
+				if (3000 != sizeResult)
 				{
 					AppLog.Write("Size Error!:" + 206);
-					return num3;
+					return sizeResult;
 				}
 			}
 			return 3000;
