@@ -36,7 +36,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             {
                 do
                 {
-                    *(sbyte*)((byte*)buf + ix) = (sbyte)~(*((byte*)buf + ix));
+                    *(sbyte*)(buf + ix) = (sbyte)~*(buf + ix);
                 } while (++ix < bufLen);
             }
 

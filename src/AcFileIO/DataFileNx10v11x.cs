@@ -238,22 +238,22 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>成功：Const_DATAFILE.CNST_FILE_RESULT_SUCCESS</returns>
         protected override unsafe int ValidSetupFileBinCsv(Byte* pFileBuf, int dwFileLen)
         {
-            if (*(Byte*)(pFileBuf + 8) != 19)
+            if (*(pFileBuf + 8) != 19)
             {
                 return 3014;
             }
 
             int intResult;
 
-            UInt16 uiFileVer = *(UInt16*)((Byte*)pFileBuf + 4);
+            UInt16 uiFileVer = *(UInt16*)(pFileBuf + 4);
 
             if (GetSoftwareVersion() <= uiFileVer)
             {
                 // ファイルバージョンチェック
-                intResult = CheckVerBinAll(*(UInt16*)((Byte*)pFileBuf + 4));
+                intResult = CheckVerBinAll(*(UInt16*)(pFileBuf + 4));
                 if (3000 != intResult)
                 {
-                    AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 226, *(UInt16*)((Byte*)pFileBuf + 4)));
+                    AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 226, *(UInt16*)(pFileBuf + 4)));
 
                     return (intResult);
                 }

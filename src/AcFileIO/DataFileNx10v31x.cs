@@ -54,11 +54,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.SetValue(1020, (Int32)(*((Byte*)pDat + 107190)));  // SNMP 暗号化方式
 
             // SNMP ユーザー名
-            strTmp = GetStringUtf8((Byte*)((Byte*)pDat + 107196), 33);
+            strTmp = GetStringUtf8((Byte*)pDat + 107196, 33);
             propRec.SetValue(1021, strTmp);                      // SNMP ユーザー名
 
             // SNMP パスワード (未使用)
-            strTmp = GetStringUtf8((Byte*)((Byte*)pDat + 107232), 33);
+            strTmp = GetStringUtf8((Byte*)pDat + 107232, 33);
             propRec.SetValue(1022, strTmp);                      // SNMP パスワード
 
             return (3000);
@@ -106,7 +106,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             intIdx = 0;
             if (bytTmp.Length > 0)
             {
-                tmpPtr = (((Byte*)pDat + 107196));
+                tmpPtr = (Byte*)pDat + 107196;
                 while (intIdx < bytTmp.Length && intIdx < 33)
                 {
                     *(tmpPtr + intIdx) = bytTmp[intIdx];
@@ -121,7 +121,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             intIdx = 0;
             if (bytTmp.Length > 0)
             {
-                tmpPtr = (((Byte*)pDat + 107232));
+                tmpPtr = (Byte*)pDat + 107232;
                 while (intIdx < bytTmp.Length && intIdx < 33)
                 {
                     *(tmpPtr + intIdx) = bytTmp[intIdx];
@@ -203,14 +203,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 // SNMP ユーザー名(未使用)
-                strTmp = GetStringUtf8((Byte*)((Byte*)pDat + 107196), 33);
+                strTmp = GetStringUtf8((Byte*)pDat + 107196, 33);
                 using (RecStructData rs = new RecStructData("sNwSnmpExt.bUserName", strTmp, 6010015, 6060047, 6000254, -1, -1))
                 {
                     recProp.Add(rs);
                 }
 
                 // SNMP パスワード(未使用)
-                strTmp = GetStringUtf8((Byte*)((Byte*)pDat + 107232), 33);
+                strTmp = GetStringUtf8((Byte*)pDat + 107232, 33);
                 using (RecStructData rs = new RecStructData("sNwSnmpExt.bPassword", strTmp, 6010015, 6060047, 6000255, -1, -1))
                 {
                     recProp.Add(rs);
@@ -293,22 +293,22 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>成功：Const_DATAFILE.CNST_FILE_RESULT_SUCCESS</returns>
         protected override unsafe int ValidSetupFileBinCsv(Byte* pFileBuf, int dwFileLen)
         {
-            if (*(Byte*)(pFileBuf + 8) != 19)
+            if (*(pFileBuf + 8) != 19)
             {
                 return 3014;
             }
 
             int intResult;
 
-            UInt16 uiFileVer = *(UInt16*)((Byte*)pFileBuf + 4);
+            UInt16 uiFileVer = *(UInt16*)(pFileBuf + 4);
 
             if (GetSoftwareVersion() <= uiFileVer)
             {
                 // ファイルバージョンチェック
-                intResult = CheckVerBinAll(*(UInt16*)((Byte*)pFileBuf + 4));
+                intResult = CheckVerBinAll(*(UInt16*)(pFileBuf + 4));
                 if (3000 != intResult)
                 {
-                    AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 242, *(UInt16*)((Byte*)pFileBuf + 4)));
+                    AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 242, *(UInt16*)(pFileBuf + 4)));
 
                     return (intResult);
                 }

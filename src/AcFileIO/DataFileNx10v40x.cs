@@ -66,7 +66,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             tmpPtr = ((Byte*)pDat + 457);
             while (intIdx < 192)
             {
-                propRec.SetValue(1023, intIdx, (int)(*(Byte*)(tmpPtr - 34)));  // PRIVACY対象カメラ
+                propRec.SetValue(1023, intIdx, (int)(*(tmpPtr - 34)));  // PRIVACY対象カメラ
                 propRec.SetValue(1024, intIdx, (int)(*tmpPtr));  // PRIVACY対象ペア出力CH
 
                 intIdx++;
@@ -77,12 +77,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             // マルチアラーム情報
             intIdx = 0;
-            tmpPtr = (Byte*)((Byte*)pDat + 107324);
+            tmpPtr = (Byte*)pDat + 107324;
             while (intIdx < 8)
             {
 
                 // 名前
-                strTmp = GetStringUtf8((Byte*)(tmpPtr - 0x34), 49);
+                strTmp = GetStringUtf8(tmpPtr - 0x34, 49);
                 propRec.SetValue(1026, intIdx, strTmp);
 
                 // メッセージID
@@ -145,7 +145,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             // マルチアラーム情報
             intIdx = 0;
-            tmpPtr = (Byte*)((Byte*)pDat + 107324);
+            tmpPtr = (Byte*)pDat + 107324;
             while (intIdx < 8)
             {
                 // 名前
@@ -155,7 +155,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 int index = 0;
                 if (bytTmp.Length > 0)
                 {
-                    Byte* tmpPtr2 = (((Byte*)tmpPtr) - 0x34);
+                    Byte* tmpPtr2 = tmpPtr - 0x34;
                     while (index < bytTmp.Length && index < 49)
                     {
                         *(tmpPtr2 + index) = bytTmp[index];
@@ -219,7 +219,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 // csv作成
                 // 192
-                Byte* tmpPtr = (Byte*)((Byte*)pDat + 457);
+                Byte* tmpPtr = (Byte*)pDat + 457;
                 for (intTmp = 0; intTmp < 192; intTmp++)
                 {
                     strTmp = ((int)(*(tmpPtr - 34))).ToString();
@@ -247,12 +247,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 // マルチアラーム情報
                 intIdx = 0;
-                tmpPtr = (Byte*)((Byte*)pDat + 107324);
+                tmpPtr = (Byte*)pDat + 107324;
                 while (intIdx < 8)
                 {
 
                     // 名前
-                    strTmp = GetStringUtf8((Byte*)(tmpPtr - 0x34), 49);
+                    strTmp = GetStringUtf8(tmpPtr - 0x34, 49);
                     using (RecStructData rs = new RecStructData("sExtAlarm.sAlarm[" + intIdx + "].bName", strTmp, 6010013, 6040388, 6040131, -1, -1))
                     {
                         recProp.Add(rs);
@@ -347,23 +347,23 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>成功：Const_DATAFILE.CNST_FILE_RESULT_SUCCESS</returns>
         protected override unsafe int ValidSetupFileBinCsv(Byte* pFileBuf, int dwFileLen)
         {
-            if (*(Byte*)(pFileBuf + 8) != 19)
+            if (*(pFileBuf + 8) != 19)
             {
                 return 3014;
             }
 
             int intResult;
 
-            UInt16 uiFileVer = *(UInt16*)((Byte*)pFileBuf + 4);
+            UInt16 uiFileVer = *(UInt16*)(pFileBuf + 4);
 
             if (GetSoftwareVersion() <= uiFileVer)
             {
 
                 // ファイルバージョンチェック
-                intResult = CheckVerBinAll(*(UInt16*)((Byte*)pFileBuf + 4));
+                intResult = CheckVerBinAll(*(UInt16*)(pFileBuf + 4));
                 if (3000 != intResult)
                 {
-                    AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 286, *(UInt16*)((Byte*)pFileBuf + 4)));
+                    AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 286, *(UInt16*)(pFileBuf + 4)));
 
                     return (intResult);
                 }

@@ -20,14 +20,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			ushort sum = this.SETUP_SumValue((byte*)pDat, 103352U);
 			ushort fileSum = *(ushort*)((byte*)pDat + 103352);
-			if ((int)sum != (int)fileSum)
+			if (sum != fileSum)
 			{
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 84, sum, fileSum));
 				return 3023;
 			}
 			sum = this.SETUP_SumValue((byte*)pDat + 107724, 8U);
 			fileSum = *(ushort*)((byte*)pDat + 107732);
-			if ((int)sum != (int)fileSum)
+			if (sum != fileSum)
 			{
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 94, sum, fileSum));
 				return 3023;
@@ -84,7 +84,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				text = null;
 				ushort sum = this.SETUP_SumValue((byte*)pDat + 107724, 8U);
 				ushort fileSum = *(ushort*)((byte*)pDat + 107732);
-				if ((int)sum != (int)fileSum)
+				if (sum != fileSum)
 				{
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 402, sum, fileSum));
 					return 3023;

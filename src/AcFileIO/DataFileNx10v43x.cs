@@ -20,7 +20,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			ushort sum = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
 			ushort fileSum = *(ushort*)((byte*)pDat + 107744);
-			if ((int)sum != (int)fileSum)
+			if (sum != fileSum)
 			{
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 74, sum, fileSum));
 				return 3023;
@@ -61,7 +61,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				text = null;
 				ushort sum = this.SETUP_SumValue((byte*)pDat + 107736, 8U);
 				ushort fileSum = *(ushort*)((byte*)pDat + 107744);
-				if ((int)sum != (int)fileSum)
+				if (sum != fileSum)
 				{
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 349, sum, fileSum));
 					return 3023;
