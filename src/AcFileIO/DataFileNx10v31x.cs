@@ -101,8 +101,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             // SNMP ユーザー名
             propRec.GetValue(1021, ref strTmp);  // SNMP ユーザー名
-            byte[] bytTmp = new Byte[enc.GetByteCount(strTmp)];
-            bytTmp = enc.GetBytes(strTmp);
+            byte[] bytTmp = enc.GetBytes(strTmp);
             intIdx = 0;
             if (bytTmp.Length > 0)
             {
@@ -116,7 +115,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             // SNMP パスワード (未使用)
             propRec.GetValue(1022, ref strTmp);
-            bytTmp = new Byte[enc.GetByteCount(strTmp)];
             bytTmp = enc.GetBytes(strTmp);
             intIdx = 0;
             if (bytTmp.Length > 0)

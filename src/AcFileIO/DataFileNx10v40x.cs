@@ -150,8 +150,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             {
                 // 名前
                 propRec.GetValue(1026, intIdx, ref strTmp);
-                byte[] bytTmp = new Byte[enc.GetByteCount(strTmp)];
-                bytTmp = enc.GetBytes(strTmp);
+                byte[] bytTmp = enc.GetBytes(strTmp);
                 int index = 0;
                 if (bytTmp.Length > 0)
                 {
