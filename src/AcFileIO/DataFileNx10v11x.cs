@@ -48,9 +48,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             // データセット
-            propRec.SetValue(1012, (Int32)(*((Byte*)pDat + 107164)));      // メンテ用IPアドレス機能
-            propRec.SetValue(1013, (Int32)(*((Byte*)pDat + 88165)));       // 画面全体表示のアスペクト
-            propRec.SetValue(1014, (Int32)(*((Byte*)pDat + 87111)));       // 顔画像の画質
+            propRec.SetValue(1012, *((Byte*)pDat + 107164));      // メンテ用IPアドレス機能
+            propRec.SetValue(1013, *((Byte*)pDat + 88165));       // 画面全体表示のアスペクト
+            propRec.SetValue(1014, *((Byte*)pDat + 87111));       // 顔画像の画質
 
             return (3000);
         }
@@ -134,7 +134,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 // csv作成
-                if (0 != propRec.GetString(1012, (int)(*((Byte*)pDat + 107164)), ref strTmp))
+                if (0 != propRec.GetString(1012, *((Byte*)pDat + 107164), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -143,7 +143,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     recProp.Add(rs);
                 }
 
-                if (0 != propRec.GetString(1013, (int)(*((Byte*)pDat + 88165)), ref strTmp))
+                if (0 != propRec.GetString(1013, *((Byte*)pDat + 88165), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -152,7 +152,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     recProp.Add(rs);
                 }
 
-                if (0 != propRec.GetString(1014, (int)(*((Byte*)pDat + 87111)), ref strTmp))
+                if (0 != propRec.GetString(1014, *((Byte*)pDat + 87111), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -202,7 +202,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルソフトバージョン</returns>
         protected override UInt16 GetSoftwareVersion()
         {
-            return (UInt16)64752;
+            return 64752;
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルサイズ</returns>
         protected override int GeFileSizeNx4()
         {
-            return (int)107176;
+            return 107176;
         }
 
         /// <summary>

@@ -50,14 +50,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             // データセット
-            propRec.SetValue(1016, (int)(*((Byte*)pDat + 107176)));
+            propRec.SetValue(1016, *((Byte*)pDat + 107176));
 
             // 192
             intIdx = 0;
             tmpPtr = (Byte*)pDat + 422;
             while (intIdx < 192)
             {
-                propRec.SetValue(1017, intIdx, (int)(*tmpPtr));
+                propRec.SetValue(1017, intIdx, *tmpPtr);
                 intIdx++;
                 tmpPtr += 376;
             }
@@ -156,7 +156,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 // csv作成
-                if (0 != propRec.GetString(1016, (int)(*((Byte*)pDat + 107176)), ref strTmp))
+                if (0 != propRec.GetString(1016, *((Byte*)pDat + 107176), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -205,7 +205,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルソフトバージョン</returns>
         protected override UInt16 GetSoftwareVersion()
         {
-            return (UInt16)64751;
+            return 64751;
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルサイズ</returns>
         protected override int GeFileSizeNx4()
         {
-            return (int)107188;
+            return 107188;
         }
 
         /// <summary>

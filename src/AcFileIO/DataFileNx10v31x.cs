@@ -49,9 +49,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             // データセット
-            propRec.SetValue(1018, (Int32)(*((Byte*)pDat + 107188)));  // SNMP ユーザー名
-            propRec.SetValue(1019, (Int32)(*((Byte*)pDat + 107189)));  // SNMP 認証方式
-            propRec.SetValue(1020, (Int32)(*((Byte*)pDat + 107190)));  // SNMP 暗号化方式
+            propRec.SetValue(1018, *((Byte*)pDat + 107188));  // SNMP ユーザー名
+            propRec.SetValue(1019, *((Byte*)pDat + 107189));  // SNMP 認証方式
+            propRec.SetValue(1020, *((Byte*)pDat + 107190));  // SNMP 暗号化方式
 
             // SNMP ユーザー名
             strTmp = GetStringUtf8((Byte*)pDat + 107196, 33);
@@ -173,7 +173,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 // csv作成
-                if (0 != propRec.GetString(1018, (int)(*((Byte*)pDat + 107188)), ref strTmp))
+                if (0 != propRec.GetString(1018, *((Byte*)pDat + 107188), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -182,7 +182,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     recProp.Add(rs);
                 }
 
-                if (0 != propRec.GetString(1019, (int)(*((Byte*)pDat + 107189)), ref strTmp))
+                if (0 != propRec.GetString(1019, *((Byte*)pDat + 107189), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -191,7 +191,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     recProp.Add(rs);
                 }
 
-                if (0 != propRec.GetString(1020, (int)(*((Byte*)pDat + 107190)), ref strTmp))
+                if (0 != propRec.GetString(1020, *((Byte*)pDat + 107190), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -255,7 +255,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルソフトバージョン</returns>
         protected override UInt16 GetSoftwareVersion()
         {
-            return (UInt16)64750;
+            return 64750;
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルサイズ</returns>
         protected override int GeFileSizeNx4()
         {
-            return (int)107272;
+            return 107272;
         }
 
         /// <summary>

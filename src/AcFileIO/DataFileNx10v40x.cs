@@ -66,14 +66,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             tmpPtr = ((Byte*)pDat + 457);
             while (intIdx < 192)
             {
-                propRec.SetValue(1023, intIdx, (int)(*(tmpPtr - 34)));  // PRIVACY対象カメラ
-                propRec.SetValue(1024, intIdx, (int)(*tmpPtr));  // PRIVACY対象ペア出力CH
+                propRec.SetValue(1023, intIdx, *(tmpPtr - 34));  // PRIVACY対象カメラ
+                propRec.SetValue(1024, intIdx, *tmpPtr);  // PRIVACY対象ペア出力CH
 
                 intIdx++;
                 tmpPtr += 376;
             }
 
-            propRec.SetValue(1025, (int)(*((Byte*)pDat + 76210)));  // サムネイル画像の表示カメラ
+            propRec.SetValue(1025, *((Byte*)pDat + 76210));  // サムネイル画像の表示カメラ
 
             // マルチアラーム情報
             intIdx = 0;
@@ -86,7 +86,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue(1026, intIdx, strTmp);
 
                 // メッセージID
-                propRec.SetValue(1027, intIdx, (int)(*(UInt16*)(tmpPtr)));
+                propRec.SetValue(1027, intIdx, *(UInt16*)tmpPtr);
 
                 intIdx++;
                 tmpPtr += 56;
@@ -235,7 +235,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 // かめらを画像を表示
-                if (0 != propRec.GetString(1025, (int)(*((Byte*)pDat + 76210)), ref strTmp))
+                if (0 != propRec.GetString(1025, *((Byte*)pDat + 76210), ref strTmp))
                 {
                     strTmp = string.Empty;
                 }
@@ -310,7 +310,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルソフトバージョン</returns>
         protected override UInt16 GetSoftwareVersion()
         {
-            return (UInt16)64749;
+            return 64749;
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ヒョウジャクファイルサイズ</returns>
         protected override int GeFileSizeNx4()
         {
-            return (int)107724;
+            return 107724;
         }
 
         /// <summary>

@@ -32,11 +32,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 94, sum, fileSum));
 				return 3023;
 			}
-			propRec.SetValue(1028, (int)(*((byte*)pDat + 103325)));
+			propRec.SetValue(1028, *((byte*)pDat + 103325));
 			int i = 0;
 			do
 			{
-				propRec.SetValue(1029, i, (int)(*((byte*)pDat + 107724 + i)));
+				propRec.SetValue(1029, i, *((byte*)pDat + 107724 + i));
 				i++;
 			}
 			while (i < 8);
@@ -89,7 +89,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 402, sum, fileSum));
 					return 3023;
 				}
-				if (recProperties.GetString(1028, (int)(*((byte*)pDat + 103325)), ref text) != 0)
+				if (recProperties.GetString(1028, *((byte*)pDat + 103325), ref text) != 0)
 				{
 					text = string.Empty;
 				}
@@ -97,7 +97,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					recProp.Add(rs);
 				}
-				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107725)), ref text) != 0)
+				if (recProperties.GetString(1029, *((byte*)pDat + 107725), ref text) != 0)
 				{
 					text = string.Empty;
 				}
@@ -105,7 +105,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					recProp.Add(rs);
 				}
-				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107726)), ref text) != 0)
+				if (recProperties.GetString(1029, *((byte*)pDat + 107726), ref text) != 0)
 				{
 					text = string.Empty;
 				}

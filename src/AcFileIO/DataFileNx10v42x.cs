@@ -18,7 +18,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return result;
 			}
-			propRec.SetValue(1030, (int)(*((byte*)pDat + 96337)));
+			propRec.SetValue(1030, *((byte*)pDat + 96337));
 			return 3000;
 		}
 
@@ -51,7 +51,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				RecProperties recProperties = new RecPropertiesNx1V42x();
 				recProperties.InitFuncs(true);
 				text = null;
-				if (recProperties.GetString(1030, (int)(*((byte*)pDat + 96337)), ref text) != 0)
+				if (recProperties.GetString(1030, *((byte*)pDat + 96337), ref text) != 0)
 				{
 					text = string.Empty;
 				}

@@ -25,7 +25,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 74, sum, fileSum));
 				return 3023;
 			}
-			propRec.SetValue(1031, (int)(*((byte*)pDat + 107736)));
+			propRec.SetValue(1031, *((byte*)pDat + 107736));
 			return 3000;
 		}
 
@@ -66,7 +66,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 349, sum, fileSum));
 					return 3023;
 				}
-				if (recProperties.GetString(1031, (int)(*((byte*)pDat + 107736)), ref text) != 0)
+				if (recProperties.GetString(1031, *((byte*)pDat + 107736), ref text) != 0)
 				{
 					text = string.Empty;
 				}
@@ -74,7 +74,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					recProp.Add(rs);
 				}
-				if (recProperties.GetString(1029, (int)(*((byte*)pDat + 107727)), ref text) != 0)
+				if (recProperties.GetString(1029, *((byte*)pDat + 107727), ref text) != 0)
 				{
 					text = string.Empty;
 				}
