@@ -986,7 +986,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
             Int32 nRet;
-            if( 19 != (*(byte*)(pFileBuf + 8)))
+            if( 19 != *(pFileBuf + 8))
             {
                 return (Int32)EcAcStatus.AC_LOAD_BIN_CODE_ERROR;
             }
