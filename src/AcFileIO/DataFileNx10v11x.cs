@@ -66,7 +66,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
             Int32 intWK32 = 0;
             int funcResult;
-            Encoding enc;
 
             // バイナリ形式保存
             funcResult = base.SaveBinNx(pDat, nFileSize, propRec);
@@ -74,7 +73,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             {
                 return (funcResult);
             }
-            enc = Encoding.GetEncoding("utf-8");
 
             // CALL SETUPVERDATAFILE0時点　wVersionにはセットされていないため直値でセット
             *(UInt32*)(pDat) = 0xE77EE77E;

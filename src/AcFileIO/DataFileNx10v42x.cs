@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using Lorvolin.Bus.AdminConsole.AcDocument;
 
 namespace Lorvolin.Bus.AdminConsole.AcFileIO
@@ -29,7 +28,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return result;
 			}
-			Encoding.GetEncoding("utf-8");
 			*((int*)pDat) = -411113602;
 			int value = 0;
 			propRec.GetValue(1030, ref value);
