@@ -123,7 +123,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.GetValue(RecKey.Input_Remarks, ii, ref sValue);
 				SetStringUtf8((byte*)ptr +  2, 33, sValue);
 				propRec.GetValue(RecKey.Input_isExtTimeStampField, ii, ref iValue);
-				*(byte*)((byte*)ptr + 35) = (byte)iValue;
+				*((byte*)ptr + 35) = (byte)iValue;
 				propRec.GetValue(RecKey.Input_ladHoldTime, ii, ref iValue);
 				*(ushort*)((byte*)ptr + 36) = (ushort)iValue;
 				propRec.GetValue(RecKey.Input_CustomEapProfile, ii, ref sValue);
@@ -586,7 +586,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			SetStringUtf8((byte*)pDat + 105180, 256, sValue);
 
 			propRec.GetValue(RecKey.Input_p_EcgAbnormalThreshold_ecgtype1, ref iValue);
-			*(byte*)((byte*)pDat + 105436) = (byte)iValue;	// unsigned char gecg_abnormal_threshold.ecgtype1;
+			*((byte*)pDat + 105436) = (byte)iValue;	// unsigned char gecg_abnormal_threshold.ecgtype1;
 			propRec.GetValue(RecKey.Input_EcgAbnormalThreshold_Fixed1, ref bValue);
 			*((byte*)pDat + 105437 + 0) = (byte)(bValue ? 1 : 0);
 

@@ -86,7 +86,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.SetValue(RecKey.Input_NOG				, ii, (int)*((byte*)ptr + 0));
 				propRec.SetValue(RecKey.Input_TimeUnit			, ii, (int)*((byte*)ptr + 1));
 				string	txtRemarks	= GetStringUtf8((byte*)ptr +  2, 33);	propRec.SetValue(RecKey.Input_Remarks			, ii, txtRemarks);
-				propRec.SetValue(RecKey.Input_isExtTimeStampField, ii, (int)*(byte*)((byte*)ptr + 35));
+				propRec.SetValue(RecKey.Input_isExtTimeStampField, ii, (int)*((byte*)ptr + 35));
 				propRec.SetValue(RecKey.Input_ladHoldTime		, ii, (int)*(ushort*)((byte*)ptr + 36));
 				string	CustomEapProfile = GetStringUtf8((byte*)ptr + 38, 256);	propRec.SetValue(RecKey.Input_CustomEapProfile	, ii, CustomEapProfile);
 				byte[]	mac_SSID		= new byte[6];
@@ -144,7 +144,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.SetValue(RecKey.FCIDMap_Station_Number	, Number, (int)*((byte*)ptr + 3));
 				propRec.SetValue(RecKey.FCIDMap_Mode			, Number, (int)*((byte*)ptr + 4));
 			}
-			propRec.SetValue(RecKey.FCIDInfo_FCID				, (string)GetStringUtf8((byte*)pDat + 72796, 33));
+			propRec.SetValue(RecKey.FCIDInfo_FCID				, GetStringUtf8((byte*)pDat + 72796, 33));
 			/////////////////////////////////////////////////////////////////////////
 			for(int Number=0; Number<7; Number++) {
 				propRec.SetValue(RecKey.CIDCTable_key			, Number, (int)*((byte*)pDat + 72832 + Number));
@@ -405,7 +405,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             UrlDrNo = GetStringUtf8((byte*)pDat + 105180, 256);															//URL（車載IM 乗務員証登録用）
             propRec.SetValue(RecKey.Input_BodyCondition_UrlDrNo, UrlDrNo);
 
-            propRec.SetValue(RecKey.Input_p_EcgAbnormalThreshold_ecgtype1, (int)*(byte*)((byte*)pDat + 105436));			// unsigned char gecg_abnormal_threshold.ecgtype1;
+            propRec.SetValue(RecKey.Input_p_EcgAbnormalThreshold_ecgtype1, (int)*((byte*)pDat + 105436));			// unsigned char gecg_abnormal_threshold.ecgtype1;
             bool Fixed1;
             Fixed1 = (1 == *((byte*)pDat + 105437 + 0));  // しきい値種別1：高　0x00000000 / しきい値種別1：低　0x00000001
             propRec.SetValue(RecKey.Input_EcgAbnormalThreshold_Fixed1, Fixed1);

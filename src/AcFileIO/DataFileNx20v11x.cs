@@ -53,8 +53,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			propRec.SetValue(981, *(UInt16*)((byte*)pDat + 0x1D29E));
 			propRec.SetValue(982, *(Int32*)((byte*)pDat + 0x1D2A0));
 			propRec.SetValue(983, *(Int32*)((byte*)pDat + 0x1D2A4));
-			propRec.SetValue(984, *(Byte*)((byte*)pDat + 0x195F4));
-			propRec.SetValue(985, *(Byte*)((byte*)pDat + 0x1980F));
+			propRec.SetValue(984, *((byte*)pDat + 0x195F4));
+			propRec.SetValue(985, *((byte*)pDat + 0x1980F));
 			#endregion
 
 			return (int)Define.DataFileError.OK;
@@ -187,7 +187,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data3);
 				(data3 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(984, *(Byte*)((byte*)pDat + 0x195F4), ref value))
+				if (0 != prop.GetString(984, *((byte*)pDat + 0x195F4), ref value))
 				{
 					value = string.Empty;
 				}
@@ -195,7 +195,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add(data4);
 				(data4 as IDisposable)?.Dispose();
 
-				if (0 != prop.GetString(985, *(Byte*)((byte*)pDat + 0x1980F), ref value))
+				if (0 != prop.GetString(985, *((byte*)pDat + 0x1980F), ref value))
 				{
 					value = string.Empty;
 				}
@@ -217,10 +217,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int dwFileLen
 			)
 		{
-			int bRet = CheckVerBin(*(UInt16*)((byte*)pFileBuf + 4));
+			int bRet = CheckVerBin(*(UInt16*)(pFileBuf + 4));
 			if (((int)Define.DataFileError.OK) != bRet)
 			{
-				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 207, *(UInt16*)((byte*)pFileBuf + 4)));
+				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 207, *(UInt16*)(pFileBuf + 4)));
 				return bRet;
 			}
 
@@ -277,7 +277,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			)
 		{
 			#region 20外付けチェックで使う項目の妥当性確認
-			byte category = *(byte*)((byte*)pFileBuf + 8);
+			byte category = *(pFileBuf + 8);
 			if (category != 0x12)
 			{
 				return (int)Define.DataFileError.INVALID_SETUP_CATEGORY;
@@ -285,13 +285,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			int bRet;
-			UInt16 fileVesion = *(UInt16*)((byte*)pFileBuf + 4);
+			UInt16 fileVesion = *(UInt16*)(pFileBuf + 4);
 			if (GetSoftwareVersion() <= fileVesion)
 			{
 				bRet = CheckVerBinAll(fileVesion);
 				if (((int)Define.DataFileError.OK) != bRet)
 				{
-					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 248, *(UInt16*)((byte*)pFileBuf + 4)));
+					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 248, *(UInt16*)(pFileBuf + 4)));
 					return bRet;
 				}
 

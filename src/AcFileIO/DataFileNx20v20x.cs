@@ -61,55 +61,55 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			#region 領域データコンバート
-			propRec.SetValue(986, *(Byte*)((byte*)pDat + 0x1D2AC));
-			propRec.SetValue(987, *(Byte*)((byte*)pDat + 0x1D2AD));
-			propRec.SetValue(988, *(Byte*)((byte*)pDat + 0x1D2AE));
+			propRec.SetValue(986, *((byte*)pDat + 0x1D2AC));
+			propRec.SetValue(987, *((byte*)pDat + 0x1D2AD));
+			propRec.SetValue(988, *((byte*)pDat + 0x1D2AE));
 
 			for (i = 0; 32 > i; ++i)
 			{
-				propRec.SetValue(989, i, *(Byte*)((byte*)pDat + 0x1D2B0 + i));
+				propRec.SetValue(989, i, *((byte*)pDat + 0x1D2B0 + i));
 			}
 			for (i = 0; 2 > i; ++i)
 			{
-				propRec.SetValue(990, i, *(Byte*)((byte*)pDat + 0x1D2D0 + ((uint)324 * i)));
+				propRec.SetValue(990, i, *((byte*)pDat + 0x1D2D0 + ((uint)324 * i)));
 
 				value2 = new byte[64];
 				for (int j = 0; 64 > j; ++j)
 				{
-					value2[j] = *(Byte*)((byte*)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j);
+					value2[j] = *((byte*)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j);
 				}
 				propRec.SetValue(991, i, value2);
 
-				value = GetStringUtf8((byte*)((byte*)pDat + 0x1D314 + ((uint)324 * i)), 256);
+				value = GetStringUtf8((byte*)pDat + 0x1D314 + ((uint)324 * i), 256);
 				propRec.SetValue(992, i, value);
 			}
 			for (i = 0; 2 > i; ++i)
 			{
-				propRec.SetValue(993, i, *(Byte*)((byte*)pDat + 0x1D558 + ((uint)8 * i)));
-				propRec.SetValue(994, i, *(Byte*)((byte*)pDat + 0x1D559 + ((uint)8 * i)));
-				propRec.SetValue(995, i, *(Byte*)((byte*)pDat + 0x1D55C + ((uint)8 * i)));
-				propRec.SetValue(996, i, *(Byte*)((byte*)pDat + 0x1D55D + ((uint)8 * i)));
+				propRec.SetValue(993, i, *((byte*)pDat + 0x1D558 + ((uint)8 * i)));
+				propRec.SetValue(994, i, *((byte*)pDat + 0x1D559 + ((uint)8 * i)));
+				propRec.SetValue(995, i, *((byte*)pDat + 0x1D55C + ((uint)8 * i)));
+				propRec.SetValue(996, i, *((byte*)pDat + 0x1D55D + ((uint)8 * i)));
 			}
-			propRec.SetValue(997, *(Byte*)((byte*)pDat + 0x1D568));
+			propRec.SetValue(997, *((byte*)pDat + 0x1D568));
 
 			for (i = 0; 5 > i; ++i)
 			{
 				value2 = new byte[64];
 				for (int j = 0; 64 > j; ++j)
 				{
-					value2[j] = *(Byte*)((byte*)pDat + 0x1D56C + ((uint)136 * i) + (uint)j);
+					value2[j] = *((byte*)pDat + 0x1D56C + ((uint)136 * i) + (uint)j);
 				}
 				propRec.SetValue(998, i, value2);
 
-				value = GetStringUtf8((byte*)((byte*)pDat + 0x1D5AC + ((uint)136 * i)), 33);
+				value = GetStringUtf8((byte*)pDat + 0x1D5AC + ((uint)136 * i), 33);
 				propRec.SetValue(999, i, value);
 
-				value = GetStringUtf8((byte*)((byte*)pDat + 0x1D5D0 + ((uint)136 * i)), 33);
+				value = GetStringUtf8((byte*)pDat + 0x1D5D0 + ((uint)136 * i), 33);
 				propRec.SetValue(1000, i, value);
 			}
-			propRec.SetValue(1001, *(Byte*)((byte*)pDat + 0x1D818));
+			propRec.SetValue(1001, *((byte*)pDat + 0x1D818));
 
-			value = GetStringUtf8((byte*)((byte*)pDat + 0x1D81C), 33);
+			value = GetStringUtf8((byte*)pDat + 0x1D81C, 33);
 			propRec.SetValue(1002, value);
 			#endregion
 
@@ -171,7 +171,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.GetValue(991, i, ref value2);
 				for (int j = 0; 64 > j; ++j)
 				{
-					*((Byte*)((byte*)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j)) = value2[j];
+					*((byte*)pDat + 0x1D2D4 + ((uint)324 * i) + (uint)j) = value2[j];
 				}
 
 				propRec.GetValue(992, i, ref value3);
@@ -181,7 +181,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					for (int j = 0; j < Math.Min(value4.Length, 256); j++)
 					{
-						*((byte*)((byte*)pDat + 0x1D314 + ((uint)324 * i) + (uint)j)) = value4[j];
+						*((byte*)pDat + 0x1D314 + ((uint)324 * i) + (uint)j) = value4[j];
 					}
 				}
 			}
@@ -205,7 +205,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.GetValue(998, i, ref value2);
 				for (int j = 0; 64 > j; ++j)
 				{
-					*((Byte*)((byte*)pDat + 0x1D56C + ((uint)136 * i) + (uint)j)) = value2[j];
+					*((byte*)pDat + 0x1D56C + ((uint)136 * i) + (uint)j) = value2[j];
 				}
 
 				propRec.GetValue(999, i, ref value3);
@@ -215,7 +215,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					for (int j = 0; j < Math.Min(value4.Length, 33); j++)
 					{
-						*((byte*)((byte*)pDat + 0x1D5AC + ((uint)136 * i) + (uint)j)) = value4[j];
+						*((byte*)pDat + 0x1D5AC + ((uint)136 * i) + (uint)j) = value4[j];
 					}
 				}
 
@@ -226,7 +226,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					for (int j = 0; j < Math.Min(value4.Length, 33); j++)
 					{
-						*((byte*)((byte*)pDat + 0x1D5D0 + ((uint)136 * i) + (uint)j)) = value4[j];
+						*((byte*)pDat + 0x1D5D0 + ((uint)136 * i) + (uint)j) = value4[j];
 					}
 				}
 			}
@@ -240,7 +240,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				for (int j = 0; j < Math.Min(value4.Length, 33); j++)
 				{
-					*((byte*)((byte*)pDat + 0x1D81C + (uint)j)) = value4[j];
+					*((byte*)pDat + 0x1D81C + (uint)j) = value4[j];
 				}
 			}
 			#endregion
@@ -304,7 +304,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					return (Int32)Define.DataFileError.SETUP_CHECKSUM_ERROR;
 				}
 
-				if (0 != prop.GetString(1001, *(Byte*)((byte*)pDat + 0x1D818), ref value))
+				if (0 != prop.GetString(1001, *((byte*)pDat + 0x1D818), ref value))
 				{
 					value = string.Empty;
 				}
@@ -332,10 +332,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int dwFileLen
 			)
 		{
-			int bRet = CheckVerBin(*(UInt16*)((byte*)pFileBuf + 4));
+			int bRet = CheckVerBin(*(UInt16*)(pFileBuf + 4));
 			if (((int)Define.DataFileError.OK) != bRet)
 			{
-				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 380, *(UInt16*)((byte*)pFileBuf + 4)));
+				AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 380, *(UInt16*)(pFileBuf + 4)));
 				return bRet;
 			}
 
@@ -392,7 +392,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			)
 		{
 			#region 20外付けチェックで使う項目の妥当性確認
-			byte category = *(byte*)((byte*)pFileBuf + 8);
+			byte category = *(pFileBuf + 8);
 			if (category != 0x12)
 			{
 				return (int)Define.DataFileError.INVALID_SETUP_CATEGORY;
@@ -400,13 +400,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			int bRet;
-			UInt16 fileVesion = *(UInt16*)((byte*)pFileBuf + 4);
+			UInt16 fileVesion = *(UInt16*)(pFileBuf + 4);
 			if (GetSoftwareVersion() <= fileVesion)
 			{
 				bRet = CheckVerBinAll(fileVesion);
 				if (((int)Define.DataFileError.OK) != bRet)
 				{
-					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 421, *(UInt16*)((byte*)pFileBuf + 4)));
+					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 421, *(UInt16*)(pFileBuf + 4)));
 					return bRet;
 				}
 

@@ -58,7 +58,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            u16_sum = SETUP_SumValue(((byte*)pDat + 120900), 320);
+            u16_sum = SETUP_SumValue((byte*)pDat + 120900, 320);
             u16_sum_f = *(UInt16*)((byte*)pDat + 121220);
             if (u16_sum != u16_sum_f)
             {
@@ -70,7 +70,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // HTTP認証ID/PW
             //----------------------------
             cnt = 0;
-            p_wk = ((byte*)pDat + 421);
+            p_wk = (byte*)pDat + 421;
             do
             {
                 propRec.SetValue(APP_NWSETUP_HTTPIDPW, cnt, *p_wk);
@@ -82,7 +82,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // 固定ルータ設定
             //----------------------------
             cnt = 0;
-            by_p_wk = ((byte*)pDat + 120904);
+            by_p_wk = (byte*)pDat + 120904;
             do
             {
                 propRec.SetValue(APP_NWSETUP_ROUTERON, cnt, *(by_p_wk - 4));
@@ -161,7 +161,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // HTTP認証ID/PW
             //----------------------------
             cnt = 0;
-            p_wk = ((byte*)pDat + 421);
+            p_wk = (byte*)pDat + 421;
             do
             {
                 propRec.GetValue(APP_NWSETUP_HTTPIDPW, cnt, ref wk_int);
@@ -175,7 +175,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // 固定ルータ設定
             //----------------------------
             cnt = 0;
-            by_p_wk = ((byte*)pDat + 120904);
+            by_p_wk = (byte*)pDat + 120904;
             do
             {
                 propRec.GetValue(APP_NWSETUP_ROUTERON, cnt, ref wk_int);
@@ -218,8 +218,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            *(UInt16*)((byte*)pDat + 121220) = SETUP_SumValue(((byte*)pDat + 120900), 320);
-            *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue(((byte*)pDat), 119448);
+            *(UInt16*)((byte*)pDat + 121220) = SETUP_SumValue((byte*)pDat + 120900, 320);
+            *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue((byte*)pDat, 119448);
 
             return RET_OK;
         }
@@ -254,7 +254,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            if (NX2_VER_BIN_FLE022 >= (*(UInt16*)((byte*)pDat + 4)))
+            if (NX2_VER_BIN_FLE022 >= *(UInt16*)((byte*)pDat + 4))
             {
                 propRec = new RecPropertiesNx2V22x();
                 propRec.InitFuncs(true);
@@ -264,7 +264,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //=======================
                 // CheckSum算出
                 //=======================
-                UInt16 u16_sum = SETUP_SumValue(((byte*)pDat + 120900), 320);
+                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + 120900, 320);
                 UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + 121220);
                 if (u16_sum != u16_sum_f)
                 {
@@ -275,7 +275,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 // HTTP認証ID/PW
                 //----------------------------
                 cnt = 0;
-                p_wk = ((byte*)pDat + 421);
+                p_wk = (byte*)pDat + 421;
                 do
                 {
                     if (propRec.GetString(APP_NWSETUP_HTTPIDPW, *p_wk, ref strCon) != 0)
@@ -302,7 +302,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 // 固定ルータ設定
                 //----------------------------
                 cnt = 0;
-                by_p_wk = ((byte*)pDat + 120904);
+                by_p_wk = (byte*)pDat + 120904;
                 do
                 {
                     if (propRec.GetString(APP_NWSETUP_ROUTERON, *(by_p_wk - 4), ref strCon) != 0)
@@ -476,7 +476,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             , int dwFileLen                   // ファイルサイズ
             )
         {
-            if (MODEL_TYPE_NX2 != *(byte*)(pFileBuf + 8))
+            if (MODEL_TYPE_NX2 != *(pFileBuf + 8))
             {
                 return RET_ERR_NOMODEL;
             }

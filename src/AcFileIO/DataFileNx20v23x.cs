@@ -54,7 +54,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            u16_sum = SETUP_SumValue(((byte*)pDat + 121224), (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
+            u16_sum = SETUP_SumValue((byte*)pDat + 121224, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
             u16_sum_f = *(UInt16*)((byte*)pDat + 125320);
             if (u16_sum != u16_sum_f)
             {
@@ -66,7 +66,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // ユーザー追加
             //----------------------------
             cnt1 = 0;
-            p_wk1 = ((byte*)pDat + 114791);
+            p_wk1 = (byte*)pDat + 114791;
             do
             {
                 propRec.SetValue(APP_COMMON_ADDUSER
@@ -80,7 +80,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // カメラ別設定
             //----------------------------
             cnt1 = 0;
-            p_wk1 = ((byte*)pDat + 121224);
+            p_wk1 = (byte*)pDat + 121224;
             do
             {
                 cnt2 = 0;
@@ -159,7 +159,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // ユーザー追加
             //----------------------------
             cnt1 = 0;
-            p_wk1 = ((byte*)pDat + 114791);
+            p_wk1 = (byte*)pDat + 114791;
             do
             {
                 propRec.GetValue(APP_COMMON_ADDUSER
@@ -174,7 +174,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // カメラ別設定
             //----------------------------
             cnt1 = 0;
-            p_wk1 = ((byte*)pDat + 121224);
+            p_wk1 = (byte*)pDat + 121224;
             do
             {
                 cnt2 = 0;
@@ -214,8 +214,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            *(UInt16*)((byte*)pDat + 125320) = SETUP_SumValue(((byte*)pDat + 121224), (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
-            *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue(((byte*)pDat), 119448);
+            *(UInt16*)((byte*)pDat + 125320) = SETUP_SumValue((byte*)pDat + 121224, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
+            *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue((byte*)pDat, 119448);
 
             return RET_OK;
         }
@@ -258,7 +258,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //=======================
                 // CheckSum算出
                 //=======================
-                UInt16 u16_sum = SETUP_SumValue(((byte*)pDat + 121224), (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
+                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + 121224, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
                 UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + 125320);
                 if (u16_sum != u16_sum_f)
                 {
@@ -270,7 +270,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 // ユーザー追加
                 //----------------------------
                 cnt1 = 0;
-                p_wk1 = ((byte*)pDat + 114791);
+                p_wk1 = (byte*)pDat + 114791;
                 do
                 {
                     int iWk = *(byte*)p_wk1;
@@ -300,7 +300,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 // カメラ別設定
                 //----------------------------
                 cnt1 = 0;
-                p_wk1 = ((byte*)pDat + 121224);
+                p_wk1 = (byte*)pDat + 121224;
                 do
                 {
                     cnt2 = 0;
@@ -435,7 +435,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             , int dwFileLen                   // ファイルサイズ
             )
         {
-            if (MODEL_TYPE_NX2 != *(byte*)(pFileBuf + 8))
+            if (MODEL_TYPE_NX2 != *(pFileBuf + 8))
             {
                 return RET_ERR_NOMODEL;
             }

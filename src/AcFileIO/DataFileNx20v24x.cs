@@ -50,7 +50,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            u16_sum = SETUP_SumValue(((byte*)pDat + 125324), (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
+            u16_sum = SETUP_SumValue((byte*)pDat + 125324, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
             u16_sum_f = *(UInt16*)((byte*)pDat + 125332);
             if (u16_sum != u16_sum_f)
             {
@@ -112,8 +112,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             // 非常時音声
             //----------------------------
             propRec.GetValue(APP_ALARMEV_EMGAUDIO, ref wk_int);
-            p_wk1 = ((byte*)pDat + 125324);
-            *(byte*)p_wk1 = (byte)wk_int;
+            p_wk1 = (byte*)pDat + 125324;
+            *p_wk1 = (byte)wk_int;
 
             //--------------------
             // 縦横比を自動調整
@@ -130,8 +130,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            *(UInt16*)((byte*)pDat + 125332) = SETUP_SumValue(((byte*)p_wk1), (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
-            *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue(((byte*)pDat), 119448);
+            *(UInt16*)((byte*)pDat + 125332) = SETUP_SumValue(p_wk1, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
+            *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue((byte*)pDat, 119448);
 
             return RET_OK;
         }
@@ -170,7 +170,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //=======================
                 // CheckSum算出
                 //=======================
-                UInt16 u16_sum = SETUP_SumValue(((byte*)pDat + 125324), (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
+                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + 125324, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
                 UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + 125332);
                 if (u16_sum != u16_sum_f)
                 {
@@ -181,7 +181,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //----------------------------
                 // 非常時音声
                 //----------------------------
-                if (propRec.GetString(APP_ALARMEV_EMGAUDIO, (int)(*((byte*)pDat + 125324)), ref strCon) != 0)
+                if (propRec.GetString(APP_ALARMEV_EMGAUDIO, *((byte*)pDat + 125324), ref strCon) != 0)
                 {
                     strCon = string.Empty;
                 }
@@ -202,7 +202,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //--------------------
                 // 縦横比を自動調整
                 //--------------------
-                if (propRec.GetString(APP_DISPLAY_NOFITMODEFULL, (int)(*((byte*)pDat + 103925)), ref strCon) != 0)
+                if (propRec.GetString(APP_DISPLAY_NOFITMODEFULL, *((byte*)pDat + 103925), ref strCon) != 0)
                 {
                     strCon = string.Empty;
                 }
@@ -311,7 +311,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             , int dwFileLen                   // ファイルサイズ
             )
         {
-            if (MODEL_TYPE_NX2 != *(byte*)(pFileBuf + 8))
+            if (MODEL_TYPE_NX2 != *(pFileBuf + 8))
             {
                 return RET_ERR_NOMODEL;
             }

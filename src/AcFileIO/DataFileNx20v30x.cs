@@ -26,9 +26,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             UInt16 calcSum, readSum;
 
-            calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bExportPrivacy), 8);
+            calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_bExportPrivacy, 8);
 
-            readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum80);
+            readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum80);
             if (calcSum != readSum)
             {
                 AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 76, calcSum, readSum));
@@ -36,15 +36,15 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             //set sum
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM - 32);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM - 32);
 
 
-            propRec.SetValue((int)ePropListNx20v30x.ExportPrivacy, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bExportPrivacy));
+            propRec.SetValue((int)ePropListNx20v30x.ExportPrivacy, *((byte*)pDat + (uint)eOffsetNx.OFS_bExportPrivacy));
 
             {
                 int i;
                 byte* p;
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV30x.OFS_bSt2Disable + (uint)eOffsetNxV30x.SIZ_CHANNEL_EXT * 0);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV30x.OFS_bSt2Disable + (uint)eOffsetNxV30x.SIZ_CHANNEL_EXT * 0;
                 for (i = 0; i < 192; i++)
                 {
                     propRec.SetValue((int)ePropListNx20v30x.St2Disable, i, *p);
@@ -72,12 +72,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             int iBuf = 0;
             propRec.GetValue((int)ePropListNx20v30x.ExportPrivacy, ref iBuf);
-            *(sbyte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bExportPrivacy) = (sbyte)iBuf;
+            *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_bExportPrivacy) = (sbyte)iBuf;
 
             {
                 int i;
                 byte* p;
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV30x.OFS_bSt2Disable + (uint)eOffsetNxV30x.SIZ_CHANNEL_EXT * 0);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV30x.OFS_bSt2Disable + (uint)eOffsetNxV30x.SIZ_CHANNEL_EXT * 0;
                 for (i = 0; i < 192; i++)
                 {
                     propRec.GetValue((int)ePropListNx20v30x.St2Disable, i, ref iBuf);
@@ -86,9 +86,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
             
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum80) = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bExportPrivacy), 8);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum80) = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_bExportPrivacy, 8);
 
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM);
             return NiErr.NIERR_SUCCESS;
         }
 
@@ -103,7 +103,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            if ((ushort)nSoftwareVersionNX.Default_V30n >= *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion))
+            if ((ushort)nSoftwareVersionNX.Default_V30n >= *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion))
             {
                 RecProperties objRec;
 
@@ -115,9 +115,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 {
                     UInt16 calcSum, readSum;
 
-                    calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bExportPrivacy), 8);
+                    calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_bExportPrivacy, 8);
 
-                    readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum80);
+                    readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum80);
                     if (calcSum != readSum)
                     {
                         AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 398, calcSum, readSum));
@@ -125,7 +125,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                 }
 
-                if (objRec.GetString((int)ePropListNx20v30x.ExportPrivacy, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bExportPrivacy), ref strTmp) != 0) strTmp = string.Empty;
+                if (objRec.GetString((int)ePropListNx20v30x.ExportPrivacy, *((byte*)pDat + (uint)eOffsetNx.OFS_bExportPrivacy), ref strTmp) != 0) strTmp = string.Empty;
                 RecStructData data = new RecStructData("sNwCamComExt.bSt2Disable", strTmp,
                     6010012, 6030002, 6030239, -1, -1, -1);
                 recProp.Add(data);
@@ -171,10 +171,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Int16 shSum;
 
             wFileVer = GetSoftwareVersion();
-            *(UInt16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
+            *(UInt16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
 
             shSum = (Int16)((wFileVer & 0xff) + (wFileVer >> 8));
-            *(Int16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
+            *(Int16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
             return NiErr.NIERR_SUCCESS;
         }
 
@@ -184,13 +184,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int liRet;
 
             //FileType
-            if (*(byte*)((byte*)pFileBuf + 8) != (sbyte)18)
+            if (*(pFileBuf + 8) != (sbyte)18)
             {
                 return NiErr.NIERR_SET_ID_ERROR;
             }
 
             wFileVersion = *(ushort*)(pFileBuf + (uint)eOffsetNx.OFS_wFileVersion);
-            if ((ushort)GetSoftwareVersion() <= wFileVersion)
+            if (GetSoftwareVersion() <= wFileVersion)
             {
                 liRet = CheckVerBinAll(wFileVersion);
                 if (NiErr.NIERR_SUCCESS != liRet)

@@ -26,24 +26,24 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             UInt16 calcSum, readSum;
 
-            calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpUserName), 80);
+            calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpUserName, 80);
 
-            readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum_27);
+            readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum_27);
             if (calcSum != readSum)
             {
                 AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 76, calcSum, readSum));
                 return NiErr.SETUPNX_ERR_SETFILE;
             }
 
-            propRec.SetValue((int)ePropListNx20v31x.SnmpUserName, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpUserName));
-            propRec.SetValue((int)ePropListNx20v31x.SnmpAuthType, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpAuthType));
-            propRec.SetValue((int)ePropListNx20v31x.SnmpEncType, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpEncType));
+            propRec.SetValue((int)ePropListNx20v31x.SnmpUserName, *((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpUserName));
+            propRec.SetValue((int)ePropListNx20v31x.SnmpAuthType, *((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpAuthType));
+            propRec.SetValue((int)ePropListNx20v31x.SnmpEncType, *((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpEncType));
 
             string strOut;
-            strOut = GetStringUtf8((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpPassWord), (int)eOffsetNx.SIZ_D_szSnmpPassWord);
+            strOut = GetStringUtf8((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpPassWord, (int)eOffsetNx.SIZ_D_szSnmpPassWord);
             propRec.SetValue((int)ePropListNx20v31x.SnmpPassWord, strOut);
 
-            strOut = GetStringUtf8((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpEncPassWord), (int)eOffsetNx.SIZ_D_szSnmpEncPassWord);
+            strOut = GetStringUtf8((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpEncPassWord, (int)eOffsetNx.SIZ_D_szSnmpEncPassWord);
             propRec.SetValue((int)ePropListNx20v31x.SnmpEncPassWord, strOut);
 
             return NiErr.NIERR_SUCCESS;
@@ -68,20 +68,20 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             string strBuf = null;
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpUserName, ref iBuf);
-            *(sbyte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpUserName) = (sbyte)iBuf;
+            *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpUserName) = (sbyte)iBuf;
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpAuthType, ref iBuf);
-            *(sbyte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpAuthType) = (sbyte)iBuf;
+            *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpAuthType) = (sbyte)iBuf;
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpEncType, ref iBuf);
-            *(sbyte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpEncType) = (sbyte)iBuf;
+            *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpEncType) = (sbyte)iBuf;
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpPassWord, ref strBuf);
             byte[] arrPassWord = new byte[enc.GetByteCount(strBuf)];
             arrPassWord = enc.GetBytes(strBuf);
             for (iCnt = 0; iCnt < Math.Min(arrPassWord.Length, (int)eOffsetNx.SIZ_D_szSnmpPassWord); iCnt++)
             {
-                *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpPassWord + iCnt) = arrPassWord[iCnt];
+                *((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpPassWord + iCnt) = arrPassWord[iCnt];
             }
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpEncPassWord, ref strBuf);
@@ -89,10 +89,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             arrEncPassWord = enc.GetBytes(strBuf);
             for (iCnt = 0; iCnt < Math.Min(arrEncPassWord.Length, (int)eOffsetNx.SIZ_D_szSnmpEncPassWord); iCnt++)
             {
-                *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpEncPassWord + iCnt) = arrEncPassWord[iCnt];
+                *((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpEncPassWord + iCnt) = arrEncPassWord[iCnt];
             }
 
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum_27) = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpUserName), 80);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum_27) = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpUserName, 80);
 
             return NiErr.NIERR_SUCCESS;
         }
@@ -108,7 +108,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            if ((ushort)nSoftwareVersionNX.Default_V31n >= *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion))
+            if ((ushort)nSoftwareVersionNX.Default_V31n >= *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion))
             {
                 RecProperties objRec;
 
@@ -119,9 +119,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 {
                     UInt16 calcSum, readSum;
-                    calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpUserName), 80);
+                    calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpUserName, 80);
 
-                    readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum_27);
+                    readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum_27);
                     if (calcSum != readSum)
                     {
                         AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 396, calcSum, readSum));
@@ -129,29 +129,29 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                 }
 
-                if (objRec.GetString((int)ePropListNx20v31x.SnmpUserName, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpUserName), ref strTmp) != 0) strTmp = string.Empty;
+                if (objRec.GetString((int)ePropListNx20v31x.SnmpUserName, *((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpUserName), ref strTmp) != 0) strTmp = string.Empty;
                 RecStructData data = new RecStructData("sNwSnmpExt.bUserName", strTmp,
                     6010015, 6060047, 6060110, -1, -1);
                 recProp.Add(data);
 
-                if (objRec.GetString((int)ePropListNx20v31x.SnmpAuthType, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpAuthType), ref strTmp) != 0) strTmp = string.Empty;
+                if (objRec.GetString((int)ePropListNx20v31x.SnmpAuthType, *((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpAuthType), ref strTmp) != 0) strTmp = string.Empty;
                 RecStructData data2 = new RecStructData("sNwSnmpExt.bAuthType", strTmp,
                     6010015, 6060047, 6060117, -1, -1);
                 recProp.Add(data2);
 
-                if (objRec.GetString((int)ePropListNx20v31x.SnmpEncType, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bSnmpEncType), ref strTmp) != 0) strTmp = string.Empty;
+                if (objRec.GetString((int)ePropListNx20v31x.SnmpEncType, *((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpEncType), ref strTmp) != 0) strTmp = string.Empty;
                 RecStructData data3 = new RecStructData("sNwSnmpExt.bEncType", strTmp,
                     6010015, 6060047, 6060120, -1, -1);
                 recProp.Add(data3);
 
 
-                strTmp = GetStringUtf8((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpPassWord), (int)eOffsetNx.SIZ_D_szSnmpPassWord);
+                strTmp = GetStringUtf8((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpPassWord, (int)eOffsetNx.SIZ_D_szSnmpPassWord);
                 RecStructData data4 = new RecStructData("sNwSnmpExt.bUserName", strTmp,
                     6010015, 6060047, 6000254, -1, -1);
                 recProp.Add(data4);
 
 
-                strTmp = GetStringUtf8((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_szSnmpEncPassWord), (int)eOffsetNx.SIZ_D_szSnmpEncPassWord);
+                strTmp = GetStringUtf8((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpEncPassWord, (int)eOffsetNx.SIZ_D_szSnmpEncPassWord);
                 RecStructData data5 = new RecStructData("sNwSnmpExt.bPassword", strTmp,
                     6010015, 6060047, 6000255, -1, -1);
                 recProp.Add(data5);
@@ -197,10 +197,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Int16 shSum;
 
             wFileVer = GetSoftwareVersion();
-            *(UInt16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
+            *(UInt16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
 
             shSum = (Int16)((wFileVer & 0xff) + (wFileVer >> 8));
-            *(Int16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
+            *(Int16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
             return NiErr.NIERR_SUCCESS;
         }
 
@@ -210,13 +210,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int liRet;
 
             //FileType
-            if (*(byte*)((byte*)pFileBuf + 8) != (sbyte)18)
+            if (*(pFileBuf + 8) != (sbyte)18)
             {
                 return NiErr.NIERR_SET_ID_ERROR;
             }
 
             wFileVersion = *(ushort*)(pFileBuf + (uint)eOffsetNx.OFS_wFileVersion);
-            if ((ushort)GetSoftwareVersion() <= wFileVersion)
+            if (GetSoftwareVersion() <= wFileVersion)
             {
                 liRet = CheckVerBinAll(wFileVersion);
                 if (NiErr.NIERR_SUCCESS != liRet)

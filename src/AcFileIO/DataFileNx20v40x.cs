@@ -26,9 +26,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             UInt16 calcSum, readSum;
 
-                calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SaveExtMonitorCam), 8 * 56);
+                calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam, 8 * 56);
 
-            readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum448);
+            readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum448);
             if (calcSum != readSum)
             {
                 AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 75, calcSum, readSum));
@@ -41,13 +41,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 int i;
                 byte* p;
 
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bPrivacyRecCam + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bPrivacyRecCam + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0;
                 for (i = 0; i < 192; i++)
                 {
                     propRec.SetValue((int)ePropListNx20v40x.PrivacyRecCam, i, *p);
                     p += (int)eOffsetNxV40x.SIZ_CHANNEL_EXT;
                 }
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bOpPrivacyPairCH + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bOpPrivacyPairCH + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0;
                 for (i = 0; i < 192; i++)
                 {
                     propRec.SetValue((int)ePropListNx20v40x.PrivacyPairCH, i, *p);
@@ -55,17 +55,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
 
-            propRec.SetValue((int)ePropListNx20v40x.ViewCam, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_ViewCam));
+            propRec.SetValue((int)ePropListNx20v40x.ViewCam, *((byte*)pDat + (uint)eOffsetNx.OFS_ViewCam));
 
             {
                 int i;
                 byte* p;
                 string strOut;
                 ushort wMsgId;
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName;
                 for (i = 0; i < 8; i++)
                 {
-                    strOut = GetStringUtf8((byte*)(((byte*)p) - (uint)eOffsetNxV40x.OFS_szName), (int)eOffsetNxV40x.SIZ_szName);
+                    strOut = GetStringUtf8(p - (uint)eOffsetNxV40x.OFS_szName, (int)eOffsetNxV40x.SIZ_szName);
                     propRec.SetValue((int)ePropListNx20v40x.szName, i, strOut);
 
                     wMsgId = *(ushort*)p;
@@ -98,14 +98,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             {
                 int i;
                 byte* p;
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bPrivacyRecCam + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bPrivacyRecCam + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0;
                 for (i = 0; i < 192; i++)
                 {
                     propRec.GetValue((int)ePropListNx20v40x.PrivacyRecCam, i, ref iBuf);
                     *p = (byte)iBuf;
                     p += (int)eOffsetNxV40x.SIZ_CHANNEL_EXT;
                 }
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bOpPrivacyPairCH + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bOpPrivacyPairCH + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0;
                 for (i = 0; i < 192; i++)
                 {
                     propRec.GetValue((int)ePropListNx20v40x.PrivacyPairCH, i, ref iBuf);
@@ -115,7 +115,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             propRec.GetValue((int)ePropListNx20v40x.ViewCam, ref iBuf);
-            *(sbyte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_ViewCam) = (sbyte)iBuf;
+            *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_ViewCam) = (sbyte)iBuf;
 
             {
                 int i, j;
@@ -123,7 +123,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 byte* p;
                 byte[] pName;
 
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName;
                 for (i = 0; i < 8; i++)
                 {
                     propRec.GetValue((int)ePropListNx20v40x.szName, i, ref strBuf);
@@ -131,7 +131,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     pName = enc.GetBytes(strBuf);
                     for (j = 0; j < Math.Min(pName.Length, (int)eOffsetNxV40x.SIZ_szName); j++)
                     {
-                        *(byte*)(((byte*)p) - (uint)eOffsetNxV40x.OFS_szName + j) = pName[j];
+                        *(p - (uint)eOffsetNxV40x.OFS_szName + j) = pName[j];
                     }
 
                     propRec.GetValue((int)ePropListNx20v40x.wMsgId, i, ref iBuf);
@@ -141,8 +141,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
 
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM);
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum448) = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SaveExtMonitorCam), 8 * 56);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum448) = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam, 8 * 56);
 
             return NiErr.NIERR_SUCCESS;
         }
@@ -158,7 +158,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            if ((ushort)nSoftwareVersionNX.Default_V40n >= *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion))
+            if ((ushort)nSoftwareVersionNX.Default_V40n >= *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion))
             {
                 RecProperties objRec;
 
@@ -170,9 +170,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 {
                     UInt16 calcSum, readSum;
 
-                    calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SaveExtMonitorCam), 8 * 56);
+                    calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam, 8 * 56);
 
-                    readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum448);
+                    readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum448);
                     if (calcSum != readSum)
                     {
                         AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 418, calcSum, readSum));
@@ -186,8 +186,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     byte* p4;
                     int iTmp;
 
-                    p3 = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bPrivacyRecCam + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0);
-                    p4 = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bOpPrivacyPairCH + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0);
+                    p3 = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bPrivacyRecCam + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0;
+                    p4 = (byte*)pDat + (uint)eOffsetNx.OFS_bCameraComExt + (uint)eOffsetNxV40x.OFS_bOpPrivacyPairCH + (uint)eOffsetNxV40x.SIZ_CHANNEL_EXT * 0;
                     for (i = 0; i < 192; i++)
                     {
                         iTmp = *p3;
@@ -208,7 +208,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
 
-                if (objRec.GetString((int)ePropListNx20v40x.ViewCam, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_ViewCam), ref strTmp) != 0) strTmp = string.Empty;
+                if (objRec.GetString((int)ePropListNx20v40x.ViewCam, *((byte*)pDat + (uint)eOffsetNx.OFS_ViewCam), ref strTmp) != 0) strTmp = string.Empty;
                 RecStructData data = new RecStructData("sRecEvent.sEventSetup.bViewCam", strTmp,
                     6010013, 6040001, 6040391, -1, -1, -1);
                 recProp.Add(data);
@@ -218,11 +218,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     int i;
                     byte* p2;
                     ushort wMsgId;
-                    p2 = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName);
+                    p2 = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName;
 
                     for (i = 0; i < 8; i++)
                     {
-                        strTmp = GetStringUtf8((byte*)(((byte*)p2) - (uint)eOffsetNxV40x.OFS_szName), (int)eOffsetNxV40x.SIZ_szName);
+                        strTmp = GetStringUtf8(p2 - (uint)eOffsetNxV40x.OFS_szName, (int)eOffsetNxV40x.SIZ_szName);
                         RecStructData data2 = new RecStructData(string.Format("sExtAlarm.sAlarm[{0}].bName", i), strTmp,
                             6010013, 6040388, 6040131, -1, -1);
                         recProp.Add(data2);
@@ -279,10 +279,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Int16 shSum;
 
             wFileVer = GetSoftwareVersion();
-            *(UInt16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
+            *(UInt16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
 
             shSum = (Int16)((wFileVer & 0xff) + (wFileVer >> 8));
-            *(Int16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
+            *(Int16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
             return NiErr.NIERR_SUCCESS;
         }
 
@@ -292,13 +292,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int liRet;
 
             //FileType
-            if (*(byte*)((byte*)pFileBuf + 8) != (sbyte)18)
+            if (*(pFileBuf + 8) != (sbyte)18)
             {
                 return NiErr.NIERR_SET_ID_ERROR;
             }
 
             wFileVersion = *(ushort*)(pFileBuf + (uint)eOffsetNx.OFS_wFileVersion);
-            if ((ushort)GetSoftwareVersion() <= wFileVersion)
+            if (GetSoftwareVersion() <= wFileVersion)
             {
                 liRet = CheckVerBinAll(wFileVersion);
                 if (NiErr.NIERR_SUCCESS != liRet)

@@ -26,22 +26,22 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             UInt16 calcSum, readSum;
 
-            calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_GpioExt), 8);
+            calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_GpioExt, 8);
 
-            readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum8);
+            readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum8);
             if (calcSum != readSum)
             {
                 AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 75, calcSum, readSum));
                 return NiErr.SETUPNX_ERR_SETFILE;
             }
 
-            propRec.SetValue((int)ePropListNx20v41x.PoeSupErrDetect, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_PoeSupErrDetect));
+            propRec.SetValue((int)ePropListNx20v41x.PoeSupErrDetect, *((byte*)pDat + (uint)eOffsetNx.OFS_PoeSupErrDetect));
 
             {
                 int i;
                 byte* p;
 
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_GpioExt);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_GpioExt;
                 for (i = 0; i < 8; i++)
                 {
                     propRec.SetValue((int)ePropListNx20v41x.GpioExt, i, *p);
@@ -71,12 +71,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int iBuf = 0;
 
             propRec.GetValue((int)ePropListNx20v41x.PoeSupErrDetect, ref iBuf);
-            *(sbyte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_PoeSupErrDetect) = (sbyte)iBuf;
+            *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_PoeSupErrDetect) = (sbyte)iBuf;
 
             {
                 byte* p;
 
-                p = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_GpioExt);
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_GpioExt;
                 for (int j = 0; j < 8;j++)
                 {
                     propRec.GetValue((int)ePropListNx20v41x.GpioExt, j, ref iBuf);
@@ -85,8 +85,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
 
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM);
-            *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum8) = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_GpioExt), 8);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_SUM) = SETUP_SumValue((byte*)pDat, (uint)eOffsetNx.OFS_SUM);
+            *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum8) = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_GpioExt, 8);
 
             return NiErr.NIERR_SUCCESS;
         }
@@ -102,7 +102,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            if ((ushort)nSoftwareVersionNX.Default_V41n >= *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion))
+            if ((ushort)nSoftwareVersionNX.Default_V41n >= *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion))
             {
                 RecProperties objRec;
 
@@ -114,9 +114,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 {
                     UInt16 calcSum, readSum;
 
-                    calcSum = SETUP_SumValue((byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_GpioExt), 8);
+                    calcSum = SETUP_SumValue((byte*)pDat + (uint)eOffsetNx.OFS_GpioExt, 8);
 
-                    readSum = *(ushort*)(((byte*)pDat) + (uint)eOffsetNx.OFS_AddDataSum8);
+                    readSum = *(ushort*)((byte*)pDat + (uint)eOffsetNx.OFS_AddDataSum8);
                     if (calcSum != readSum)
                     {
                         AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 383, calcSum, readSum));
@@ -124,7 +124,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                 }
 
-                if (objRec.GetString((int)ePropListNx20v41x.PoeSupErrDetect, *(byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_PoeSupErrDetect), ref strTmp) != 0) strTmp = string.Empty;
+                if (objRec.GetString((int)ePropListNx20v41x.PoeSupErrDetect, *((byte*)pDat + (uint)eOffsetNx.OFS_PoeSupErrDetect), ref strTmp) != 0) strTmp = string.Empty;
                 RecStructData data = new RecStructData("sMaintenance.bPoeSupErrDetect", strTmp,
                     6010017, 6080002, 6080235, -1, -1, -1);
                 recProp.Add(data);
@@ -133,7 +133,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 {
                     int i;
                     byte* p2;
-                    p2 = (byte*)(((byte*)pDat) + (uint)eOffsetNx.OFS_GpioExt + 1);
+                    p2 = (byte*)pDat + (uint)eOffsetNx.OFS_GpioExt + 1;
 
                     for (i = 0; i < 2; i++)
                     {
@@ -188,10 +188,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Int16 shSum;
 
             wFileVer = GetSoftwareVersion();
-            *(UInt16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
+            *(UInt16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion) = wFileVer;
 
             shSum = (Int16)((wFileVer & 0xff) + (wFileVer >> 8));
-            *(Int16*)(((byte*)pDat) + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
+            *(Int16*)((byte*)pDat + (uint)eOffsetNx.OFS_wFileVersion + 2) = shSum;
             return NiErr.NIERR_SUCCESS;
         }
 
@@ -201,13 +201,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int liRet;
 
             //FileType
-            if (*(byte*)((byte*)pFileBuf + 8) != (sbyte)18)
+            if (*(pFileBuf + 8) != (sbyte)18)
             {
                 return NiErr.NIERR_SET_ID_ERROR;
             }
 
             wFileVersion = *(ushort*)(pFileBuf + (uint)eOffsetNx.OFS_wFileVersion);
-            if ((ushort)GetSoftwareVersion() <= wFileVersion)
+            if (GetSoftwareVersion() <= wFileVersion)
             {
                 liRet = CheckVerBinAll(wFileVersion);
                 if (NiErr.NIERR_SUCCESS != liRet)
