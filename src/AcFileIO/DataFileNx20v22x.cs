@@ -293,7 +293,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                          , 1        // フォーマットあり
                     );
                     recProp.Add(record);
-                    ((object)record as IDisposable)?.Dispose();
+                    (record as IDisposable)?.Dispose();
                     cnt++;
                     p_wk += 376;
                 } while (cnt < 192);
@@ -320,7 +320,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                      , -1        // idx2
                     );
                     recProp.Add(record);
-                    ((object)record as IDisposable)?.Dispose();
+                    (record as IDisposable)?.Dispose();
 
                     strCon = string.Empty;
                     by_cnt = 0;
@@ -347,7 +347,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                     );
                     recProp.Add(record);
-                    ((object)record as IDisposable)?.Dispose();
+                    (record as IDisposable)?.Dispose();
 
                     strCon = string.Empty;
                     dt_cnt = 0;
@@ -373,7 +373,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                      , -1        // idx2
                     );
                     recProp.Add(record);
-                    ((object)record as IDisposable)?.Dispose();
+                    (record as IDisposable)?.Dispose();
 
                     strCon = string.Empty;
                     ee_cnt = 0;
@@ -400,7 +400,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                     );
                     recProp.Add(record);
-                    ((object)record as IDisposable)?.Dispose();
+                    (record as IDisposable)?.Dispose();
 
                     cnt++;
                     by_p_wk += 16;

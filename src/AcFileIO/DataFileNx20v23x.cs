@@ -291,7 +291,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                          , 1        // フォーマットあり
                     );
                     recProp.Add(record);
-                    ((object)record as IDisposable)?.Dispose();
+                    (record as IDisposable)?.Dispose();
                     cnt1++;
                     p_wk1 = (byte*)p_wk1 + 76;
                 } while (cnt1 < 32);
@@ -321,7 +321,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                            , 1         // フォーマットあり
                            , 1);
                         recProp.Add(record);
-                        ((object)record as IDisposable)?.Dispose();
+                        (record as IDisposable)?.Dispose();
                         int wk2 = *((byte*)p_wk2 + 1);
                         strCon = wk2.ToString();
                         record = new RecStructData(
@@ -336,7 +336,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                            , 1       // フォーマットあり
                            , 1);
                         recProp.Add(record);
-                        ((object)record as IDisposable)?.Dispose();
+                        (record as IDisposable)?.Dispose();
                         cnt2++;
                         p_wk2 = (byte*)p_wk2 + 4;
                     } while (cnt2 < 32);
@@ -364,7 +364,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 );
                 recProp.Add(record);
-                ((object)record as IDisposable)?.Dispose();
+                (record as IDisposable)?.Dispose();
             }
 
             return RET_OK;

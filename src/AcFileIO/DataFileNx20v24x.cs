@@ -197,7 +197,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                    , -1        // idx3
                 );
                 recProp.Add(record);
-                ((object)record as IDisposable)?.Dispose();
+                (record as IDisposable)?.Dispose();
 
                 //--------------------
                 // 縦横比を自動調整
@@ -218,7 +218,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                    , -1        // idx3
                 );
                 recProp.Add(record);
-                ((object)record as IDisposable)?.Dispose();
+                (record as IDisposable)?.Dispose();
 
                 //----------------------------
                 // 顔アラーム 高画質
@@ -240,7 +240,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 );
                 recProp.Add(record);
-                ((object)record as IDisposable)?.Dispose();
+                (record as IDisposable)?.Dispose();
             }
 
             return RET_OK;
