@@ -175,7 +175,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 
 				propRec.GetValue(992, i, ref value3);
-				value4 = new byte[enc.GetByteCount(value3)];
 				value4 = enc.GetBytes(value3);
 				if (0 < value4.Length)
 				{
@@ -209,7 +208,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 
 				propRec.GetValue(999, i, ref value3);
-				value4 = new byte[enc.GetByteCount(value3)];
 				value4 = enc.GetBytes(value3);
 				if (0 < value4.Length)
 				{
@@ -220,7 +218,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 
 				propRec.GetValue(1000, i, ref value3);
-				value4 = new byte[enc.GetByteCount(value3)];
 				value4 = enc.GetBytes(value3);
 				if (0 < value4.Length)
 				{
@@ -234,7 +231,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			*((SByte*)((byte*)pDat + 0x1D818)) = (SByte)value;
 
 			propRec.GetValue(1002, ref value3);
-			value4 = new byte[enc.GetByteCount(value3)];
 			value4 = enc.GetBytes(value3);
 			if (0 < value4.Length)
 			{

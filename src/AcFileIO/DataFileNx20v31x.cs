@@ -77,16 +77,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             *(sbyte*)((byte*)pDat + (uint)eOffsetNx.OFS_bSnmpEncType) = (sbyte)iBuf;
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpPassWord, ref strBuf);
-            byte[] arrPassWord = new byte[enc.GetByteCount(strBuf)];
-            arrPassWord = enc.GetBytes(strBuf);
+            byte[] arrPassWord = enc.GetBytes(strBuf);
             for (iCnt = 0; iCnt < Math.Min(arrPassWord.Length, (int)eOffsetNx.SIZ_D_szSnmpPassWord); iCnt++)
             {
                 *((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpPassWord + iCnt) = arrPassWord[iCnt];
             }
 
             propRec.GetValue((int)ePropListNx20v31x.SnmpEncPassWord, ref strBuf);
-            byte[] arrEncPassWord = new byte[enc.GetByteCount(strBuf)];
-            arrEncPassWord = enc.GetBytes(strBuf);
+            byte[] arrEncPassWord = enc.GetBytes(strBuf);
             for (iCnt = 0; iCnt < Math.Min(arrEncPassWord.Length, (int)eOffsetNx.SIZ_D_szSnmpEncPassWord); iCnt++)
             {
                 *((byte*)pDat + (uint)eOffsetNx.OFS_szSnmpEncPassWord + iCnt) = arrEncPassWord[iCnt];

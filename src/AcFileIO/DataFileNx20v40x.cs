@@ -127,7 +127,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 for (i = 0; i < 8; i++)
                 {
                     propRec.GetValue((int)ePropListNx20v40x.szName, i, ref strBuf);
-                    pName = new byte[enc.GetByteCount(strBuf)];
                     pName = enc.GetBytes(strBuf);
                     for (j = 0; j < Math.Min(pName.Length, (int)eOffsetNxV40x.SIZ_szName); j++)
                     {
