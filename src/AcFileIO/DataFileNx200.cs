@@ -48,68 +48,68 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected virtual unsafe ushort SETUP_SumValue(byte* dataPtr, uint uiDataSize)
 		{
-			uint nbytes = 0U;
-			uint num = 0U;
+			uint sum = 0U;
+			uint offset = 0U;
 			if (uiDataSize != 0U)
 			{
 				do
 				{
-					uint num2;
+					uint chunkSize;
 					if (uiDataSize <= 32768U)
 					{
-						num2 = uiDataSize;
+						chunkSize = uiDataSize;
 					}
 					else
 					{
-						num2 = 32768U;
+						chunkSize = 32768U;
 					}
-					uint num3 = num2;
-					nbytes = SETUP_getCksumBad(dataPtr + num, num3) + nbytes;
-					uiDataSize -= num3;
-					num += num3;
+					uint chunk = chunkSize;
+					sum = SETUP_getCksumBad(dataPtr + offset, chunk) + sum;
+					uiDataSize -= chunk;
+					offset += chunk;
 				}
 				while (uiDataSize != 0U);
 			}
-			nbytes = (nbytes >> 16) + (nbytes & 0xFFFFU);
-			return (ushort)~((nbytes >> 16) + nbytes);
+			sum = (sum >> 16) + (sum & 0xFFFFU);
+			return (ushort)~((sum >> 16) + sum);
 		}
 
 		protected unsafe ushort SETUP_getCksumBad(void* data, uint nbytes)
 		{
-			uint num = 0U;
+			uint sum = 0U;
 			byte* ptr = (byte*)data;
 			if (((long)data & 1) != 0)
 			{
-				num = (uint)(*(byte*)data) << 8;
+				sum = (uint)(*(byte*)data) << 8;
 				ptr = (byte*)data + 1;
 				nbytes -= 1U;
 			}
-			uint num2 = 0U;
-			uint num3 = 0U;
-			uint num4 = 0U;
-			uint num5 = nbytes >> 1;
-			if (num5 >= 2U)
+			uint sumOdd = 0U;
+			uint sumEven = 0U;
+			uint index = 0U;
+			uint wordCount = nbytes >> 1;
+			if (wordCount >= 2U)
 			{
-				uint num6 = num5 - 1U;
+				uint pairEnd = wordCount - 1U;
 				do
 				{
-					num3 = (uint)(*(ushort*)(ptr + num4 * 2U)) + num3;
-					num2 = (uint)(*(ushort*)(ptr + num4 * 2U + 2U)) + num2;
-					num4 += 2U;
+					sumEven = (uint)(*(ushort*)(ptr + index * 2U)) + sumEven;
+					sumOdd = (uint)(*(ushort*)(ptr + index * 2U + 2U)) + sumOdd;
+					index += 2U;
 				}
-				while (num4 < num6);
+				while (index < pairEnd);
 			}
-			if (num4 < num5)
+			if (index < wordCount)
 			{
-				num = (uint)(*(ushort*)(ptr + num4 * 2U)) + num;
+				sum = (uint)(*(ushort*)(ptr + index * 2U)) + sum;
 			}
-			num = num2 + num3 + num;
+			sum = sumOdd + sumEven + sum;
 			if ((nbytes & 1U) != 0U)
 			{
-				num = (uint)(*(ptr + (nbytes - 1U))) + num;
+				sum = (uint)(*(ptr + (nbytes - 1U))) + sum;
 			}
-			num = (num >> 16) + (num & 0xFFFFU);
-			return (ushort)~((num >> 16) + (num & 0xFFFFU));
+			sum = (sum >> 16) + (sum & 0xFFFFU);
+			return (ushort)~((sum >> 16) + (sum & 0xFFFFU));
 		}
 
 		protected override ushort CheckSizeBinNx4(int len, ref string model)
