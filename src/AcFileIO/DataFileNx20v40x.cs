@@ -62,10 +62,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 byte* p;
                 string strOut;
                 ushort wMsgId;
-                p = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName;
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_wMsgId;
                 for (i = 0; i < 8; i++)
                 {
-                    strOut = GetStringUtf8(p - (uint)eOffsetNxV40x.OFS_szName, (int)eOffsetNxV40x.SIZ_szName);
+                    strOut = GetStringUtf8(p - (uint)eOffsetNxV40x.OFS_wMsgId, (int)eOffsetNxV40x.SIZ_szName);
                     propRec.SetValue((int)ePropListNx20v40x.szName, i, strOut);
 
                     wMsgId = *(ushort*)p;
@@ -123,14 +123,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 byte* p;
                 byte[] pName;
 
-                p = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName;
+                p = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_wMsgId;
                 for (i = 0; i < 8; i++)
                 {
                     propRec.GetValue((int)ePropListNx20v40x.szName, i, ref strBuf);
                     pName = enc.GetBytes(strBuf);
                     for (j = 0; j < Math.Min(pName.Length, (int)eOffsetNxV40x.SIZ_szName); j++)
                     {
-                        *(p - (uint)eOffsetNxV40x.OFS_szName + j) = pName[j];
+                        *(p - (uint)eOffsetNxV40x.OFS_wMsgId + j) = pName[j];
                     }
 
                     propRec.GetValue((int)ePropListNx20v40x.wMsgId, i, ref iBuf);
@@ -217,11 +217,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     int i;
                     byte* p2;
                     ushort wMsgId;
-                    p2 = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_szName;
+                    p2 = (byte*)pDat + (uint)eOffsetNx.OFS_SaveExtMonitorCam + (uint)eOffsetNxV40x.OFS_wMsgId;
 
                     for (i = 0; i < 8; i++)
                     {
-                        strTmp = GetStringUtf8(p2 - (uint)eOffsetNxV40x.OFS_szName, (int)eOffsetNxV40x.SIZ_szName);
+                        strTmp = GetStringUtf8(p2 - (uint)eOffsetNxV40x.OFS_wMsgId, (int)eOffsetNxV40x.SIZ_szName);
                         RecStructData data2 = new RecStructData(string.Format("sExtAlarm.sAlarm[{0}].bName", i), strTmp,
                             6010013, 6040388, 6040131, -1, -1);
                         recProp.Add(data2);

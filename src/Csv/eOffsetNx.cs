@@ -68,7 +68,7 @@ namespace Lorvolin.Csv
         /// <summary>カメラ 1 件のサイズ</summary>
         SIZ_CHANNEL_EXT = 376,
         /// <summary>アラーム内のメッセージ ID のオフセット(名称は先頭から)</summary>
-        OFS_szName = 52,
+        OFS_wMsgId = 52,
         /// <summary>名称のサイズ</summary>
         SIZ_szName = 49,
         /// <summary>アラーム 1 件のサイズ</summary>
