@@ -285,10 +285,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			#endregion
 
 			int bRet;
-			UInt16 fileVesion = *(UInt16*)(pFileBuf + 4);
-			if (GetSoftwareVersion() <= fileVesion)
+			UInt16 fileVersion = *(UInt16*)(pFileBuf + 4);
+			if (GetSoftwareVersion() <= fileVersion)
 			{
-				bRet = CheckVerBinAll(fileVesion);
+				bRet = CheckVerBinAll(fileVersion);
 				if (((int)Define.DataFileError.OK) != bRet)
 				{
 					AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 248, *(UInt16*)(pFileBuf + 4)));
