@@ -28,7 +28,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			bool	bValue	= false;
 			string	sValue	= null;
 
-			*(uint*)pDat	= 0xE77EE77E;
+			*(int*)pDat	= DSO_BIN_SIGN;
 			propRec.GetValue(RecKey.MonitorBaseDateHour, ref iValue);
 			*((byte*)pDat + 8) = (byte)iValue;
 			propRec.GetValue(RecKey.MonitorBaseDateMinute, ref iValue);

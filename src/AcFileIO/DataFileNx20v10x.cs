@@ -766,7 +766,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int		dwFileLen	// ファイルデータサイズ
 			)
 		{
-			if (pFileBuf[8] != (byte)18) {
+			if (pFileBuf[8] != MODEL_TYPE_NX2) {
 				return (_TM_3014);
 			}
 

@@ -88,7 +88,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			#region 追加データコンバート
 			// バージョン
-			*((uint*)pDat) = 0xE77EE77E;
+			*(int*)pDat = DSO_BIN_SIGN;
 
 			propRec.GetValue(980, ref value);
 			*((Int16*)((byte*)pDat + 0x1D29C)) = (Int16)value;
@@ -278,7 +278,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			#region 20外付けチェックで使う項目の妥当性確認
 			byte category = *(pFileBuf + 8);
-			if (category != 0x12)
+			if (category != MODEL_TYPE_NX2)
 			{
 				return (int)Define.DataFileError.INVALID_SETUP_CATEGORY;
 			}

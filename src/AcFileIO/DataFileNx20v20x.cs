@@ -148,7 +148,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			#region 追加データコンバート
 			// バージョン
-			*((uint*)pDat) = 0xE77EE77E;
+			*(int*)pDat = DSO_BIN_SIGN;
 
 			propRec.GetValue(986, ref value);
 			*((SByte*)((byte*)pDat + 0x1D2AC)) = (SByte)value;
@@ -389,7 +389,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			#region 20外付けチェックで使う項目の妥当性確認
 			byte category = *(pFileBuf + 8);
-			if (category != 0x12)
+			if (category != MODEL_TYPE_NX2)
 			{
 				return (int)Define.DataFileError.INVALID_SETUP_CATEGORY;
 			}

@@ -54,8 +54,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            u16_sum = SETUP_SumValue((byte*)pDat + 121224, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
-            u16_sum_f = *(UInt16*)((byte*)pDat + 125320);
+            u16_sum = SETUP_SumValue((byte*)pDat + DSO_BIN_DAT_NX2_V22_FILE_SIZE, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
+            u16_sum_f = *(UInt16*)((byte*)pDat + DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE);
             if (u16_sum != u16_sum_f)
             {
                 AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 75, u16_sum, u16_sum_f));
@@ -214,7 +214,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            *(UInt16*)((byte*)pDat + 125320) = SETUP_SumValue((byte*)pDat + 121224, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
+            *(UInt16*)((byte*)pDat + DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE) = SETUP_SumValue((byte*)pDat + DSO_BIN_DAT_NX2_V22_FILE_SIZE, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
             *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue((byte*)pDat, 119448);
 
             return RET_OK;
@@ -258,8 +258,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //=======================
                 // CheckSum算出
                 //=======================
-                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + 121224, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
-                UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + 125320);
+                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + DSO_BIN_DAT_NX2_V22_FILE_SIZE, (uint)(DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V22_FILE_SIZE));
+                UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + DSO_BIN_DAT_NX2_V23_PARTITION_FILE_SIZE);
                 if (u16_sum != u16_sum_f)
                 {
                     AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 457, u16_sum, u16_sum_f));

@@ -50,8 +50,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            u16_sum = SETUP_SumValue((byte*)pDat + 125324, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
-            u16_sum_f = *(UInt16*)((byte*)pDat + 125332);
+            u16_sum = SETUP_SumValue((byte*)pDat + DSO_BIN_DAT_NX2_V23x_FILE_SIZE, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
+            u16_sum_f = *(UInt16*)((byte*)pDat + DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE);
             if (u16_sum != u16_sum_f)
             {
                 AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 73, u16_sum, u16_sum_f));
@@ -130,7 +130,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //=======================
             // CheckSum算出
             //=======================
-            *(UInt16*)((byte*)pDat + 125332) = SETUP_SumValue(p_wk1, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
+            *(UInt16*)((byte*)pDat + DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE) = SETUP_SumValue(p_wk1, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
             *(UInt16*)((byte*)pDat + 119448) = SETUP_SumValue((byte*)pDat, 119448);
 
             return RET_OK;
@@ -170,8 +170,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 //=======================
                 // CheckSum算出
                 //=======================
-                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + 125324, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
-                UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + 125332);
+                UInt16 u16_sum = SETUP_SumValue((byte*)pDat + DSO_BIN_DAT_NX2_V23x_FILE_SIZE, (uint)(DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE - DSO_BIN_DAT_NX2_V23x_FILE_SIZE));
+                UInt16 u16_sum_f = *(UInt16*)((byte*)pDat + DSO_BIN_DAT_NX2_V24_PARTITION_FILE_SIZE);
                 if (u16_sum != u16_sum_f)
                 {
                     AppLog.Write(string.Format("CheckSum Error!:{0:D} [Sum:0x{1:X04}][File:0x{2:X04}]", 379, u16_sum, u16_sum_f));

@@ -62,7 +62,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Encoding enc;
             enc = Encoding.GetEncoding("utf-8");
 
-            *(int*)pDat = unchecked((int)0xE77EE77E);
+            *(int*)pDat = DSO_BIN_SIGN;
 
             int iBuf = 0, iCnt;
             string strBuf = null;
@@ -208,7 +208,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int liRet;
 
             //FileType
-            if (*(pFileBuf + 8) != (sbyte)18)
+            if (*(pFileBuf + 8) != MODEL_TYPE_NX2)
             {
                 return NiErr.NIERR_SET_ID_ERROR;
             }

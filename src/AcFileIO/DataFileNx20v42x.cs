@@ -44,7 +44,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Encoding enc = Encoding.GetEncoding("utf-8");
 
             // Ident
-            *(int*)(pDat) = -0x18811882;
+            *(int*)pDat = DSO_BIN_SIGN;
 
             // SubNetOnly
             int tmpValue = 0;
@@ -70,7 +70,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             // bSubNetOnlyサブネット外からのアクセスを禁止
-            if (AcFileDataDef.NX_VERSION_BIN_V_4_2 >= ((ushort*)pDat)[4 / 2])
+            if (AcFileDataDef.NX_VERSION_BIN_V_4_2 >= ((ushort*)pDat)[AcFileDataDef.NX_VERSION_OFFSET / 2])
             {
                 RecPropertiesNx2V42x propNx2v42x = new RecPropertiesNx2V42x();
                 propNx2v42x.InitFuncs(true);

@@ -55,7 +55,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Encoding enc = Encoding.GetEncoding("utf-8");
 
             // Ident
-            *(int*)(pDat) = -0x18811882;
+            *(int*)pDat = DSO_BIN_SIGN;
 
             // EveRecExtend
             int tmpValue = 0;
@@ -81,7 +81,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            if (AcFileDataDef.NX_VERSION_BIN_V_4_3 >= ((ushort*)pDat)[4 / 2])
+            if (AcFileDataDef.NX_VERSION_BIN_V_4_3 >= ((ushort*)pDat)[AcFileDataDef.NX_VERSION_OFFSET / 2])
             {
                 RecPropertiesNx2V43x propNx2v43x = new RecPropertiesNx2V43x();
                 propNx2v43x.InitFuncs(true);
