@@ -84,7 +84,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 
 			int value = 0;
-			Encoding enc = Encoding.GetEncoding("utf-8");
 
 			#region 追加データコンバート
 			// バージョン

@@ -153,7 +153,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            System.Text.Encoding.GetEncoding("utf-8");
             // サイン
             *(int*)pDat = DSO_BIN_SIGN;
 

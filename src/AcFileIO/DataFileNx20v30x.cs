@@ -65,9 +65,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            Encoding enc;
-            enc = Encoding.GetEncoding("utf-8");
-
             *(int*)pDat = DSO_BIN_SIGN;
 
             int iBuf = 0;

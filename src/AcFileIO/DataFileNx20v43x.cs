@@ -52,8 +52,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return ret;
             }
 
-            Encoding enc = Encoding.GetEncoding("utf-8");
-
             // Ident
             *(int*)pDat = DSO_BIN_SIGN;
 
