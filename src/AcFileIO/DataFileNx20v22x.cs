@@ -34,11 +34,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             , RecProperties propRec           // 値
             )
         {
-            int by_cnt;
+            int mask_cnt;
             byte* by_p_wk;
             int cnt;
-            int dt_cnt;
-            int ee_cnt;
+            int ip_cnt;
+            int gate_cnt;
             byte* p_wk;
             byte[] wk_gat;
             byte[] wk_mask;
@@ -88,30 +88,30 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue(APP_NWSETUP_ROUTERON, cnt, *(by_p_wk - 4));
 
                 wk_ip = new byte[4];
-                dt_cnt = 0;
+                ip_cnt = 0;
                 do
                 {
-                    wk_ip[dt_cnt] = *(by_p_wk + dt_cnt);
-                    dt_cnt++;
-                } while (dt_cnt < 4);
+                    wk_ip[ip_cnt] = *(by_p_wk + ip_cnt);
+                    ip_cnt++;
+                } while (ip_cnt < 4);
                 propRec.SetValue(APP_NWSETUP_ROUTERIP, cnt, wk_ip);
 
                 wk_mask = new byte[4];
-                by_cnt = 0;
+                mask_cnt = 0;
                 do
                 {
-                    wk_mask[by_cnt] = *(by_p_wk + 4 + by_cnt);
-                    by_cnt++;
-                } while (by_cnt < 4);
+                    wk_mask[mask_cnt] = *(by_p_wk + 4 + mask_cnt);
+                    mask_cnt++;
+                } while (mask_cnt < 4);
                 propRec.SetValue(APP_NWSETUP_ROUTERMASK, cnt, wk_mask);
 
                 wk_gat = new byte[4];
-                ee_cnt = 0;
+                gate_cnt = 0;
                 do
                 {
-                    wk_gat[ee_cnt] = *(by_p_wk + 8 + ee_cnt);
-                    ee_cnt++;
-                } while (ee_cnt < 4);
+                    wk_gat[gate_cnt] = *(by_p_wk + 8 + gate_cnt);
+                    gate_cnt++;
+                } while (gate_cnt < 4);
                 propRec.SetValue(APP_NWSETUP_ROUTERGATE, cnt, wk_gat);
 
                 cnt++;
@@ -133,11 +133,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             , RecProperties propRec           // 値
             )
         {
-            int by_cnt;
+            int mask_cnt;
             byte* by_p_wk;
             int cnt;
-            int dt_cnt;
-            int ee_cnt;
+            int ip_cnt;
+            int gate_cnt;
             byte* p_wk;
             byte[] wk_gat = null;
             byte[] wk_mask = null;
@@ -182,32 +182,32 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 wk_ip = new byte[4];
                 propRec.GetValue(APP_NWSETUP_ROUTERIP, cnt, ref wk_ip);
-                dt_cnt = 0;
+                ip_cnt = 0;
                 do
                 {
-                    *(by_p_wk + dt_cnt) = wk_ip[dt_cnt];
-                    dt_cnt++;
-                } while (dt_cnt < 4);
+                    *(by_p_wk + ip_cnt) = wk_ip[ip_cnt];
+                    ip_cnt++;
+                } while (ip_cnt < 4);
                 wk_ip = null;
 
                 wk_mask = new byte[4];
                 propRec.GetValue(APP_NWSETUP_ROUTERMASK, cnt, ref wk_mask);
-                by_cnt = 0;
+                mask_cnt = 0;
                 do
                 {
-                    *(by_p_wk + 4 + by_cnt) = wk_mask[by_cnt];
-                    by_cnt++;
-                } while (by_cnt < 4);
+                    *(by_p_wk + 4 + mask_cnt) = wk_mask[mask_cnt];
+                    mask_cnt++;
+                } while (mask_cnt < 4);
                 wk_mask = null;
 
                 wk_gat = new byte[4];
                 propRec.GetValue(APP_NWSETUP_ROUTERGATE, cnt, ref wk_gat);
-                ee_cnt = 0;
+                gate_cnt = 0;
                 do
                 {
-                    *(by_p_wk + 8 + ee_cnt) = wk_gat[ee_cnt];
-                    ee_cnt++;
-                } while (ee_cnt < 4);
+                    *(by_p_wk + 8 + gate_cnt) = wk_gat[gate_cnt];
+                    gate_cnt++;
+                } while (gate_cnt < 4);
                 wk_gat = null;
 
                 cnt++;
@@ -237,11 +237,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             )
         {
             string strCon = null;
-            int by_cnt;
+            int ip_cnt;
             byte* by_p_wk;
             int cnt;
-            int dt_cnt;
-            int ee_cnt;
+            int mask_cnt;
+            int gate_cnt;
             RecStructData record;
             int wk_int;
             byte* p_wk;
@@ -322,17 +322,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     (record as IDisposable)?.Dispose();
 
                     strCon = string.Empty;
-                    by_cnt = 0;
+                    ip_cnt = 0;
                     do
                     {
-                        wk_int = *(by_p_wk + by_cnt);
+                        wk_int = *(by_p_wk + ip_cnt);
                         strCon = strCon + wk_int.ToString();
-                        if (by_cnt < 3)
+                        if (ip_cnt < 3)
                         {
                             strCon = strCon + ".";
                         }
-                        by_cnt++;
-                    } while (by_cnt < 4);
+                        ip_cnt++;
+                    } while (ip_cnt < 4);
 
                     record = new RecStructData
                     (
@@ -349,17 +349,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     (record as IDisposable)?.Dispose();
 
                     strCon = string.Empty;
-                    dt_cnt = 0;
+                    mask_cnt = 0;
                     do
                     {
-                        wk_int = *(by_p_wk + 4 + dt_cnt);
+                        wk_int = *(by_p_wk + 4 + mask_cnt);
                         strCon = strCon + wk_int.ToString();
-                        if (dt_cnt < 3)
+                        if (mask_cnt < 3)
                         {
                             strCon = strCon + ".";
                         }
-                        dt_cnt++;
-                    } while (dt_cnt < 4);
+                        mask_cnt++;
+                    } while (mask_cnt < 4);
 
                     record = new RecStructData
                     (
@@ -375,17 +375,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     (record as IDisposable)?.Dispose();
 
                     strCon = string.Empty;
-                    ee_cnt = 0;
+                    gate_cnt = 0;
                     do
                     {
-                        wk_int = *(by_p_wk + 8 + ee_cnt);
+                        wk_int = *(by_p_wk + 8 + gate_cnt);
                         strCon = strCon + wk_int.ToString();
-                        if (ee_cnt < 3)
+                        if (gate_cnt < 3)
                         {
                             strCon = strCon + ".";
                         }
-                        ee_cnt++;
-                    } while (ee_cnt < 4);
+                        gate_cnt++;
+                    } while (gate_cnt < 4);
 
                     record = new RecStructData
                     (
