@@ -116,7 +116,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             if (((long)pdata & 1) > 0)
             {
-                sum = ((uint)(*(byte*)pdata)) << 8;
+                sum = ((uint)(*pdata)) << 8;
                 pdata = pdata + 1;
                 nbytes = nbytes - 1;
             }

@@ -359,7 +359,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
             var etmpVer = this.GetSoftwareVersion();
             *(ushort*)((byte*)pDat + 4) = etmpVer;
-            *(short*)((byte*)pDat + 6) = (short)(((etmpVer & 0xFF)) + (etmpVer >> 8));
+            *(short*)((byte*)pDat + 6) = (short)((etmpVer & 0xFF) + (etmpVer >> 8));
 
             return 3000;
         }

@@ -22,7 +22,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 
-			csm = this.SETUP_SumValue( (byte*)((byte *)pDat + 125324), 8 );
+			csm = this.SETUP_SumValue( (byte *)pDat + 125324, 8 );
 			val = *((ushort *)((byte *)pDat + 125332));
 			if( csm != val )
 			{
@@ -65,7 +65,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			*((byte *)pDat + 101991) = (byte)dat;
 
 			/* SUM */
-			*((ushort *)((byte *)pDat + 125332)) = this.SETUP_SumValue( (byte*)((byte *)pDat + 125324), 8 );
+			*((ushort *)((byte *)pDat + 125332)) = this.SETUP_SumValue( (byte *)pDat + 125324, 8 );
 			
 			
 			/* ファイル診断 */
@@ -98,7 +98,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				strval = null;
 
-				csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125324), 8);
+				csm = this.SETUP_SumValue((byte*)pDat + 125324, 8);
 				val = *((ushort*)((byte*)pDat + 125332));
 				if (csm != val)
 				{
@@ -143,10 +143,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			int errCode;
 
-			errCode = this.CheckVerBin(*((ushort *)((byte *)pFileBuf + 4)));
+			errCode = this.CheckVerBin(*((ushort *)(pFileBuf + 4)));
 			if( 3000 != errCode )
 			{
-				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 193, *((ushort *)((byte *)pFileBuf + 4))) );
+				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 193, *((ushort *)(pFileBuf + 4))) );
 				return errCode;
 			}
 
@@ -181,7 +181,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBinCsv( byte* pFileBuf, int dwFileLen)
 		{
-			if (*((byte*)pFileBuf + 8) != 17 )
+			if (*(pFileBuf + 8) != 17 )
 			{
 				return 3014;
 			}
@@ -189,13 +189,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int ret;
 			int errCode;
 
-			ushort fileVer = *((ushort *)((byte *)pFileBuf + 4));
+			ushort fileVer = *((ushort *)(pFileBuf + 4));
 			if( this.GetSoftwareVersion() <= fileVer )
 			{
 				errCode = this.CheckVerBinAll( fileVer );
 				if( 3000 != errCode )
 				{
-					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 234, *((ushort *)((byte *)pFileBuf + 4))) );
+					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 234, *((ushort *)(pFileBuf + 4))) );
 					return errCode;
 				}
 

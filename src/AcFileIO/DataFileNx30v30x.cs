@@ -24,7 +24,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				return ret;
 			}
-			csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125336), 8);
+			csm = this.SETUP_SumValue((byte*)pDat + 125336, 8);
 			val = *((ushort *)((byte *)pDat + 125344));
 			if( csm != val )
 			{
@@ -83,7 +83,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}while( i < 192 );
 
 			/* SUM */
-			*((ushort *)((byte *)pDat + 125344)) = this.SETUP_SumValue( (byte*)((byte *)pDat + 125336), 8);
+			*((ushort *)((byte *)pDat + 125344)) = this.SETUP_SumValue( (byte *)pDat + 125336, 8);
 			/* ファイル診断 */
 			*((ushort *)((byte *)pDat + 119448)) = this.SETUP_SumValue( (byte*)pDat, 119448);
 
@@ -114,7 +114,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				strval = null;
 
-				csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125336), 8);
+				csm = this.SETUP_SumValue((byte*)pDat + 125336, 8);
 				val = *((ushort*)((byte*)pDat + 125344));
 				if (csm != val)
 				{
@@ -137,10 +137,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			int errCode;
 
-			errCode = this.CheckVerBin(*((ushort *)((byte *)pFileBuf + 4)));
+			errCode = this.CheckVerBin(*((ushort *)(pFileBuf + 4)));
 			if( 3000 != errCode )
 			{
-				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 204, *((ushort *)((byte *)pFileBuf + 4))) );
+				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 204, *((ushort *)(pFileBuf + 4))) );
 				return errCode;
 			}
 
@@ -175,7 +175,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBinCsv( byte* pFileBuf, int dwFileLen)
 		{
-			if (*((byte*)pFileBuf + 8) != 17 )
+			if (*(pFileBuf + 8) != 17 )
 			{
 				return 3014;
 			}
@@ -183,13 +183,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int ret;
 			int errCode;
 
-			ushort fileVer = *((ushort *)((byte *)pFileBuf + 4));
+			ushort fileVer = *((ushort *)(pFileBuf + 4));
 			if( this.GetSoftwareVersion() <= fileVer)
 			{
 				errCode = this.CheckVerBinAll( fileVer );
 				if( 3000 != errCode )
 				{
-					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 245, *((ushort *)((byte *)pFileBuf + 4))) );
+					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 245, *((ushort *)(pFileBuf + 4))) );
 					return errCode;
 				}
 

@@ -24,7 +24,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 			
-			csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125348), 80);
+			csm = this.SETUP_SumValue((byte*)pDat + 125348, 80);
 			val = *((ushort *)((byte *)pDat + 125428));
 			if( csm != val )
 			{
@@ -36,10 +36,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			propRec.SetValue( 1019, (int)*((byte *)pDat + 125349) );
 			propRec.SetValue( 1020, (int)*((byte *)pDat + 125350) );
 			/* SNMPユーザ名 */
-			s = GetStringUtf8( (byte*)((byte *)pDat + 125356), 33);
+			s = GetStringUtf8( (byte *)pDat + 125356, 33);
 			propRec.SetValue(1021, s);
 			/* 暗号化パスワード */
-			s = GetStringUtf8( (byte*)((byte *)pDat + 125392), 33);
+			s = GetStringUtf8( (byte *)pDat + 125392, 33);
 			propRec.SetValue(1022, s);
 
 			return 3000;
@@ -82,7 +82,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				do
 				{
-					*((byte*)((byte*)pDat + 125356) + i) = strBytes[i];
+					*((byte*)pDat + 125356 + i) = strBytes[i];
 					i++;
 				}while (i < copyLen);
 			}
@@ -96,13 +96,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				do
 				{
-					*((byte*)((byte*)pDat + 125392) + i) = strBytes[i];
+					*((byte*)pDat + 125392 + i) = strBytes[i];
 					i++;
 				}while (i < copyLen);
 			}
 
 			/* SUM */
-			*((ushort *)((byte *)pDat + 125428)) = this.SETUP_SumValue( (byte*)((byte *)pDat + 125348), 80);
+			*((ushort *)((byte *)pDat + 125428)) = this.SETUP_SumValue( (byte *)pDat + 125348, 80);
 			
 			return 3000;
 		}
@@ -129,7 +129,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				strval = null;
 
-				csm = this.SETUP_SumValue((byte*)((byte*)pDat + 125348), 80);
+				csm = this.SETUP_SumValue((byte*)pDat + 125348, 80);
 				val = *((ushort*)((byte*)pDat + 125428));
 				if (csm != val)
 				{
@@ -159,12 +159,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				recProp.Add( recData );
 
 				/* SNMPユーザ名 */
-				strval = GetStringUtf8((byte*)((byte *)pDat + 125356), 33);
+				strval = GetStringUtf8((byte *)pDat + 125356, 33);
 				recData = new RecStructData("sNwSnmpExt.bUserName", strval, 6010015, 6060047, 6000254, AcRecCode.RecErr.NONE, AcRecCode.RecErr.NONE);
 				recProp.Add( recData );
 
 				/* 暗号化パスワード */
-				strval = GetStringUtf8((byte*)((byte *)pDat + 125392), 33);
+				strval = GetStringUtf8((byte *)pDat + 125392, 33);
 				recData = new RecStructData("sNwSnmpExt.bPassword", strval, 6010015, 6060047, 6000255, AcRecCode.RecErr.NONE, AcRecCode.RecErr.NONE);
 				recProp.Add( recData );
 			}
@@ -181,10 +181,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			int errCode;
 
-			errCode = this.CheckVerBin(*((ushort *)((byte *)pFileBuf + 4)));
+			errCode = this.CheckVerBin(*((ushort *)(pFileBuf + 4)));
 			if( 3000 != errCode )
 			{
-				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 203, *((ushort *)((byte *)pFileBuf + 4))) );
+				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 203, *((ushort *)(pFileBuf + 4))) );
 				return errCode;
 			}
 
@@ -219,7 +219,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBinCsv( byte* pFileBuf, int dwFileLen)
 		{
-			if (*((byte*)pFileBuf + 8) != 17 )
+			if (*(pFileBuf + 8) != 17 )
 			{
 				return 3014;
 			}
@@ -227,13 +227,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int ret;
 			int errCode;
 
-			ushort fileVer = *((ushort *)((byte *)pFileBuf + 4));
+			ushort fileVer = *((ushort *)(pFileBuf + 4));
 			if( this.GetSoftwareVersion() <= fileVer)
 			{
 				errCode = this.CheckVerBinAll( fileVer );
 				if( 3000 != errCode )
 				{
-					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 244, *((ushort *)((byte *)pFileBuf + 4))) );
+					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 244, *((ushort *)(pFileBuf + 4))) );
 					return errCode;
 				}
 

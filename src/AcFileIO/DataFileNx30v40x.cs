@@ -27,7 +27,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return ret;
 			}
 
-			csm = this.SETUP_SumValue((byte*)((byte *)pDat + 125432), 448);
+			csm = this.SETUP_SumValue((byte *)pDat + 125432, 448);
 			val = *((ushort *)((byte *)pDat + 125880));
 			if( csm != val )
 			{
@@ -59,7 +59,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			pTemp = ((byte *)pDat + 125484);
 			do
 			{
-				stemp = GetStringUtf8((byte*)((byte *)pTemp - 52), 49);
+				stemp = GetStringUtf8((byte *)pTemp - 52, 49);
 				propRec.SetValue( 1026, i, stemp );	// 名前cam1
 				propRec.SetValue( 1027, i, (int)*((ushort *)pTemp) );	// アラーム番号 cam1
 
@@ -138,12 +138,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					do
 					{
-						*(byte*)((byte *)pTempBak + j) = strBytes[j];
+						*((byte *)pTempBak + j) = strBytes[j];
 						j++;
 					}while (j < copyLen);
 				}
 				propRec.GetValue( 1027 , i, ref dat );
-				*((short*)((byte *)pTemp)) = (short)dat;
+				*((short*)pTemp) = (short)dat;
 
 				i++;
 				pTemp = ((byte *)pTemp + 56);
@@ -154,7 +154,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			*((ushort *)((byte *)pDat + 119448)) = this.SETUP_SumValue( (byte*)pDat, 119448);
 
 			/*checksum*/
-			*((ushort *)((byte *)pDat + 125880)) = this.SETUP_SumValue((byte*)((byte *)pDat + 125432), 448);
+			*((ushort *)((byte *)pDat + 125880)) = this.SETUP_SumValue((byte *)pDat + 125432, 448);
 
 			return 3000;
 		}
@@ -189,7 +189,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 				strval = null;
 
-				csm = this.SETUP_SumValue((byte*)((byte *)pDat + 125432), 448);
+				csm = this.SETUP_SumValue((byte *)pDat + 125432, 448);
 				val = *((ushort *)((byte *)pDat + 125880));
 				if( csm != val )
 				{
@@ -238,12 +238,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				do
 				{
 
-					strval = GetStringUtf8 ((byte*)((byte *)pTemp - 52), 49);
+					strval = GetStringUtf8 ((byte *)pTemp - 52, 49);
 					RecStructData alarmData = new RecStructData("sExtAlarm.sAlarm[" + i + "].bName", strval, 6010013, 6040388, 6040131, AcRecCode.RecErr.NONE, AcRecCode.RecErr.NONE);
 					recProp.Add(alarmData);
 
 					int fab;
-					fab = *((ushort *)((byte *)pTemp));
+					fab = *((ushort *)pTemp);
 					strval = fab.ToString();
 					alarmData = new RecStructData("sExtAlarm.sAlarm[" + i + "].wMsgId " , strval, 6010013, 6040388, 6040389, AcRecCode.RecErr.NONE, AcRecCode.RecErr.NONE);
 					recProp.Add(alarmData);
@@ -260,10 +260,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 			int errCode;
 
-			errCode = this.CheckVerBin(*((ushort *)((byte *)pFileBuf + 4)));
+			errCode = this.CheckVerBin(*((ushort *)(pFileBuf + 4)));
 			if( 3000 != errCode )
 			{
-				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 226, *((ushort *)((byte *)pFileBuf + 4))) );
+				AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 226, *((ushort *)(pFileBuf + 4))) );
 				return errCode;
 			}
 
@@ -298,7 +298,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 		protected override unsafe int ValidSetupFileBinCsv( byte* pFileBuf, int dwFileLen)
 		{
-			if (*((byte*)pFileBuf + 8) != 17 )
+			if (*(pFileBuf + 8) != 17 )
 			{
 				return 3014;
 			}
@@ -306,13 +306,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int ret;
 			int errCode;
 
-			ushort fileVer = *((ushort *)((byte *)pFileBuf + 4));
+			ushort fileVer = *((ushort *)(pFileBuf + 4));
 			if( this.GetSoftwareVersion() <= fileVer)
 			{
 				errCode = this.CheckVerBinAll( fileVer );
 				if( 3000 != errCode )
 				{
-					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 267, *((ushort *)((byte *)pFileBuf + 4))) );
+					AppLog.Write( string.Format( "File Version Error!::{0:D} 0x{1:X2}", 267, *((ushort *)(pFileBuf + 4))) );
 					return errCode;
 				}
 

@@ -127,13 +127,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>処理結果</returns>
         unsafe protected override int ValidSetupFileBin(Byte* pFileBuf, int dwFileLen)
         {
-            int nResult = CheckVerBin((UInt16)(*((UInt16*)(pFileBuf + 4))));
+            int nResult = CheckVerBin(*((UInt16*)(pFileBuf + 4)));
             if (nResult != (int)ResultCodes.ERR_CODE_SUCCESS)
             {
                 // エラー
                 AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}"
                     , 158
-                    , (UInt16)(*((UInt16*)(pFileBuf + 4)))
+                    , *((UInt16*)(pFileBuf + 4))
                 ));
                 return nResult;
             }
@@ -188,7 +188,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         unsafe protected override int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
             //File Type Check
-            if (*((byte*)pFileBuf + 8) != 17)
+            if (*(pFileBuf + 8) != 17)
             {
                 return (int)ResultCodes.ERR_DATA_TYPE;
             }
@@ -205,7 +205,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     // エラー
                     AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}"
                         , 199
-                        , (UInt16)(*((UInt16*)(pFileBuf + 4)))
+                        , *((UInt16*)(pFileBuf + 4))
                     ));
                     return nResult;
                 }

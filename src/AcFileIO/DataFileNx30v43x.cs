@@ -81,7 +81,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             int nVal = 0;
             propRec.GetValue((int)sEveRec.bEveRecExtend, ref nVal);
             Byte* ch = (Byte*)pDat + 125896;
-            *((Byte*)ch) = (Byte)nVal;
+            *ch = (Byte)nVal;
 
             // CheckSum Value
             *(UInt16*)((Byte*)pDat + 125904) = SETUP_SumValue(ch, 8);
@@ -163,13 +163,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>処理結果</returns>
         unsafe protected override int ValidSetupFileBin(Byte* pFileBuf, int dwFileLen)
         {
-            int nResult = CheckVerBin((UInt16)(*((UInt16*)(pFileBuf + 4))));
+            int nResult = CheckVerBin(*((UInt16*)(pFileBuf + 4)));
             if (nResult != (int)ResultCodes.ERR_CODE_SUCCESS)
             {
                 // エラー
                 AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}"
                     , 157
-                    , (UInt16)(*((UInt16*)(pFileBuf + 4)))
+                    , *((UInt16*)(pFileBuf + 4))
                 ));
                 return nResult;
             }
@@ -224,7 +224,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         unsafe protected override int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
             //File Type Check
-            if (*((byte*)pFileBuf + 8) != 17)
+            if (*(pFileBuf + 8) != 17)
             {
                 return (int)ResultCodes.ERR_DATA_TYPE;
             }
@@ -241,7 +241,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     // エラー
                     AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}"
                         , 198
-                        , (UInt16)(*((UInt16*)(pFileBuf + 4)))
+                        , *((UInt16*)(pFileBuf + 4))
                     ));
                     return nResult;
                 }

@@ -645,11 +645,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         #region validation
         protected override int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
         {
-            int iRet = CheckVerBin(*((ushort*)((byte*)pFileBuf + 4)));
+            int iRet = CheckVerBin(*((ushort*)(pFileBuf + 4)));
             if (3000 != iRet)
             {
                 AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 3105,
-                                           (*((ushort*)((byte*)pFileBuf + 4)))));
+                                           (*((ushort*)(pFileBuf + 4)))));
                 return iRet;
             }
             else
@@ -680,7 +680,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
             ushort usVersion = GetSoftwareVersion();
             *((ushort*)((byte*)pDat + 4)) = usVersion;
-            *((short*)((byte*)pDat + 6)) = (short)(((usVersion & 0xff) + (usVersion >> 8)));
+            *((short*)((byte*)pDat + 6)) = (short)((usVersion & 0xff) + (usVersion >> 8));
             return (3000);
         }
 
@@ -692,11 +692,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected override int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
             int iRet = 3000;
-            if(*((byte*)pFileBuf+8)!=17)
+            if(*(pFileBuf+8)!=17)
             {
               return(3014);
             }
-            ushort usVersion=*((ushort*)((byte*)pFileBuf+4));
+            ushort usVersion=*((ushort*)(pFileBuf+4));
             if(usVersion<(ushort)GetSoftwareVersion())
             {
               return(3000);
@@ -705,7 +705,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             if (3000 != iRet)
             {
                 AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 3146,
-                                           (*((ushort*)((byte*)pFileBuf + 4)))));
+                                           (*((ushort*)(pFileBuf + 4)))));
                 return iRet;
             }
             else
