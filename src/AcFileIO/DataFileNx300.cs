@@ -34,9 +34,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 while (nIndex < bufLen);
             }
 
-            int nRtn = base.WriteBinary(binFileName, buf, bufLen);
-
-            return nRtn;
+            return base.WriteBinary(binFileName, buf, bufLen);
         }
 
         unsafe protected override int LoadBinNx(void* pDat, int nFileSize, RecProperties propRec)

@@ -88,7 +88,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             //添付ファイル設定
             string strPwd = null;
             propRec.GetValue((int)E_RECE.M_REC_ATT_LODING_PASSWORD, ref strPwd);
-            bufPPWD = new byte[utf8.GetByteCount(strPwd)];
             bufPPWD = utf8.GetBytes(strPwd);
             var pPwd = (byte*)pDat + 120860;
             var nPwdLen = Math.Min(bufPPWD.Length, 33);

@@ -74,7 +74,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			/* SNMPユーザ名 */
 			propRec.GetValue(1021, ref s);
-			byte [] Bytes = new byte[enc.GetByteCount(s)];
 			strBytes = enc.GetBytes(s);
 			int copyLen = Math.Min(strBytes.Length, 33);
 			i = 0;
@@ -88,7 +87,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			/* 暗号化パスワード */
 			propRec.GetValue(1022, ref s);
-			Bytes = new byte[enc.GetByteCount(s)];
 			strBytes = enc.GetBytes(s);
 			copyLen = Math.Min(strBytes.Length, 33);
 			i = 0;

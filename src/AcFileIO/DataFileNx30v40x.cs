@@ -130,7 +130,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				propRec.GetValue( 1026, i, ref s );
 				pTempBak = ((byte *)pTemp - 52);
-				byte[] Bytes = new byte[enc.GetByteCount(s)];
 				strBytes = enc.GetBytes(s);
 				int copyLen = Math.Min(strBytes.Length, 49);
 				int j = 0;
