@@ -101,8 +101,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var nSaveRet = base.SaveBinNx(pDat, nFileSize, propRec);
             if (3000 != nSaveRet) return nSaveRet;
 
-            var utf8 = System.Text.Encoding.GetEncoding("utf-8");
-
             *(int*)pDat = unchecked((int)0xE77EE77E);
 
             //接続先カメラ設定

@@ -55,15 +55,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			void* localPDat;
 			int dat = 0;
 			int ret;
-			System.Text.Encoding enc;
 
 			ret = base.SaveBinNx( pDat, nFileSize, propRec );
 			if( 3000 != ret )
 			{
 				return ret;
 			}
-
-			enc = System.Text.Encoding.GetEncoding("utf-8");
 
 			/* 情報 */
 			*((int *)pDat + 0) = -411113602;

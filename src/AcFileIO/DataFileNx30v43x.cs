@@ -72,9 +72,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return nResult;
             }
 
-            // Encoder
-            Encoding enc = Encoding.GetEncoding("utf-8");
-
             // Identifier ID Header INFO
             *((UInt32*)(pDat)) = 0xE77EE77E;
 
