@@ -211,13 +211,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 //カメラ操作権限＆映像表示
                 int nDisp;
-                byte* pActDetMon = pCamPartition;
+                byte* pCam = pCamPartition;
                 for (int nUsr = 0; nUsr < 32; ++nUsr)
                 {
                     for (int nCam = 0; nCam < 32; ++nCam)
                     {
                         // 映像表示
-                        nDisp = (*pActDetMon);
+                        nDisp = (*pCam);
                         strData = nDisp.ToString();
                         var item2 = new RecStructData("pBinDat->sCamPartition.sUsr[" + nUsr + "].sCam[" + nCam + "].bDisp"
                                                                                         , strData
@@ -235,7 +235,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                         if (null != item) item.Dispose();
 
                         // カメラ操作権限
-                        nDisp = (*(pActDetMon + 1));
+                        nDisp = (*(pCam + 1));
                         strData = nDisp.ToString();
                         var item3 = new RecStructData("pBinDat->sCamPartition.sUsr[" + nUsr + "].sCam[" + nCam + "].bCtrl"
                                                                                         , strData
@@ -252,7 +252,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                         item = (object)item3 as IDisposable;
                         if (null != item) item.Dispose();
 
-                        pActDetMon += 4;
+                        pCam += 4;
                     }
                 }
 

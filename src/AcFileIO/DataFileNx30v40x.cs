@@ -241,9 +241,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					RecStructData alarmData = new RecStructData("sExtAlarm.sAlarm[" + i + "].bName", strval, 6010013, 6040388, 6040131, AcRecCode.RecErr.NONE, AcRecCode.RecErr.NONE);
 					recProp.Add(alarmData);
 
-					int fab;
-					fab = *((ushort *)pTemp);
-					strval = fab.ToString();
+					int msgId;
+					msgId = *((ushort *)pTemp);
+					strval = msgId.ToString();
 					alarmData = new RecStructData("sExtAlarm.sAlarm[" + i + "].wMsgId " , strval, 6010013, 6040388, 6040389, AcRecCode.RecErr.NONE, AcRecCode.RecErr.NONE);
 					recProp.Add(alarmData);
 					

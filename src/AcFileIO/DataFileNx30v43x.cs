@@ -77,11 +77,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             int nVal = 0;
             propRec.GetValue((int)sEveRec.bEveRecExtend, ref nVal);
-            Byte* ch = (Byte*)pDat + 125896;
-            *ch = (Byte)nVal;
+            Byte* pEveRecExt = (Byte*)pDat + 125896;
+            *pEveRecExt = (Byte)nVal;
 
             // CheckSum Value
-            *(UInt16*)((Byte*)pDat + 125904) = SETUP_SumValue(ch, 8);
+            *(UInt16*)((Byte*)pDat + 125904) = SETUP_SumValue(pEveRecExt, 8);
 
             return (int)ResultCodes.ERR_CODE_SUCCESS;
         }
