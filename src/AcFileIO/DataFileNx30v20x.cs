@@ -48,7 +48,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             //動体設定
-            propRec.SetValue((int)E_RECE.M_REC_ACTDETMON_MODE, (int)(*pActDetMon));
+            propRec.SetValue((int)E_RECE.M_REC_ACTDETMON_MODE, *pActDetMon);
 
 
             //添付ファイル設定のパスワード
@@ -140,7 +140,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 string strData = null;
 
                 //動体設定
-                if (0 != recPropIds.GetString((int)E_RECE.M_REC_ACTDETMON_MODE, (int)(*pActDetMon), ref strData))
+                if (0 != recPropIds.GetString((int)E_RECE.M_REC_ACTDETMON_MODE, *pActDetMon, ref strData))
                 {
                     strData = string.Empty;
                 }

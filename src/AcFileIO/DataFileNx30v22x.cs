@@ -52,14 +52,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var pHttpAuth = (byte*)pDat + 421;
             for (i = 0; i < 192; i++)
             {
-                propRec.SetValue((int)E_RECE.M_REC_NW_CAM_AUTH, i, (int)pHttpAuth[i * 376]);
+                propRec.SetValue((int)E_RECE.M_REC_NW_CAM_AUTH, i, pHttpAuth[i * 376]);
             }
 
             //静的ルート設定
             for (i = 0; i < 20; i++)
             {
                 var pRoot = (byte*)pDat + 120900 + i * 16;
-                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_SEL, i, (int)pRoot[0]);
+                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_SEL, i, pRoot[0]);
                 stmpArr4 = new byte[4];
                 for (j = 0; j < 4; j++)
                 {
@@ -186,7 +186,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 var pHttpAuth = (byte*)pDat + 421;
                 for (i = 0; i < 192; i++)
                 {
-                    if (0 != recPropIds.GetString((int)E_RECE.M_REC_NW_CAM_AUTH, (int)pHttpAuth[i * 376], ref strData))
+                    if (0 != recPropIds.GetString((int)E_RECE.M_REC_NW_CAM_AUTH, pHttpAuth[i * 376], ref strData))
                     {
                         strData = string.Empty;
                     }
@@ -209,7 +209,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 for (i = 0; i < 20; i++)
                 {
                     var pRoot = (byte*)pDat + 120900 + i * 16;
-                    if (0 != recPropIds.GetString((int)E_RECE.M_REC_STATIC_ROUTER_SEL, (int)pRoot[0], ref strData))
+                    if (0 != recPropIds.GetString((int)E_RECE.M_REC_STATIC_ROUTER_SEL, pRoot[0], ref strData))
                     {
                         strData = string.Empty;
                     }

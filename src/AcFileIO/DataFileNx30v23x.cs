@@ -52,7 +52,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var pAddUsr = (byte*)pDat + 114791;
             for (i = 0; i < 32; i++)
             {
-                propRec.SetValue((int)E_RECE.M_REC_DISP_INIT_PAGE_USR, i, (int)pAddUsr[i * 76]);
+                propRec.SetValue((int)E_RECE.M_REC_DISP_INIT_PAGE_USR, i, pAddUsr[i * 76]);
             }
 
             //カメラ操作権限＆映像表示一括設定
@@ -78,7 +78,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                 }
             }
-            propRec.SetValue((int)E_RECE.M_REC_CAMPARAM_SETMODE_ADMIN, 0, (int)(*((byte*)pDat + 114715)));
+            propRec.SetValue((int)E_RECE.M_REC_CAMPARAM_SETMODE_ADMIN, 0, *((byte*)pDat + 114715));
 
             return 3000;
         }
@@ -190,7 +190,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 var pAddUsr = (byte*)pDat + 114791;
                 for (i = 0; i < 32; i++)
                 {
-                    if (0 != recPropIds.GetString((int)E_RECE.M_REC_DISP_INIT_PAGE_USR, (int)pAddUsr[i * 76], ref strData))
+                    if (0 != recPropIds.GetString((int)E_RECE.M_REC_DISP_INIT_PAGE_USR, pAddUsr[i * 76], ref strData))
                     {
                         strData = string.Empty;
                     }
@@ -257,7 +257,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
 
                 //カメラパラメータ設定(管理者)
-                if (0 != recPropIds.GetString((int)E_RECE.M_REC_CAMPARAM_SETMODE_ADMIN, (int)(*((byte*)pDat + 114715)), ref strData))
+                if (0 != recPropIds.GetString((int)E_RECE.M_REC_CAMPARAM_SETMODE_ADMIN, *((byte*)pDat + 114715), ref strData))
                 {
                     strData = string.Empty;
                 }

@@ -30,9 +30,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return 3023;
 			}
 
-			propRec.SetValue( 1012, (int)*((byte *)pDat + 125324) );
-			propRec.SetValue( 1013, (int)*((byte *)pDat + 103925) );
-			propRec.SetValue( 1014, (int)*((byte *)pDat + 101991) );
+			propRec.SetValue( 1012, *((byte *)pDat + 125324) );
+			propRec.SetValue( 1013, *((byte *)pDat + 103925) );
+			propRec.SetValue( 1014, *((byte *)pDat + 101991) );
 
 			return 3000;
 		}

@@ -33,14 +33,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 			/* ファイル診断 */
 			*((ushort *)((byte *)pDat + 119448)) = this.SETUP_SumValue( (byte*)pDat, 119416);
-			propRec.SetValue( 1016, (int)*((byte *)pDat + 125336) );
+			propRec.SetValue( 1016, *((byte *)pDat + 125336) );
 			
 
 			i = 0;
 			localPDat = ((byte *)pDat + 422);
 			do
 			{
-				propRec.SetValue( 1017, i, (int)*((byte *)(localPDat)) );
+				propRec.SetValue( 1017, i, *((byte *)(localPDat)) );
 				i++;
 				localPDat = ((byte *)localPDat + 376);
 			}while( i < 192 );

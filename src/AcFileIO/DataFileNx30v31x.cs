@@ -32,9 +32,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				return 3023;
 			}
 			
-			propRec.SetValue( 1018, (int)*((byte *)pDat + 125348) );
-			propRec.SetValue( 1019, (int)*((byte *)pDat + 125349) );
-			propRec.SetValue( 1020, (int)*((byte *)pDat + 125350) );
+			propRec.SetValue( 1018, *((byte *)pDat + 125348) );
+			propRec.SetValue( 1019, *((byte *)pDat + 125349) );
+			propRec.SetValue( 1020, *((byte *)pDat + 125350) );
 			/* SNMPユーザ名 */
 			s = GetStringUtf8( (byte *)pDat + 125356, 33);
 			propRec.SetValue(1021, s);

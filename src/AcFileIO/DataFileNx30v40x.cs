@@ -42,15 +42,15 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			mTemp = ((byte *)pDat + 423);
 			do
 			{
-				propRec.SetValue( 1023, i, (int)*((byte *)mTemp) );	// モザイク cam1
-				propRec.SetValue( 1024, i, (int)*((byte *)pTemp) );	// ペア表示CH cam1
+				propRec.SetValue( 1023, i, *((byte *)mTemp) );	// モザイク cam1
+				propRec.SetValue( 1024, i, *((byte *)pTemp) );	// ペア表示CH cam1
 				i++;
 				pTemp = ((byte *)pTemp + 376);
 				mTemp = ((byte *)mTemp + 376);
 			}while( i < 192 );
 
 			/* プライバシーマスク　集計表示 */
-			propRec.SetValue( 1025, (int)*((byte *)pDat + 76626) );
+			propRec.SetValue( 1025, *((byte *)pDat + 76626) );
 			
 
 			/* #79697  記録起動アラーム */
@@ -61,7 +61,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			{
 				stemp = GetStringUtf8((byte *)pTemp - 52, 49);
 				propRec.SetValue( 1026, i, stemp );	// 名前cam1
-				propRec.SetValue( 1027, i, (int)*((ushort *)pTemp) );	// アラーム番号 cam1
+				propRec.SetValue( 1027, i, *((ushort *)pTemp) );	// アラーム番号 cam1
 
 				i++;
 				pTemp = ((byte *)pTemp + 56);

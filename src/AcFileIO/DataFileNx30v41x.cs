@@ -49,10 +49,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return (int)ResultCodes.ERR_FILE_CRC;       // Error
             }
 
-            propRec.SetValue((int)sFtpCfg.bPoeSupErrDetect, (int)(*((Byte*)pDat + 119405)));
+            propRec.SetValue((int)sFtpCfg.bPoeSupErrDetect, *((Byte*)pDat + 119405));
             for (int index = 0; index < 8; index++)
             {
-                propRec.SetValue((int)sSecPcTls.bVersion, index, (int)(*((Byte*)pDat + 125884 + index)));
+                propRec.SetValue((int)sSecPcTls.bVersion, index, *((Byte*)pDat + 125884 + index));
             }
 
             return (int)ResultCodes.ERR_CODE_SUCCESS;

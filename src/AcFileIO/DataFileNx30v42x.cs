@@ -37,7 +37,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return nResult;
             }
 
-            propRec.SetValue((int)sNwSnmp.bSubNetOnly, (int)(*((Byte*)pDat + 112129)));
+            propRec.SetValue((int)sNwSnmp.bSubNetOnly, *((Byte*)pDat + 112129));
 
             return (int)ResultCodes.ERR_CODE_SUCCESS;
         }

@@ -49,7 +49,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 return (int)ResultCodes.ERR_FILE_CRC;       // Error
             }
 
-            propRec.SetValue((int)sEveRec.bEveRecExtend, (int)(*((Byte*)pDat + 125896)));
+            propRec.SetValue((int)sEveRec.bEveRecExtend, *((Byte*)pDat + 125896));
 
             return (int)ResultCodes.ERR_CODE_SUCCESS;
         }
