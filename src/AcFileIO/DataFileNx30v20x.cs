@@ -147,7 +147,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 var item0 = new RecStructData("sHddViewer.bMode", strData, (int)CSV_TITLE_E.E_CSV_HDDVIEWER, (int)CSV_ITEM_E.E_CSV_HDDVIEWER_ITE, (int)CSV_ITEM_E.E_CSV_HDDVIEWER_ACTDETMON_MODE, -1, -1);
                 recProp.Add(item0);
-                item = (object)item0 as IDisposable;
+                item = item0 as IDisposable;
                 if (null != item) item.Dispose();
 
 
@@ -156,7 +156,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 var item1 = new RecStructData("sHddViewer.bPassword", strPwd, (int)CSV_TITLE_E.E_CSV_HDDVIEWER, (int)CSV_ITEM_E.E_CSV_HDDVIEWER_ITE, (int)CSV_ITEM_E.E_CSV_HDDVIEWER_ATT_PASSWORD, -1, -1);
                 recProp.Add(item1);
-                item = (object)item1 as IDisposable;
+                item = item1 as IDisposable;
                 if (null != item) item.Dispose();
             }
             return 3000;

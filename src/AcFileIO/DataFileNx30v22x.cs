@@ -201,7 +201,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                             , -1
                                                                             , 1);
                     recProp.Add(item0);                                                                                                                       //ﾈｯﾄﾜｰｸ設定→接続先カメラ
-                    item = (object)item0 as IDisposable;
+                    item = item0 as IDisposable;
                     if (null != item) item.Dispose();
                 }
 
@@ -222,7 +222,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                             , -1
                                                                             , -1);
                     recProp.Add(item1);
-                    item = (object)item1 as IDisposable;
+                    item = item1 as IDisposable;
                     if (null != item) item.Dispose();
 
                     strData = string.Empty;
@@ -245,7 +245,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                             , -1
                                                                             , -1);
                     recProp.Add(item2);
-                    item = (object)item2 as IDisposable;
+                    item = item2 as IDisposable;
                     if (null != item) item.Dispose();
 
 
@@ -269,7 +269,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                             , -1
                                                                             , -1);
                     recProp.Add(item3);
-                    item = (object)item3 as IDisposable;
+                    item = item3 as IDisposable;
                     if (null != item) item.Dispose();
 
                     strData = string.Empty;
@@ -292,7 +292,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                             , -1
                                                                             , -1);
                     recProp.Add(item4);
-                    item = (object)item4 as IDisposable;
+                    item = item4 as IDisposable;
                     if (null != item) item.Dispose();
                 }
             }

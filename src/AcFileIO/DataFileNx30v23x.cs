@@ -205,7 +205,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                             , -1
                                                                             , 1);
                     recProp.Add(item0);
-                    item = (object)item0 as IDisposable;
+                    item = item0 as IDisposable;
                     if (null != item) item.Dispose();
                 }
 
@@ -231,7 +231,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                                         , 1
                                                                                         );
                         recProp.Add(item2);
-                        item = (object)item2 as IDisposable;
+                        item = item2 as IDisposable;
                         if (null != item) item.Dispose();
 
                         // カメラ操作権限
@@ -249,7 +249,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                                         , 1
                                                                                         );
                         recProp.Add(item3);
-                        item = (object)item3 as IDisposable;
+                        item = item3 as IDisposable;
                         if (null != item) item.Dispose();
 
                         pCam += 4;
@@ -272,7 +272,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                                                                         , -1
                                                                         , 1);
                 recProp.Add(item4);                                                                                                                                     //ﾕｰｻﾞ設定→管理者設定→管理者補助設定
-                item = (object)item4 as IDisposable;
+                item = item4 as IDisposable;
                 if (null != item) item.Dispose();
 
             }
