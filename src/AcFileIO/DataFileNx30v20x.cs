@@ -218,9 +218,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>int</returns>
         protected unsafe override int SetupVerBin(void* pDat)
         {
-            var etmpVer = this.GetSoftwareVersion();
-            *(ushort*)((byte*)pDat + 4) = etmpVer;
-            *(short*)((byte*)pDat + 6) = (short)((etmpVer & 0xFF) + (etmpVer >> 8));
+            var usVersion = this.GetSoftwareVersion();
+            *(ushort*)((byte*)pDat + 4) = usVersion;
+            *(short*)((byte*)pDat + 6) = (short)((usVersion & 0xFF) + (usVersion >> 8));
 
             return 3000;
         }

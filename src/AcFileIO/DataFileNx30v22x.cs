@@ -32,7 +32,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             ushort wsiSumCal;                                                   //Check Sum 計算値
             ushort wsiSumFile;                                                  //Check Sum ファイル値
             int i, j;
-            byte[] stmpArr4;
+            byte[] abyIpv4;
 
             //基本のLoad
             var nLoadRet = base.LoadBinNx(pDat, nFileSize, propRec);
@@ -60,24 +60,24 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             {
                 var pRoot = (byte*)pDat + 120900 + i * 16;
                 propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_SEL, i, pRoot[0]);
-                stmpArr4 = new byte[4];
+                abyIpv4 = new byte[4];
                 for (j = 0; j < 4; j++)
                 {
-                    stmpArr4[j] = pRoot[4 + j];
+                    abyIpv4[j] = pRoot[4 + j];
                 }
-                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_IPADR, i, stmpArr4);
-                stmpArr4 = new byte[4];
+                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_IPADR, i, abyIpv4);
+                abyIpv4 = new byte[4];
                 for (j = 0; j < 4; j++)
                 {
-                    stmpArr4[j] = pRoot[8 + j];
+                    abyIpv4[j] = pRoot[8 + j];
                 }
-                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_NETMASK, i, stmpArr4);
-                stmpArr4 = new byte[4];
+                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_NETMASK, i, abyIpv4);
+                abyIpv4 = new byte[4];
                 for (j = 0; j < 4; j++)
                 {
-                    stmpArr4[j] = pRoot[12 + j];
+                    abyIpv4[j] = pRoot[12 + j];
                 }
-                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_GATEWAY, i, stmpArr4);
+                propRec.SetValue((int)E_RECE.M_REC_STATIC_ROUTER_GATEWAY, i, abyIpv4);
             }
 
             return 3000;
@@ -95,7 +95,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
             int i, j;
             int nValue = 0;
-            byte[] stmpbArray4;
+            byte[] abyIpv4;
 
             //基本のSave
             var nSaveRet = base.SaveBinNx(pDat, nFileSize, propRec);
@@ -117,23 +117,23 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 var pRoot = (byte*)pDat + 120900 + i * 16;
                 propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_SEL, i, ref nValue);
                 *(sbyte*)pRoot = (sbyte)nValue;
-                stmpbArray4 = new byte[4];
-                propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_IPADR, i, ref stmpbArray4);
+                abyIpv4 = new byte[4];
+                propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_IPADR, i, ref abyIpv4);
                 for (j = 0; j < 4; j++)
                 {
-                    pRoot[4 + j] = stmpbArray4[j];
+                    pRoot[4 + j] = abyIpv4[j];
                 }
-                stmpbArray4 = new byte[4];
-                propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_NETMASK, i, ref stmpbArray4);
+                abyIpv4 = new byte[4];
+                propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_NETMASK, i, ref abyIpv4);
                 for (j = 0; j < 4; j++)
                 {
-                    pRoot[8 + j] = stmpbArray4[j];
+                    pRoot[8 + j] = abyIpv4[j];
                 }
-                stmpbArray4 = new byte[4];
-                propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_GATEWAY, i, ref stmpbArray4);
+                abyIpv4 = new byte[4];
+                propRec.GetValue((int)E_RECE.M_REC_STATIC_ROUTER_GATEWAY, i, ref abyIpv4);
                 for (j = 0; j < 4; j++)
                 {
-                    pRoot[12 + j] = stmpbArray4[j];
+                    pRoot[12 + j] = abyIpv4[j];
                 }
             }
 
@@ -355,9 +355,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>int</returns>
         protected unsafe override int SetupVerBin(void* pDat)
         {
-            var etmpVer = this.GetSoftwareVersion();
-            *(ushort*)((byte*)pDat + 4) = etmpVer;
-            *(short*)((byte*)pDat + 6) = (short)((etmpVer & 0xFF) + (etmpVer >> 8));
+            var usVersion = this.GetSoftwareVersion();
+            *(ushort*)((byte*)pDat + 4) = usVersion;
+            *(short*)((byte*)pDat + 6) = (short)((usVersion & 0xFF) + (usVersion >> 8));
 
             return 3000;
         }
