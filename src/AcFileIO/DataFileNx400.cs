@@ -148,14 +148,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             uint nWords = nbytes >> 1;
             if (2 <= nWords)
             {
-                uint i_1 = (nWords - 1);
+                uint iLast = (nWords - 1);
                 do
                 {
                     sum1 = (uint)((*(ushort*)(ptr + i * 2)) + (sum1));
                     sum2 = (uint)((*(ushort*)(ptr + i * 2 + 2)) + (sum2));
                     i = (i + 2);
                 }
-                while (i < i_1);
+                while (i < iLast);
             }
             if (i < nWords)
             {

@@ -108,12 +108,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			for(i = 0; i < 5; i++)
 			{
-				byte[] arrGetUintByRecIcam = new byte[64];
+				byte[] arrUintIcubeAdr = new byte[64];
 				for(int j = 0; j < 64; j++)
 				{
-					arrGetUintByRecIcam[j] = *((byte*)pDat + 302860 + (i * 136) + j);
+					arrUintIcubeAdr[j] = *((byte*)pDat + 302860 + (i * 136) + j);
 				}
-				propRec.SetValue(998, i, arrGetUintByRecIcam);												//bIcubeAdr
+				propRec.SetValue(998, i, arrUintIcubeAdr);												//bIcubeAdr
 				string strGetIcubeAdr = GetStringUtf8((byte*)pDat + 302924 + (i * 136), 33);
 				propRec.SetValue(999, i, strGetIcubeAdr);											//bIcubeAdr
 				string strGetIcubePass = GetStringUtf8((byte*)pDat + 302924 + (i * 136) + 36, 33);
@@ -197,13 +197,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				{
 					*((byte*)pDat + 302196 + (i * 324) + j) = arrUint[j];		//	bIcamSnapAdr						byte[64]
 				}
-				string strIpAdr = null;
-				propRec.GetValue(992, i, ref strIpAdr);
-				byte[] iIcamSnapId = new byte[oEncode.GetByteCount(strIpAdr)];
-				iIcamSnapId = oEncode.GetBytes(strIpAdr);
-				for(int j = 0; j < Math.Min(iIcamSnapId.Length, 256); j++)
+				string strIcamSnapId = null;
+				propRec.GetValue(992, i, ref strIcamSnapId);
+				byte[] arrIcamSnapId = new byte[oEncode.GetByteCount(strIcamSnapId)];
+				arrIcamSnapId = oEncode.GetBytes(strIcamSnapId);
+				for(int j = 0; j < Math.Min(arrIcamSnapId.Length, 256); j++)
 				{
-					*((byte*)pDat + 302196 + 64 + (i * 324) + j) = iIcamSnapId[j];		//	bIcamSnapId									byte[256]
+					*((byte*)pDat + 302196 + 64 + (i * 324) + j) = arrIcamSnapId[j];		//	bIcamSnapId									byte[256]
 				}
 			}
 
@@ -235,19 +235,19 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 				string strGetIcubeAdr = null;
 				propRec.GetValue(999, i, ref strGetIcubeAdr);
-				byte[] iIcubeAdtr = new byte[oEncode.GetByteCount(strGetIcubeAdr)];
-				iIcubeAdtr = oEncode.GetBytes(strGetIcubeAdr);
-				for(int j = 0; j < Math.Min(iIcubeAdtr.Length, 33); j++)
+				byte[] arrIcubeAdr = new byte[oEncode.GetByteCount(strGetIcubeAdr)];
+				arrIcubeAdr = oEncode.GetBytes(strGetIcubeAdr);
+				for(int j = 0; j < Math.Min(arrIcubeAdr.Length, 33); j++)
 				{
-					*((byte*)pDat + 302924 + (i * 136) + j) = iIcubeAdtr[j];		//	bIcubeAdr								byte[33]
+					*((byte*)pDat + 302924 + (i * 136) + j) = arrIcubeAdr[j];		//	bIcubeAdr								byte[33]
 				}
 				string strGetIcubePass = null;
 				propRec.GetValue(1000, i, ref strGetIcubePass);
-				byte[] iIcubePass = new byte[oEncode.GetByteCount(strGetIcubePass)];
-				iIcubePass = oEncode.GetBytes(strGetIcubePass);
-				for(int j = 0; j < Math.Min(iIcubePass.Length, 33); j++)
+				byte[] arrIcubePass = new byte[oEncode.GetByteCount(strGetIcubePass)];
+				arrIcubePass = oEncode.GetBytes(strGetIcubePass);
+				for(int j = 0; j < Math.Min(arrIcubePass.Length, 33); j++)
 				{
-					*((byte*)pDat + 302924 + 36 + (i * 136) + j) = iIcubePass[j];	//	bIcubePass								byte[33]
+					*((byte*)pDat + 302924 + 36 + (i * 136) + j) = arrIcubePass[j];	//	bIcubePass								byte[33]
 				}
 			}
 

@@ -92,11 +92,11 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			string strPass = null;
 			propRec.GetValue(1002, ref strPass);
-			byte[] iIcamPass = new byte[oEncode.GetByteCount(strPass)];
-			iIcamPass = oEncode.GetBytes(strPass);
-			for(i = 0; i < Math.Min(iIcamPass.Length, 33); i++)
+			byte[] arrPass = new byte[oEncode.GetByteCount(strPass)];
+			arrPass = oEncode.GetBytes(strPass);
+			for(i = 0; i < Math.Min(arrPass.Length, 33); i++)
 			{
-				*((byte*)pDat + 303544 + i + 4) = iIcamPass[i];	// bPassword								byte[33]
+				*((byte*)pDat + 303544 + i + 4) = arrPass[i];	// bPassword								byte[33]
 			}
 
 			/* 申請ＣＲＣを取る */

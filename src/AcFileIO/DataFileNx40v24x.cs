@@ -59,18 +59,18 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             *((Int32*)pDat) = AcConst.LIC_ID;
 
-            Int32 workdate = default(Int32);
+            Int32 workData = default(Int32);
             void* workPos;
 
-            propRec.GetValue(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR, ref workdate);
+            propRec.GetValue(RecPropertiesNx4V24x.EMG_AUDIO_BEHAVIOR, ref workData);
             workPos = (byte*)pDat + 320300;
-            *((sbyte*)workPos) = (sbyte)workdate;
+            *((sbyte*)workPos) = (sbyte)workData;
 
-            propRec.GetValue(RecPropertiesNx4V24x.NO_FITMODE_FULLSCRN_MAIN_MONI_DISPLAY, ref workdate);
-            *((sbyte*)pDat + 284501) = (sbyte)workdate;
+            propRec.GetValue(RecPropertiesNx4V24x.NO_FITMODE_FULLSCRN_MAIN_MONI_DISPLAY, ref workData);
+            *((sbyte*)pDat + 284501) = (sbyte)workData;
 
-            propRec.GetValue(RecPropertiesNx4V23x.FACE_ALM_HIGHQUALITY, ref workdate);
-            *((sbyte*)pDat + 277287) = (sbyte)workdate;
+            propRec.GetValue(RecPropertiesNx4V23x.FACE_ALM_HIGHQUALITY, ref workData);
+            *((sbyte*)pDat + 277287) = (sbyte)workData;
 
             // チェックサム値作成
             *((ushort*)((byte*)pDat + 320308)) = SETUP_SumValue((byte*)workPos, 8);
