@@ -53,7 +53,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             {
                 do
                 {
-                    *((byte*)buf + i) = (byte)(~(*((byte*)buf + i) & 0xff));
+                    *(buf + i) = (byte)(~(*(buf + i) & 0xff));
                     i++;
                 } while (i < bufLen);
             }
@@ -80,7 +80,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>符号反転した数値</returns>
         protected int ReverseBits(int nValue)
         {
-            return (int)~nValue;
+            return ~nValue;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>符号反転した数値</returns>
         protected uint ReverseBits(uint dwValue)
         {
-            return (uint)~dwValue;
+            return ~dwValue;
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                     uiSum = SETUP_getCksumBad(dataPtr + uiCount, _uiSize) + uiSum;
                     uiDataSize -= _uiSize;
-                    uiCount = (_uiSize + uiCount);
+                    uiCount = _uiSize + uiCount;
                 }
                 while (uiDataSize != 0);
             }
@@ -148,23 +148,23 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             uint nWords = nbytes >> 1;
             if (2 <= nWords)
             {
-                uint iLast = (nWords - 1);
+                uint iLast = nWords - 1;
                 do
                 {
-                    sum1 = (uint)((*(ushort*)(ptr + i * 2)) + (sum1));
-                    sum2 = (uint)((*(ushort*)(ptr + i * 2 + 2)) + (sum2));
-                    i = (i + 2);
+                    sum1 = *(ushort*)(ptr + i * 2) + sum1;
+                    sum2 = *(ushort*)(ptr + i * 2 + 2) + sum2;
+                    i = i + 2;
                 }
                 while (i < iLast);
             }
             if (i < nWords)
             {
-                sum0 = (uint)((*(ushort*)(ptr + i * 2)) + (sum0));
+                sum0 = *(ushort*)(ptr + i * 2) + sum0;
             }
-            sum0 = (uint)(sum2 + sum1 + sum0);
+            sum0 = sum2 + sum1 + sum0;
             if (nbytes % 2 != 0) 
             {
-                sum0 = (uint)(*((byte*)ptr + nbytes - 1) + (sum0));
+                sum0 = *(ptr + nbytes - 1) + sum0;
             }
             sum0 = (sum0 >> 16) + (sum0 & 0xFFFF);
             return (ushort)(~((sum0 >> 16) + (sum0 & 0xFFFF)));

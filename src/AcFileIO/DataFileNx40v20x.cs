@@ -61,29 +61,29 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// 共通定型アイコン
 			for(i = 0; i < 128; i++)
 			{
-				propRec.SetValue(979, i,(int)(*((byte*)pDat + 301916 + i)));
+				propRec.SetValue(979, i, *((byte*)pDat + 301916 + i));
 			}
-			propRec.SetValue(980, (int)(*((ushort*)((byte*)pDat + 301916 + i))));		// bDefTemp
-			propRec.SetValue(981, (int)(*((ushort*)((byte*)pDat + 301916 + i + 2))));	// bDefIcon
+			propRec.SetValue(980, *((ushort*)((byte*)pDat + 301916 + i)));		// bDefTemp
+			propRec.SetValue(981, *((ushort*)((byte*)pDat + 301916 + i + 2)));	// bDefIcon
 			propRec.SetValue(982, *((int*)((byte*)pDat + 302048)));						// bIconCnt
 			propRec.SetValue(983, *((int*)((byte*)pDat + 302052)));				// dwTemplCnt
 
-			propRec.SetValue(984, (int)(*((byte*)pDat + 284500)));				// wDispSplitA
-			propRec.SetValue(985, (int)(*((byte*)pDat + 285231)));				// wDispSplitG
+			propRec.SetValue(984, *((byte*)pDat + 284500));				// wDispSplitA
+			propRec.SetValue(985, *((byte*)pDat + 285231));				// wDispSplitG
 
 			// NW設定 W
-			propRec.SetValue(986, (int)(*((byte*)pDat + 302060)));				//bTimeSync
-			propRec.SetValue(987, (int)(*((byte*)pDat + 302061)));				//bTimeSyncTim
-			propRec.SetValue(988, (int)(*((byte*)pDat + 302062)));				//bTimeZone
+			propRec.SetValue(986, *((byte*)pDat + 302060));				//bTimeSync
+			propRec.SetValue(987, *((byte*)pDat + 302061));				//bTimeSyncTim
+			propRec.SetValue(988, *((byte*)pDat + 302062));				//bTimeZone
 			for(i = 0; i < 128; i++)
 			{
-				propRec.SetValue(989, i, (int)(*((byte*)pDat + 302064 + i)));	//bTimeSynAdr
+				propRec.SetValue(989, i, *((byte*)pDat + 302064 + i));	//bTimeSynAdr
 			}
 
 			// NW Icubeカメラ画像取込
 			for(i = 0; i < 2; i++)
 			{
-				propRec.SetValue(990, i, (int)(*((byte*)pDat + 302192 + (i * 324))));		//bIcamSnapRate
+				propRec.SetValue(990, i, *((byte*)pDat + 302192 + (i * 324)));		//bIcamSnapRate
 				byte[] arrUintByRecIcam = new byte[64];
 				for(int j = 0; j < 64; j++)
 				{
@@ -97,14 +97,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// NW Line
 			for(i = 0; i < 2; i++)
 			{
-				propRec.SetValue(993, i, (int)(*((byte*)pDat + 302840 + (i * 8))));			// bUse
-				propRec.SetValue(994, i, (int)(*((byte*)pDat + 302841 + (i * 8))));			// bPort
-				propRec.SetValue(995, i, (int)(*((byte*)pDat + 302844 + (i * 8))));			// bSendAd
-				propRec.SetValue(996, i, (int)(*((byte*)pDat + 302845 + (i * 8))));			// bDstCode
+				propRec.SetValue(993, i, *((byte*)pDat + 302840 + (i * 8)));			// bUse
+				propRec.SetValue(994, i, *((byte*)pDat + 302841 + (i * 8)));			// bPort
+				propRec.SetValue(995, i, *((byte*)pDat + 302844 + (i * 8)));			// bSendAd
+				propRec.SetValue(996, i, *((byte*)pDat + 302845 + (i * 8)));			// bDstCode
 			}
 
 			// NW 表示開始IP
-			propRec.SetValue(997, (int)(*((byte*)pDat + 302856)));
+			propRec.SetValue(997, *((byte*)pDat + 302856));
 
 			for(i = 0; i < 5; i++)
 			{
@@ -331,7 +331,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 
 			/* 機種 SP-1 U-1 NX-1 NX-A1 A+G6以降以外 */
-			if(*((byte*)pFileBuf + 8) != 16)
+			if(*(pFileBuf + 8) != 16)
 			{
 				return 3014;	// 機種エラー
 			}

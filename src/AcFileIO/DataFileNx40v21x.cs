@@ -51,7 +51,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 
 			// HDDVIEWER設定
-			propRec.SetValue(1001, (int)(*((byte*)pDat + 303544)));	// bMode
+			propRec.SetValue(1001, *((byte*)pDat + 303544));	// bMode
 
 			string strPass = GetStringUtf8((byte*)pDat + 303548, 33);
 			propRec.SetValue(1002, strPass);												// bPassword
@@ -88,7 +88,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			// HDDVIEWER設定
 			propRec.GetValue(1001, ref iVal);
-			*((byte*)((byte*)pDat + 303544)) = (byte)iVal;	// bMode
+			*((byte*)pDat + 303544) = (byte)iVal;	// bMode
 
 			string strPass = null;
 			propRec.GetValue(1002, ref strPass);
@@ -225,7 +225,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 
 			/* 機種 SP-1 U-1 NX-1 NX-A1 A+G6以降以外 */
-			if(*((byte*)pFileBuf + 8) != 16)
+			if(*(pFileBuf + 8) != 16)
 			{
 				return 3014;	// 機種エラー
 			}

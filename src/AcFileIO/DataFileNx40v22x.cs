@@ -53,28 +53,28 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			for(i = 0; i < 192; i++)
 			{
-				propRec.SetValue(1003, i, (int)(*((byte*)pDat + 421 + (i * 376))));					// bHttpAuth
+				propRec.SetValue(1003, i, *((byte*)pDat + 421 + (i * 376)));					// bHttpAuth
 			}
 
 			for(i = 0; i < 20; i++)
 			{
-				propRec.SetValue(1004, i, (int)(*((byte*)pDat + 303588 + (i * 16))));					// bRootOnOff
+				propRec.SetValue(1004, i, *((byte*)pDat + 303588 + (i * 16)));					// bRootOnOff
 				byte[] arrUint1 = new byte[4];
 				for(int j = 0; j < 4; j++)
 				{
-					arrUint1[j] = (*((byte*)pDat + 303588 + 4 + (i * 16) + j));
+					arrUint1[j] = *((byte*)pDat + 303588 + 4 + (i * 16) + j);
 				}
 				propRec.SetValue(1005, i, arrUint1);														// bIpAdr
 				byte[] arrUint2 = new byte[4];
 				for(int j = 0; j < 4; j++)
 				{
-					arrUint2[j] = (*((byte*)pDat + 303588 + 8 + (i * 16) + j));
+					arrUint2[j] = *((byte*)pDat + 303588 + 8 + (i * 16) + j);
 				}
 				propRec.SetValue(1006, i, arrUint2);														// bNetMask
 				byte[] arrUint3 = new byte[4];
 				for(int j = 0; j < 4; j++)
 				{
-					arrUint3[j] = (*((byte*)pDat + 303588 + 12 + (i * 16) + j));
+					arrUint3[j] = *((byte*)pDat + 303588 + 12 + (i * 16) + j);
 				}
 				propRec.SetValue(1007, i, arrUint3);														// bGateWay
 			}
@@ -330,7 +330,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 
 			/* 機種 SP-1 U-1 NX-1 NX-A1 A+G6以降以外 */
-			if(*((byte*)pFileBuf + 8) != 16)
+			if(*(pFileBuf + 8) != 16)
 			{
 				return 3014;	// 機種エラー
 			}

@@ -155,7 +155,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ソフトウェアバージョン</returns>
         protected override UInt16 GetSoftwareVersion()
         {
-            return (UInt16)AcDefNx40V30x.SOFT_VERSION; //Ver.3.00x
+            return AcDefNx40V30x.SOFT_VERSION; //Ver.3.00x
         }
         /// <summary>
         /// ファイルサイズを取得
@@ -187,7 +187,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>取得結果(valid, invalid)</returns>
         protected override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
-            Int32 agencyCode = (Int32)(*(byte*)(pFileBuf + 8));
+            Int32 agencyCode = *(pFileBuf + 8);
             if (agencyCode != AcConst.AGENCY_CODE)
             {
                 return (int)AcConst.RC_ERR.ACCSV_WRONG_AGENCY;

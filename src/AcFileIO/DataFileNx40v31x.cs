@@ -38,7 +38,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.SetValue(RecPropertiesNx4V31x.SNMPV3_SEC_AUTH
                   , *((byte*)pDat + 320325));
             propRec.SetValue(RecPropertiesNx4V31x.SNMPV3_SEC_ENCRYPT
-                  , (byte)(*((byte*)pDat + 320326)));
+                  , *((byte*)pDat + 320326));
             workString = GetStringUtf8((byte*)pDat + 320332, 33);
             propRec.SetValue(RecPropertiesNx4V31x.SNMPV3_USER_NAME
                  , workString);
@@ -206,7 +206,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>ソフトウェアバージョン</returns>
         protected override UInt16 GetSoftwareVersion()
         {
-            return (UInt16)AcDefNx40V31x.SOFT_VERSION; //Ver.3.10x
+            return AcDefNx40V31x.SOFT_VERSION; //Ver.3.10x
         }
         /// <summary>
         /// ファイルサイズを取得
@@ -240,7 +240,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>取得結果(valid, invalid)</returns>
         protected override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
-            Int32 agencyCode = (Int32)(*(byte*)(pFileBuf + 8));
+            Int32 agencyCode = *(pFileBuf + 8);
             if (agencyCode != AcConst.AGENCY_CODE)
             {
                 return (int)AcConst.RC_ERR.ACCSV_WRONG_AGENCY;

@@ -96,7 +96,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 *(cp - 34) = (byte)retVal;
 
                 propRec.GetValue(1024, index, ref retVal);
-                *(cp) = (byte)retVal;
+                *cp = (byte)retVal;
 
                 index++;
                 cp += 376;
@@ -135,7 +135,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 // 番号
                 propRec.GetValue(1027, index, ref retVal);
-                *(short*)(tp) = (short)retVal;
+                *(short*)tp = (short)retVal;
 
                 index++;
                 tp += 56;
@@ -195,7 +195,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                         {
                             recProp.Add(structData);
                         }
-                        int work = (*p);
+                        int work = *p;
                         str = work.ToString();
                         using (RecStructData structData = new RecStructData("sNW_Cam.sNWCamSet[" + ii + "].bPrivacyPairCH ", str,
                              6010012, 6030246, 6030245, -1, -1))
@@ -229,7 +229,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                             recProp.Add(structData);
                         }
 
-                        int work = (*(ushort*)q);
+                        int work = *(ushort*)q;
                         str = work.ToString();
 
                         using (RecStructData structData = new RecStructData("sExtAlarm.sAlarm[" + ii + "].wMsgId ", str,
@@ -285,7 +285,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>現在のソフトウェアバージョン</returns>
         protected override ushort GetSoftwareVersion()
         {
-            return (ushort)65517;
+            return 65517;
         }
 
         /// <summary>
@@ -313,17 +313,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
 
             // ソフトウェアバージョンとマスク情報の確認
-            if (*(byte*)(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != 16)
             {
                 return 3014;
             }
             // ソフトウェアバージョンの確認
-            ushort fileVersion = *(ushort*)((byte*)pFileBuf + 4);
+            ushort fileVersion = *(ushort*)(pFileBuf + 4);
             if ((uint)this.GetSoftwareVersion() > (uint)fileVersion)
             {
                 return 3000;
             }
-            int n = this.CheckVerBinAll((ushort)fileVersion);
+            int n = this.CheckVerBinAll(fileVersion);
             if (n != 3000)
             {
                 AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 308, *(ushort*)(pFileBuf + 4)));
@@ -345,7 +345,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>正常に終了した場合は 3000 を返します。</returns>
         protected override int CheckVerBinAll(ushort fileVersion)
         {
-            if (65517 != (int)fileVersion)
+            if (65517 != fileVersion)
             {
                 return base.CheckVerBinAll(fileVersion);
             }

@@ -176,7 +176,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>現在のソフトウェアバージョン</returns>
         protected override ushort GetSoftwareVersion()
         {
-            return (ushort)65514;
+            return 65514;
         }
         protected override int GeFileSizeNx4()
         {
@@ -199,17 +199,17 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
 
             // ソフトウェアバージョンとマスク情報の確認
-            if (*(byte*)(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != 16)
             {
                 return 3014;
             }
             // ソフトウェアバージョンの確認
-            ushort fileVersion = *(ushort*)((byte*)pFileBuf + 4);
+            ushort fileVersion = *(ushort*)(pFileBuf + 4);
             if ((uint)this.GetSoftwareVersion() > (uint)fileVersion)
             {
                 return 3000;
             }
-            int n = this.CheckVerBinAll((ushort)fileVersion);
+            int n = this.CheckVerBinAll(fileVersion);
             if (n != 3000)
             {
                 AppLog.Write(string.Format("File Version Error!::{0:D} 0x{1:X2}", 238, *(ushort*)(pFileBuf + 4)));
@@ -231,7 +231,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         /// <returns>正常に終了した場合は 3000 を返します。</returns>
         protected override int CheckVerBinAll(ushort fileVersion)
         {
-            if ((ushort)65514 != fileVersion)
+            if (65514 != fileVersion)
             {
                 return base.CheckVerBinAll(fileVersion);
             }

@@ -1260,7 +1260,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
             ushort ver = GetSoftwareVersion();
 
-            *(ushort*)((byte*)pDat + 4) = (ushort)ver;
+            *(ushort*)((byte*)pDat + 4) = ver;
             *(ushort*)((byte*)pDat + 6) = (ushort)((ver & 0x00FF) + (ver >> 8));
             return 3000;
         }
@@ -1268,7 +1268,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
             int nRes;
-            if (*((pFileBuf + 8)) != 16)
+            if (*(pFileBuf + 8) != 16)
             {
                 return 3014;
             }
