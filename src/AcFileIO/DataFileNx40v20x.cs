@@ -199,8 +199,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 				string strIcamSnapId = null;
 				propRec.GetValue(992, i, ref strIcamSnapId);
-				byte[] arrIcamSnapId = new byte[oEncode.GetByteCount(strIcamSnapId)];
-				arrIcamSnapId = oEncode.GetBytes(strIcamSnapId);
+				byte[] arrIcamSnapId = oEncode.GetBytes(strIcamSnapId);
 				for(int j = 0; j < Math.Min(arrIcamSnapId.Length, 256); j++)
 				{
 					*((byte*)pDat + 302196 + 64 + (i * 324) + j) = arrIcamSnapId[j];		//	bIcamSnapId									byte[256]
@@ -235,16 +234,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				}
 				string strGetIcubeAdr = null;
 				propRec.GetValue(999, i, ref strGetIcubeAdr);
-				byte[] arrIcubeAdr = new byte[oEncode.GetByteCount(strGetIcubeAdr)];
-				arrIcubeAdr = oEncode.GetBytes(strGetIcubeAdr);
+				byte[] arrIcubeAdr = oEncode.GetBytes(strGetIcubeAdr);
 				for(int j = 0; j < Math.Min(arrIcubeAdr.Length, 33); j++)
 				{
 					*((byte*)pDat + 302924 + (i * 136) + j) = arrIcubeAdr[j];		//	bIcubeAdr								byte[33]
 				}
 				string strGetIcubePass = null;
 				propRec.GetValue(1000, i, ref strGetIcubePass);
-				byte[] arrIcubePass = new byte[oEncode.GetByteCount(strGetIcubePass)];
-				arrIcubePass = oEncode.GetBytes(strGetIcubePass);
+				byte[] arrIcubePass = oEncode.GetBytes(strGetIcubePass);
 				for(int j = 0; j < Math.Min(arrIcubePass.Length, 33); j++)
 				{
 					*((byte*)pDat + 302924 + 36 + (i * 136) + j) = arrIcubePass[j];	//	bIcubePass								byte[33]

@@ -92,8 +92,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			string strPass = null;
 			propRec.GetValue(1002, ref strPass);
-			byte[] arrPass = new byte[oEncode.GetByteCount(strPass)];
-			arrPass = oEncode.GetBytes(strPass);
+			byte[] arrPass = oEncode.GetBytes(strPass);
 			for(i = 0; i < Math.Min(arrPass.Length, 33); i++)
 			{
 				*((byte*)pDat + 303544 + i + 4) = arrPass[i];	// bPassword								byte[33]

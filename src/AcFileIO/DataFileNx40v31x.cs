@@ -71,8 +71,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_SEC_ENCRYPT, ref wData);
             *((sbyte*)pDat + 320326) = (sbyte)wData;
             propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_USER_NAME, ref stval);
-            byte[] bufafter = new byte[encoder.GetByteCount(stval)];
-            bufafter = encoder.GetBytes(stval);
+            byte[] bufafter = encoder.GetBytes(stval);
             if (bufafter.Length > 0)
             {
                 int copyLen = Math.Min(bufafter.Length, 33);
@@ -82,7 +81,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
             propRec.GetValue(RecPropertiesNx4V31x.SNMPV3_USER_PSSWORD, ref stval);
-            bufafter = new byte[encoder.GetByteCount(stval)];
             bufafter = encoder.GetBytes(stval);
             if (bufafter.Length > 0)
             {

@@ -53,9 +53,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             byte* q = (byte*)pDat + 320460;
             do
             {
-                string lpBuff;
-                lpBuff = GetStringUtf8(q - 52, 49);
-                propRec.SetValue(1026, ii, lpBuff);
+                propRec.SetValue(1026, ii, GetStringUtf8(q - 52, 49));
                 propRec.SetValue(1027, ii, *(ushort*)q);
 
                 ii++;
@@ -113,8 +111,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.GetValue(1026, index, ref lpBuff);
 
                 // データ変換(UTF-8へ)
-                var buf = new byte[enc.GetByteCount(lpBuff)];
-                buf = enc.GetBytes(lpBuff);
+                var buf = enc.GetBytes(lpBuff);
 
                 // 文字列格納
                 int copyLen = Math.Min(buf.Length, 49);

@@ -898,17 +898,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue((int)E_RECKEY_IX.nSanoUmeCmd,
                         (int)*((byte*)pDat + 286204));
 
-                bool bz23 = 1 == *((byte*)pDat + 286205);
                 propRec.SetValue((int)E_RECKEY_IX.bVatchmen,
-                    bz23);// ウォッチマン
+                    1 == *((byte*)pDat + 286205));// ウォッチマン
 
-                bool bz24 = 1 == *((byte*)pDat + 286206); 
                 propRec.SetValue((int)E_RECKEY_IX.bMutualDataUnMatch,
-                    bz24);// 相手データ不一致
+                    1 == *((byte*)pDat + 286206));// 相手データ不一致
 
-                bool bz25 = 1 == *((byte*)pDat + 286207);
                 propRec.SetValue((int)E_RECKEY_IX.bAutomaticProcess,
-                    bz25);// 自動処理中
+                    1 == *((byte*)pDat + 286207));// 自動処理中
 
                 propRec.SetValue((int)E_RECKEY_IX.nCarProcessTspeed,   // 自走送りタイマ
                     (int)*(ushort*)((byte*)pDat + 286212));
