@@ -82,7 +82,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			System.Text.Encoding oEncode = System.Text.Encoding.GetEncoding("utf-8");
 
 			// Magic Number設定
-			*((int*)pDat) = unchecked((int)0xE77EE77E);
+			*((int*)pDat) = AcConst.LIC_ID;
 
 			int iVal = 0;
 
@@ -224,7 +224,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		{
 
 			/* 機種 SP-1 U-1 NX-1 NX-A1 A+G6以降以外 */
-			if(*(pFileBuf + 8) != 16)
+			if(*(pFileBuf + 8) != AcConst.AGENCY_CODE)
 			{
 				return 3014;	// 機種エラー
 			}

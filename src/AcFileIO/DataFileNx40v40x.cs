@@ -82,7 +82,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var enc = System.Text.Encoding.GetEncoding("utf-8");
 
             // ファイルのIDやインデックス情報を設定
-            *(int*)pDat = unchecked((int)0xE77EE77E);
+            *(int*)pDat = AcConst.LIC_ID;
             int retVal = 0;
             int index = 0;
             byte* cp = (byte*)pDat + 457;
@@ -138,7 +138,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 tp += 56;
             } while (index < 8);
 
-            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, SETUP_Off_psnESMOUT);
             *(ushort*)((byte*)pDat + 320856) = SETUP_SumValue((byte*)pDat + 320408, 448);
             return 3000;
         }
@@ -310,7 +310,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
 
             // ソフトウェアバージョンとマスク情報の確認
-            if (*(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != AcConst.AGENCY_CODE)
             {
                 return 3014;
             }

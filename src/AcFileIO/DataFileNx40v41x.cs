@@ -69,7 +69,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var enc = System.Text.Encoding.GetEncoding("utf-8");
 
             // ファイルのIDやインデックス情報を設定
-            *(int*)pDat = unchecked((int)0xE77EE77E);
+            *(int*)pDat = AcConst.LIC_ID;
             int retVal = 0;
 
             // 有線PoEカメラ SoftWare Version
@@ -83,7 +83,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 *((byte*)pDat + 320860 + i) = (byte)retVal;
             }
 
-            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, SETUP_Off_psnESMOUT);
             *(ushort*)((byte*)pDat + 320868) = SETUP_SumValue((byte*)pDat + 320860, 8);
             return 3000;
         }
@@ -222,7 +222,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
 
             // ソフトウェアバージョンとマスク情報の確認
-            if (*(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != AcConst.AGENCY_CODE)
             {
                 return 3014;
             }

@@ -53,14 +53,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             var enc = System.Text.Encoding.GetEncoding("utf-8");
 
             // ファイルのIDやインデックス情報を設定
-            *(int*)pDat = unchecked((int)0xE77EE77E);
+            *(int*)pDat = AcConst.LIC_ID;
             int retVal = 0;
 
             propRec.GetValue(1030, ref retVal);
             *((byte*)pDat + 292897) = (byte)retVal;
 
 
-            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, SETUP_Off_psnESMOUT);
             return 3000;
         }
         #endregion
@@ -167,7 +167,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
 
             // ソフトウェアバージョンとマスク情報の確認
-            if (*(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != AcConst.AGENCY_CODE)
             {
                 return 3014;
             }

@@ -61,7 +61,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
             var enc = System.Text.Encoding.GetEncoding("utf-8");
             // ファイルのIDやインデックス情報を設定
-            *(int*)pDat = unchecked((int)0xE77EE77E);
+            *(int*)pDat = AcConst.LIC_ID;
             int retVal = 0;
 
             // Eve[event_onvif]
@@ -199,7 +199,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         {
 
             // ソフトウェアバージョンとマスク情報の確認
-            if (*(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != AcConst.AGENCY_CODE)
             {
                 return 3014;
             }

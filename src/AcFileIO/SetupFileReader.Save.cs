@@ -27,7 +27,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             byte[] bz;
 
             // Magic Number設定
-            *((int*)pDat) = unchecked((int)0xE77EE77E);
+            *((int*)pDat) = AcConst.LIC_ID;
 
             propRec.GetValue((int)E_RECKEY_IX.nDisplayMode, ref nValue); // 表示モード
             *((byte*)pDat + 8) = (byte)nValue;
@@ -1177,7 +1177,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             *((byte*)pDat + 301911) = (byte)nValue;
 
             //サム値を設定する(最後)
-            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, 301912u);
+            *(ushort*)((byte*)pDat + 301912) = SETUP_SumValue((byte*)pDat, SETUP_Off_psnESMOUT);
 
             return 3000;
         }
@@ -1193,7 +1193,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected unsafe override int LoadBinCsvNx(void* pDat, int nFileSize, ref List<RecStructData> recProp, string model)
         {
             //サム値を調べる
-            ushort sum = SETUP_SumValue((byte*)pDat, 301912u);
+            ushort sum = SETUP_SumValue((byte*)pDat, SETUP_Off_psnESMOUT);
             ushort sumF = *(ushort*)((byte*)pDat + 301912);
 
             if (sum != sumF)

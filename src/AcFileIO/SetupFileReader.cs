@@ -37,7 +37,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             unsafe
             {
                 //サム値を調べる
-                ushort sum = SETUP_SumValue((byte*)pDat, 301912u);
+                ushort sum = SETUP_SumValue((byte*)pDat, SETUP_Off_psnESMOUT);
                 ushort sumF = *(ushort*)((byte*)pDat + 301912);
 
                 if (sum != sumF)
@@ -1265,7 +1265,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         protected override unsafe int ValidSetupFileBinCsv(byte* pFileBuf, int dwFileLen)
         {
             int nRes;
-            if (*(pFileBuf + 8) != 16)
+            if (*(pFileBuf + 8) != AcConst.AGENCY_CODE)
             {
                 return 3014;
             }
