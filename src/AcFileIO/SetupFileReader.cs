@@ -749,9 +749,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue((int)E_RECKEY_IX.nMachno2ImageDetail,
                     (int)*((byte*)pDat + 284544));// 2号機画面詳細表示スイッチ
 
-                bool bz10 = 1 == *((byte*)pDat + 284545);
                 propRec.SetValue((int)E_RECKEY_IX.bEntMode2Sw,
-                    bz10);// 2号機入出庫モード仮決め使用有無
+                    1 == *((byte*)pDat + 284545));// 2号機入出庫モード仮決め使用有無
 
                 propRec.SetValue((int)E_RECKEY_IX.nMonLIFOParkable,
                     (int)*((byte*)pDat + 284548));//モニタLIFO駐車可能確認許可
@@ -804,9 +803,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue((int)E_RECKEY_IX.nReadAt3Floor,
                     (int)*((byte*)pDat + 285236));// 3階床目コード読み
 
-                bool bz11 = 1 == *((byte*)pDat + 285237);
                 propRec.SetValue((int)E_RECKEY_IX.bReadAt3Floor,
-                    bz11);// 3階床目コード読み有無
+                    1 == *((byte*)pDat + 285237));// 3階床目コード読み有無
 
                 propRec.SetValue((int)E_RECKEY_IX.nComLtSw,
                     (int)*((byte*)pDat + 285238));// 3階床目コード有効時接続LT数量
@@ -841,9 +839,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     propRec.SetValue((int)E_RECKEY_IX.nNxtDoor,
                             n, bic);
 
-                    bz11 = 1 == *((byte*)pDat + 285260 + 16 * n);
                     propRec.SetValue((int)E_RECKEY_IX.bUseCntUpDown,
-                        n, bz11);
+                        n, 1 == *((byte*)pDat + 285260 + 16 * n));
 
                     propRec.SetValue((int)E_RECKEY_IX.nCessOperStatus,
                             n, (int)*((byte*)pDat + 285260 + 1 + 16 * n));
@@ -851,9 +848,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 propRec.SetValue((int)E_RECKEY_IX.nAallRunEnaEna,
                     (int)*((byte*)pDat + 285296));   //全部用段指示自走完了設定有無
-                bz10 = 1 == *((byte*)pDat + 285297);
                 propRec.SetValue((int)E_RECKEY_IX.bAllRunDataControl,
-                    bz10);//段指示自走時使用できないパレットデータの制御
+                    1 == *((byte*)pDat + 285297));//段指示自走時使用できないパレットデータの制御
 
                 propRec.SetValue((int)E_RECKEY_IX.nAllRunDataReadingCal,
                     (int)*((byte*)pDat + 285298));//段指示自走時使用できないパレットデータ演算条件
@@ -1076,33 +1072,25 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
                 for (m = 0; m < 4; m++)
                 {
-                    bz10 = 1 == *((byte*)pDat + 295057 - 1 + 8 * m);
                     propRec.SetValue((int)E_RECKEY_IX.EntryExitCassetteAutoId,
-                        m, bz10);
-                    bz10 = 1 == *((byte*)pDat + 295057 + 8 * m);
+                        m, 1 == *((byte*)pDat + 295057 - 1 + 8 * m));
                     propRec.SetValue((int)E_RECKEY_IX.EntryExitCassetteAutoType,
-                        m, bz10);
-                    bz10 = 1 == *((byte*)pDat + 295057 + 1 + 8 * m);
+                        m, 1 == *((byte*)pDat + 295057 + 8 * m));
                     propRec.SetValue((int)E_RECKEY_IX.CassetteAutoOperationRequest,
-                        m, bz10);//cassette自動運転要求
-                    bz10 = 1 == *((byte*)pDat + 295057 + 2 + 8 * m);
+                        m, 1 == *((byte*)pDat + 295057 + 1 + 8 * m));//cassette自動運転要求
                     propRec.SetValue((int)E_RECKEY_IX.RestoreProcess,
-                        m, bz10);//cassette修復運転中監視 [ONOFF]
-                    bz10 = 1 == *((byte*)pDat + 295057 + 3 + 8 * m);
+                        m, 1 == *((byte*)pDat + 295057 + 2 + 8 * m));//cassette修復運転中監視 [ONOFF]
                     propRec.SetValue((int)E_RECKEY_IX.IDSelectionTable,
-                        m, bz10);
-                    bz10 = 1 == *((byte*)pDat + 295057 + 4 + 8 * m);
+                        m, 1 == *((byte*)pDat + 295057 + 3 + 8 * m));
                     propRec.SetValue((int)E_RECKEY_IX.CassTypeConvRequestFlag,
-                        m, bz10);//cassette種別変更要求
-                    bz10 = 1 == *((byte*)pDat + 295057 + 5 + 8 * m);
+                        m, 1 == *((byte*)pDat + 295057 + 4 + 8 * m));//cassette種別変更要求
                     propRec.SetValue((int)E_RECKEY_IX.IdxType,
-                        m, bz10);//cassette種別
+                        m, 1 == *((byte*)pDat + 295057 + 5 + 8 * m));//cassette種別
 
                     for (j = 0; j < 128; j++)
                     {
-                        bz10 = 1 == *((byte*)pDat + 295088 + 512 * m + 4 * j);
                         propRec.SetValue((int)E_RECKEY_IX.CassetteAutoModeLife,
-                            m, j, bz10);
+                            m, j, 1 == *((byte*)pDat + 295088 + 512 * m + 4 * j));
                     }
                 }
 
@@ -1171,11 +1159,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue((int)E_RECKEY_IX.nNitoUseFlrCnt,       // 二頭立てシステム最大階床数
                         (int)*((byte*)pDat + 301896));
 
-                bz10 = 1 == *((byte*)pDat + 301897);
-                propRec.SetValue((int)E_RECKEY_IX.z_HoldLast1, bz10);
+                propRec.SetValue((int)E_RECKEY_IX.z_HoldLast1, 1 == *((byte*)pDat + 301897));
 
-                bz10 = 1 == *((byte*)pDat + 301898);
-                propRec.SetValue((int)E_RECKEY_IX.z_HoldLast2, bz10);
+                propRec.SetValue((int)E_RECKEY_IX.z_HoldLast2, 1 == *((byte*)pDat + 301898));
 
                 propRec.SetValue((int)E_RECKEY_IX.nAutoSelectRise,        // 台車自動選抜(昇順・降順)切替設定
                         (int)*((byte*)pDat + 301899));
