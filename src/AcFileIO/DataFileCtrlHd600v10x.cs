@@ -32,16 +32,16 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="propRec">設定保持クラス</param>
 		protected unsafe override int LoadSchedule(DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch, RecProperties propRec)
 		{
-			int cnt2;
+			int schedCnt;
 			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
 
 			// スケジュール数取得
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out cnt2);
-			int cnt = 0;
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out cnt);
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out schedCnt);
+			int evtCnt = 0;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out evtCnt);
 
 			// スケジュール
-			for (int j = 0; j < cnt2; j++)
+			for (int j = 0; j < schedCnt; j++)
 			{
 				tbl = &sch[j];
 				// 全動作
@@ -52,7 +52,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.SetValue((int)GcArrayId.GcArraySchedMode, j, tbl->wSchAlEv);
 
 				// 録画動作
-				for (int k = 0; k < cnt; k++)
+				for (int k = 0; k < evtCnt; k++)
 				{
 					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedRecDays, tbl->a[k].wSchRecDays))
 					{
@@ -214,14 +214,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
 
 			// スケジュール数取得
-			int cnt2;
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out cnt2);
-			int cnt = 0;
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out cnt);
+			int schedCnt;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out schedCnt);
+			int evtCnt = 0;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out evtCnt);
 
 			int value = 0;
 			// スケジュール
-			for (j = 0; j < cnt2; j++)
+			for (j = 0; j < schedCnt; j++)
 			{
 				tbl = &sch[j];
 
@@ -230,7 +230,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				tbl->wSchAlEv = (ushort)value;
 
 				// 録画動作
-				for (k = 0; k < cnt; k++)
+				for (k = 0; k < evtCnt; k++)
 				{
 					propRec.GetValue((int)GcArrayId.GcArraySchedRecDays, j, k, ref value);
 					tbl->a[k].wSchRecDays = (ushort)value;

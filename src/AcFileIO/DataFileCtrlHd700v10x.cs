@@ -39,16 +39,16 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="propRec">設定保持クラス</param>
 		protected unsafe override int LoadSchedule(DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch, RecProperties propRec)
 		{
-			int cnt2;
+			int schedCnt;
 			DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* tbl;
 
 			// スケジュール数取得
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out cnt2);
-			int cnt = 0;
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out cnt);
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out schedCnt);
+			int evtCnt = 0;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedEvt, out evtCnt);
 
 			// スケジュール
-			for (int j = 0; j < cnt2; j++)
+			for (int j = 0; j < schedCnt; j++)
 			{
 				tbl = &sch[j];
 				// 全動作
@@ -66,7 +66,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 				propRec.SetValue((int)GcArrayId.GcArraySchedRecConSw, j, tbl->SchRecConSw);
 
 				// 録画動作
-				for (int k = 0; k < cnt; k++)
+				for (int k = 0; k < evtCnt; k++)
 				{
 					if (0 != propRec.CheckValue((int)GcArrayId.GcArraySchedRecDays, tbl->a[k].wSchRecDays))
 					{
@@ -260,12 +260,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			}
 
 			// スケジュール数取得
-			int cnt2;
-			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out cnt2);
+			int schedCnt;
+			propRec.GetArrayLength((int)GcArrayId.GcArraySchedule, out schedCnt);
 
 			int value = 0;
 			// スケジュール
-			for (j = 0; j < cnt2; j++)
+			for (j = 0; j < schedCnt; j++)
 			{
 				tbl = &sch[j];
 				// カメラの録画モード

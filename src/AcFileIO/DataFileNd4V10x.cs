@@ -69,7 +69,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <returns>設定が重複しているインデックス番号</returns>
 		private int PortforwardRepetitionCheck(int index, UInt16 value, RecProperties PropRec)
 		{
-			int j = -1;
+			int dupIndex = -1;
 			int cpValue = 0;
 			int cnt;
 
@@ -93,12 +93,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 					//	重複があった場合は、ループ脱出
 					if (value == src[i])
 					{
-						j = i;
+						dupIndex = i;
 						break;
 					}
 				}
 			}
-			return j;
+			return dupIndex;
 		}
 	}
 }

@@ -1631,60 +1631,60 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
         // 初期化ファイルサイズチェック処理
         protected uint CheckSizeBinNv3(int len, ref string model)
         {
-            uint fileSize = 65535u;
+            uint fileVersion = 65535u;
 
             if (103268 == len)
             {
-                fileSize = 65533u;
+                fileVersion = 65533u;
                 model = "NV250";
             }
             else if (103300 == len)
             {
-                fileSize = 65533u;
+                fileVersion = 65533u;
                 model = "NV300";
             }
             else if (103256 == len)
             {
-                fileSize = 65534u;
+                fileVersion = 65534u;
                 model = "NV300";
             }
             else if (133832 == len)
             {
-                fileSize = 65532u;
+                fileVersion = 65532u;
                 model = "NV300";
             }
             else if (133912 == len)
             {
-                fileSize = 65531u;
+                fileVersion = 65531u;
                 model = "NV300";
             }
             else if (133920 == len)
             {
-                fileSize = 65530u;
+                fileVersion = 65530u;
                 model = "NV300";
             }
             else if (103304 == len)
             {
-                fileSize = 65533u;
+                fileVersion = 65533u;
                 model = "NV250";
             }
             else if (133836 == len)
             {
-                fileSize = 65531u;
+                fileVersion = 65531u;
                 model = "NV250";
             }
             else if (133916 == len)
             {
-                fileSize = 65530u;
+                fileVersion = 65530u;
                 model = "NV250";
             }
             else if (133924 == len)
             {
-                fileSize = 65529u;
+                fileVersion = 65529u;
                 model = "NV250";
             }
 
-            return fileSize;
+            return fileVersion;
         }
     }
 }
