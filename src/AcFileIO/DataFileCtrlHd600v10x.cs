@@ -287,10 +287,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
 			int retCode;
-			ushort value;
 			// ファイルバージョンチェック
-			value = Endian(*(UInt16*)(((Byte*)pFileBuf) + 4));
-			retCode = CheckVerBin(value);
+			retCode = CheckVerBin(Endian(*(UInt16*)(pFileBuf + 4)));
 			if (EnAcErrorCode.DF_ERR_NONE != retCode)
 			{
 				return retCode;

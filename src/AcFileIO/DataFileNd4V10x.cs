@@ -27,7 +27,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			int retCode;
 
 			// ファイルバージョンチェック
-			retCode = CheckVerBin(Endian(*(UInt16*)(((Byte*)pFileBuf) + 4)));
+			retCode = CheckVerBin(Endian(*(UInt16*)(pFileBuf + 4)));
 			if (EnAcErrorCode.DF_ERR_NONE != retCode)
 			{
 				return retCode;

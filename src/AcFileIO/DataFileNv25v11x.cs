@@ -28,22 +28,21 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             Encoding.GetEncoding("utf-8");
 
             /* BIT RATE Value */
-            propRec.SetValue(RecKeys.EDIT_FILE_TOTAL_BITRATE, (int)(*(byte*)((sbyte*)pDat + 103256)));
+            propRec.SetValue(RecKeys.EDIT_FILE_TOTAL_BITRATE, *((byte*)pDat + 103256));
 
             /* BIT RATE UNIT */
-            propRec.SetValue(RecKeys.EDIT_FILE_UNIT_BITRATE, (int)(*(byte*)((sbyte*)pDat + 103257)));
+            propRec.SetValue(RecKeys.EDIT_FILE_UNIT_BITRATE, *((byte*)pDat + 103257));
 
             /* TP IN DETECT */
             for (int i = 0; i < 4; i++)
             {
-                bool rslt = (0x01 == *((byte*)((sbyte*)pDat + 103260 + i)));
-                propRec.SetValue(RecKeys.EDIT_FILE_CAM_DETECT, i, rslt);
+                propRec.SetValue(RecKeys.EDIT_FILE_CAM_DETECT, i, 0x01 == *((byte*)pDat + 103260 + i));
             }
             
             /* PRESET NAME */
             for (int i = 0; i < 32; i++)
             {
-                propRec.SetValue(RecKeys.EDIT_FILE_PRESET_NAME, i, (int)(*(byte*)((sbyte*)pDat + 103268 + i)));
+                propRec.SetValue(RecKeys.EDIT_FILE_PRESET_NAME, i, *((byte*)pDat + 103268 + i));
             }
 
             return CfileIo.RET_OK;

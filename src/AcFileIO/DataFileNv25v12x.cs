@@ -306,8 +306,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             *((sbyte*)pDat + 133829) = (sbyte)val;
 
             /* CHECKSUM */
-            ushort csRst = SETUP_SumValue((byte*)pDat + 103304, 30528u);
-            *(ushort*)((sbyte*)pDat + 133832) = Endian(csRst);
+            *(ushort*)((sbyte*)pDat + 133832) = Endian(SETUP_SumValue((byte*)pDat + 103304, 30528u));
 
             return CfileIo.RET_OK;
         }

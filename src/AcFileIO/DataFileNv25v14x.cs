@@ -29,19 +29,18 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             /* MODELSELECT */
             int i = 0;
             propRec.GetValue(RecKeys.EDIT_FILE_MODEL_SELECT, ref i);
-            sbyte* wkm = (sbyte*)(pDat) + 133916;
-            *(wkm) = (sbyte)i;
+            *((sbyte*)pDat + 133916) = (sbyte)i;
 
             ushort csum;
 
 
             /* CHECKSUM */
-            csum = SETUP_SumValue((byte*)(pDat) + 133916,
+            csum = SETUP_SumValue((byte*)pDat + 133916,
                 4u);
 
             *(ushort*)((sbyte*)pDat + 133920) = Endian(csum);
 
-            csum = SETUP_SumValue((byte*)(pDat) + 133916,
+            csum = SETUP_SumValue((byte*)pDat + 133916,
                 4u);
 
             *(ushort*)((sbyte*)pDat + 133912) = Endian(csum);
@@ -65,7 +64,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             /* CHECKSUM */
-            ushort csum = SETUP_SumValue((byte*)(pDat) + 133916, 4u);
+            ushort csum = SETUP_SumValue((byte*)pDat + 133916, 4u);
             ushort fsum = Endian(*(ushort*)((byte*)pDat + 133920));
             if (csum != fsum)
             {
@@ -74,7 +73,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             }
 
             /* MODELSELECT */
-            propRec.SetValue(RecKeys.EDIT_FILE_MODEL_SELECT, (int)(*((byte*)pDat + 133916)));
+            propRec.SetValue(RecKeys.EDIT_FILE_MODEL_SELECT, *((byte*)pDat + 133916));
 
             return CfileIo.RET_OK;
         }

@@ -174,7 +174,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     }
                 }
             }
-            propRec.SetValue(PropRecNv.F_TemporaryMergin, (int)Endian(*((ushort*)((byte*)pDat + 24768))));
+            propRec.SetValue(PropRecNv.F_TemporaryMergin, (int)Endian(*(ushort*)((byte*)pDat + 24768)));
             propRec.SetValue(PropRecNv.F_FaceScale, (int)(*((byte*)pDat + 24770)));
             //ファジィ衣装制限
             for (byte i1 = 0; i1 < 32; i1++)
@@ -204,7 +204,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 for (j = 0; j < 32; j++)
                 {
                     propRec.SetValue(PropRecNv.PartPoint, i1, j, (int)(*((byte*)pDat + 25041 + 3 + i1 * 132 + 0 + j * 4)));
-                    propRec.SetValue(PropRecNv.PartId, i1, j, (int)Endian(*((ushort*)((byte*)pDat + 25041 + 3 + i1 * 132 + 2 + j * 4))));
+                    propRec.SetValue(PropRecNv.PartId, i1, j, (int)Endian(*(ushort*)((byte*)pDat + 25041 + 3 + i1 * 132 + 2 + j * 4)));
                 }
             }
             //IDL調整用のTSの座標(顔・首・身体)
@@ -218,7 +218,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 for (j = 0; j < 32; j++)
                 {
                     propRec.SetValue(PropRecNv.Part_f_PartPoint, i1, j, (int)(*((byte*)pDat + 29269 + 3 + i1 * 132 + 0 + j * 4)));
-                    propRec.SetValue(PropRecNv.Part_f_PartId, i1, j, (int)Endian(*((ushort*)((byte*)pDat + 29269 + 3 + i1 * 132 + 2 + j * 4))));
+                    propRec.SetValue(PropRecNv.Part_f_PartId, i1, j, (int)Endian(*(ushort*)((byte*)pDat + 29269 + 3 + i1 * 132 + 2 + j * 4)));
                 }
             }
             propRec.SetValue(PropRecNv.T2Point_F_f, (int)(*((byte*)pDat + 33492)));
@@ -231,7 +231,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 for (j = 0; j < 32; j++)
                 {
                     propRec.SetValue(PropRecNv.Specified_f_PartPoint, i1, j, (int)(*((byte*)pDat + 33497 + 3 + i1 * 132 + 0 + j * 4)));
-                    propRec.SetValue(PropRecNv.Specified_f_PartId, i1, j, (int)Endian(*((ushort*)((byte*)pDat + 33497 + 3 + i1 * 132 + 2 + j * 4))));
+                    propRec.SetValue(PropRecNv.Specified_f_PartId, i1, j, (int)Endian(*(ushort*)((byte*)pDat + 33497 + 3 + i1 * 132 + 2 + j * 4)));
                 }
             }
             propRec.SetValue(PropRecNv.BodyL1CutTs, (int)(*((byte*)pDat + 50392)));
@@ -244,13 +244,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 for (j = 0; j < 32; j++)
                 {
                     propRec.SetValue(PropRecNv.L1CutTS_PartPoint, i1, j, (int)(*((byte*)pDat + 50397 + 3 + i1 * 132 + 0 + j * 4)));
-                    propRec.SetValue(PropRecNv.L1CutTS_PartId, i1, j, (int)Endian(*((ushort*)((byte*)pDat + 50397 + 3 + i1 * 132 + 2 + j * 4))));
+                    propRec.SetValue(PropRecNv.L1CutTS_PartId, i1, j, (int)Endian(*(ushort*)((byte*)pDat + 50397 + 3 + i1 * 132 + 2 + j * 4)));
                 }
             }
             //インポート対象データネコ比重設定
             propRec.SetValue(PropRecNv.Slide, (int)(*((byte*)pDat + 54620)));
             propRec.SetValue(PropRecNv.PlayState, (int)(*((byte*)pDat + 54621)));
-            propRec.SetValue(PropRecNv.ArrowKeyStep, (int)Endian(*((ushort*)((byte*)pDat + 54622))));
+            propRec.SetValue(PropRecNv.ArrowKeyStep, (int)Endian(*(ushort*)((byte*)pDat + 54622)));
             propRec.SetValue(PropRecNv.RecPlayStart, (int)(*((byte*)pDat + 54624)));
             propRec.SetValue(PropRecNv.Dumy, (int)(*((byte*)pDat + 54625)));
             for (byte i1 = 0; i1 < 32; i1++)
@@ -285,8 +285,8 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.SetValue(PropRecNv.Variant1, (int)(*((byte*)pDat + 56372)));
             propRec.SetValue(PropRecNv.Variant2, (int)(*((byte*)pDat + 56373)));
             propRec.SetValue(PropRecNv.ProgramMode, 1 == *((byte*)pDat + 56374));
-            propRec.SetValue(PropRecNv.iOriginPointID, (int)Endian(*((ushort*)((byte*)pDat + 56376))));
-            propRec.SetValue(PropRecNv.jOriginPointID, (int)Endian(*((ushort*)((byte*)pDat + 56378))));
+            propRec.SetValue(PropRecNv.iOriginPointID, (int)Endian(*(ushort*)((byte*)pDat + 56376)));
+            propRec.SetValue(PropRecNv.jOriginPointID, (int)Endian(*(ushort*)((byte*)pDat + 56378)));
             bArray1 = new byte[4];
             bArray3 = new byte[4];
             bArray2 = new byte[4];
@@ -327,23 +327,23 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.SetValue(PropRecNv.AllMultiOverwrite, 1 == *((byte*)pDat + 56933));
             propRec.SetValue(PropRecNv.AllMultiTeethOver, 1 == *((byte*)pDat + 56934));
             propRec.SetValue(PropRecNv.AddTooth, 1 == *((byte*)pDat + 56935));
-            propRec.SetValue(PropRecNv.FaceIDLScrollX, (int)Endian(*((ushort*)((byte*)pDat + 56940))));
+            propRec.SetValue(PropRecNv.FaceIDLScrollX, (int)Endian(*(ushort*)((byte*)pDat + 56940)));
             propRec.SetValue(PropRecNv.FaceIDLScrollY, (int)(*((byte*)pDat + 56942)));
             str = GetStringUtf8((byte*)pDat + 56948, 512);
             propRec.SetValue(PropRecNv.NekoukeFolder, str);
             str = GetStringUtf8(((byte*)pDat + 56948) + 512, 512);
             propRec.SetValue(PropRecNv.NekoukeFile, str);
-            propRec.SetValue(PropRecNv.IDLFaceScrollX, (int)Endian(*((ushort*)((byte*)pDat + 57972))));
+            propRec.SetValue(PropRecNv.IDLFaceScrollX, (int)Endian(*(ushort*)((byte*)pDat + 57972)));
             propRec.SetValue(PropRecNv.IDLFaceScrollY, (int)(*((byte*)pDat + 57974)));
             str = GetStringUtf8((byte*)pDat + 57980, 512);
             propRec.SetValue(PropRecNv.IDLFaceFolder, str);
             str = GetStringUtf8(((byte*)pDat + 57980) + 512, 512);
             propRec.SetValue(PropRecNv.IDLFaceFile, str);
-            propRec.SetValue(PropRecNv.ReferenceFaceScrollX, (int)Endian(*((ushort*)((byte*)pDat + 59004))));
+            propRec.SetValue(PropRecNv.ReferenceFaceScrollX, (int)Endian(*(ushort*)((byte*)pDat + 59004)));
             propRec.SetValue(PropRecNv.ReferenceFaceScrollY, (int)(*((byte*)pDat + 59006)));
             str = GetStringUtf8((byte*)pDat + 59012, 256);
             propRec.SetValue(PropRecNv.ReferenceFaceFileName, str);
-            propRec.SetValue(PropRecNv.ReferenceFaceTemporaryMergin, (int)Endian(*((ushort*)((byte*)pDat + 59268))));
+            propRec.SetValue(PropRecNv.ReferenceFaceTemporaryMergin, (int)Endian(*(ushort*)((byte*)pDat + 59268)));
             propRec.SetValue(PropRecNv.ReferenceFaceScale, (int)(*((byte*)pDat + 59270)));
             propRec.SetValue(PropRecNv.ReferenceFacePositionValue, (int)(*((byte*)pDat + 59271)));
             str = GetStringUtf8((byte*)pDat + 59272, 256);
@@ -363,7 +363,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue(PropRecNv.MultiOverwriteValue, i1, (int)(*((byte*)pDat + 60240 + i1 * 260)));
                 propRec.SetValue(PropRecNv.MultiOverwriteReverce, i1, (int)(*((byte*)pDat + 60240 + 1 + i1 * 260)));
             }
-            propRec.SetValue(PropRecNv.ParticipantIDL, (int)Endian(*((ushort*)((byte*)pDat + 61024))));
+            propRec.SetValue(PropRecNv.ParticipantIDL, (int)Endian(*(ushort*)((byte*)pDat + 61024)));
             propRec.SetValue(PropRecNv.AdjustmentValue, (int)(*((byte*)pDat + 61026)));
             for (byte i1 = 0; i1 < 8; i1++)
             {
@@ -397,7 +397,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.SetValue(PropRecNv.VVSyncroEnableFlag2, (int)(*((byte*)pDat + 64988)));
             propRec.SetValue(PropRecNv.VVOverWarte, (int)(*((byte*)pDat + 64989)));
             propRec.SetValue(PropRecNv.VVSyncroTotal, (int)(*((byte*)pDat + 64992)));
-            propRec.SetValue(PropRecNv.VVSyncroInterval, (int)Endian(*((ushort*)((byte*)pDat + 64994))));
+            propRec.SetValue(PropRecNv.VVSyncroInterval, (int)Endian(*(ushort*)((byte*)pDat + 64994)));
             str = GetStringUtf8((byte*)pDat + 64996, 256);
             propRec.SetValue(PropRecNv.VVSyncroCategory, str);
             str = GetStringUtf8((byte*)pDat + 65252, 256);
@@ -456,7 +456,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 propRec.SetValue(PropRecNv.sBGMEnablePlay, i1, 1 == *((byte*)pPos4 + 0));
                 propRec.SetValue(PropRecNv.sBGMVolume, i1, (int)(*((byte*)pPos4 + 1)));
                 propRec.SetValue(PropRecNv.sBGMMenu, i1, (int)(*((byte*)pPos4 + 2)));
-                pPos4 = ((byte*)pPos4 + 68);
+                pPos4 = (byte*)pPos4 + 68;
             }
             propRec.SetValue(PropRecNv.TelopPlayType, (int)(*((byte*)pDat + 67968)));
             propRec.SetValue(PropRecNv.GuideCategory, (int)(*((byte*)pDat + 67969)));
@@ -769,7 +769,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 }
             }
             propRec.GetValue(PropRecNv.F_TemporaryMergin, ref tmp);
-            *((ushort*)((byte*)pDat + 24768)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 24768) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.F_FaceScale, ref tmp);
             *((byte*)pDat + 24770) = (byte)tmp;
             //ファジィ衣装制限
@@ -819,7 +819,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     propRec.GetValue(PropRecNv.PartPoint, i1, j, ref tmp);
                     *((byte*)pDat + 25041 + 3 + i1 * 132 + 0 + j * 4) = (byte)tmp;
                     propRec.GetValue(PropRecNv.PartId, i1, j, ref tmp);
-                    *((ushort*)((byte*)pDat + 25041 + 3 + i1 * 132 + 2 + j * 4)) = Endian((ushort)tmp);
+                    *(ushort*)((byte*)pDat + 25041 + 3 + i1 * 132 + 2 + j * 4) = Endian((ushort)tmp);
                 }
             }
             //IDL調整用のTSの座標(顔・首・身体)
@@ -840,7 +840,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     propRec.GetValue(PropRecNv.Part_f_PartPoint, i1, j, ref tmp);
                     *((byte*)pDat + 29269 + 3 + i1 * 132 + 0 + j * 4) = (byte)tmp;
                     propRec.GetValue(PropRecNv.Part_f_PartId, i1, j, ref tmp);
-                    *((ushort*)((byte*)pDat + 29269 + 3 + i1 * 132 + 2 + j * 4)) = Endian((ushort)tmp);
+                    *(ushort*)((byte*)pDat + 29269 + 3 + i1 * 132 + 2 + j * 4) = Endian((ushort)tmp);
                 }
             }
             propRec.GetValue(PropRecNv.T2Point_F_f, ref tmp);
@@ -860,7 +860,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     propRec.GetValue(PropRecNv.Specified_f_PartPoint, i1, j, ref tmp);
                     *((byte*)pDat + 33497 + 3 + i1 * 132 + 0 + j * 4) = (byte)tmp;
                     propRec.GetValue(PropRecNv.Specified_f_PartId, i1, j, ref tmp);
-                    *((ushort*)((byte*)pDat + 33497 + 3 + i1 * 132 + 2 + j * 4)) = Endian((ushort)tmp);
+                    *(ushort*)((byte*)pDat + 33497 + 3 + i1 * 132 + 2 + j * 4) = Endian((ushort)tmp);
                 }
             }
             propRec.GetValue(PropRecNv.BodyL1CutTs, ref tmp);
@@ -880,7 +880,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                     propRec.GetValue(PropRecNv.L1CutTS_PartPoint, i1, j, ref tmp);
                     *((byte*)pDat + 50397 + 3 + i1 * 132 + 0 + j * 4) = (byte)tmp;
                     propRec.GetValue(PropRecNv.L1CutTS_PartId, i1, j, ref tmp);
-                    *((ushort*)((byte*)pDat + 50397 + 3 + i1 * 132 + 2 + j * 4)) = Endian((ushort)tmp);
+                    *(ushort*)((byte*)pDat + 50397 + 3 + i1 * 132 + 2 + j * 4) = Endian((ushort)tmp);
                 }
             }
             //インポート対象データネコ比重設定
@@ -889,7 +889,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(PropRecNv.PlayState, ref tmp);
             *((byte*)pDat + 54621) = (byte)tmp;
             propRec.GetValue(PropRecNv.ArrowKeyStep, ref tmp);
-            *((ushort*)((byte*)pDat + 54622)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 54622) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.RecPlayStart, ref tmp);
             *((byte*)pDat + 54624) = (byte)tmp;
             propRec.GetValue(PropRecNv.Dumy, ref tmp);
@@ -947,9 +947,9 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(PropRecNv.ProgramMode, ref bFlag);
             *((byte*)pDat + 56374) = (byte)(bFlag ? 1 : 0);
             propRec.GetValue(PropRecNv.iOriginPointID, ref tmp);
-            *((ushort*)((byte*)pDat + 56376)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 56376) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.jOriginPointID, ref tmp);
-            *((ushort*)((byte*)pDat + 56378)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 56378) = Endian((ushort)tmp);
             for (i = 0; i < 2; i++)
             {
                 bArray1 = new byte[4];
@@ -997,7 +997,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(PropRecNv.AddTooth, ref bFlag);
             *((byte*)pDat + 56935) = (byte)(bFlag ? 1 : 0);
             propRec.GetValue(PropRecNv.FaceIDLScrollX, ref tmp);
-            *((ushort*)((byte*)pDat + 56940)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 56940) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.FaceIDLScrollY, ref tmp);
             *((byte*)pDat + 56942) = (byte)tmp;
             propRec.GetValue(PropRecNv.NekoukeFolder, ref str);
@@ -1005,7 +1005,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(PropRecNv.NekoukeFile, ref str);
             SetStringUtf8(((byte*)pDat + 56948) + 512, 512, str);
             propRec.GetValue(PropRecNv.IDLFaceScrollX, ref tmp);
-            *((ushort*)((byte*)pDat + 57972)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 57972) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.IDLFaceScrollY, ref tmp);
             *((byte*)pDat + 57974) = (byte)tmp;
             propRec.GetValue(PropRecNv.IDLFaceFolder, ref str);
@@ -1013,13 +1013,13 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(PropRecNv.IDLFaceFile, ref str);
             SetStringUtf8(((byte*)pDat + 57980) + 512, 512, str);
             propRec.GetValue(PropRecNv.ReferenceFaceScrollX, ref tmp);
-            *((ushort*)((byte*)pDat + 59004)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 59004) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.ReferenceFaceScrollY, ref tmp);
             *((byte*)pDat + 59006) = (byte)tmp;
             propRec.GetValue(PropRecNv.ReferenceFaceFileName, ref str);
             SetStringUtf8((byte*)pDat + 59012, 256, str);
             propRec.GetValue(PropRecNv.ReferenceFaceTemporaryMergin, ref tmp);
-            *((ushort*)((byte*)pDat + 59268)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 59268) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.ReferenceFaceScale, ref tmp);
             *((byte*)pDat + 59270) = (byte)tmp;
             propRec.GetValue(PropRecNv.ReferenceFacePositionValue, ref tmp);
@@ -1044,7 +1044,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 *((byte*)pDat + 60240 + 1 + i1 * 260) = (byte)tmp;
             }
             propRec.GetValue(PropRecNv.ParticipantIDL, ref tmp);
-            *((ushort*)((byte*)pDat + 61024)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 61024) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.AdjustmentValue, ref tmp);
             *((byte*)pDat + 61026) = (byte)tmp;
             for (byte i1 = 0; i1 < 8; i1++)
@@ -1085,7 +1085,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
             propRec.GetValue(PropRecNv.VVSyncroTotal, ref tmp);
             *((byte*)pDat + 64992) = (byte)tmp;
             propRec.GetValue(PropRecNv.VVSyncroInterval, ref tmp);
-            *((ushort*)((byte*)pDat + 64994)) = Endian((ushort)tmp);
+            *(ushort*)((byte*)pDat + 64994) = Endian((ushort)tmp);
             propRec.GetValue(PropRecNv.VVSyncroCategory, ref str);
             SetStringUtf8((byte*)pDat + 64996, 256, str);
             propRec.GetValue(PropRecNv.VVSyncroMessage, ref str);
@@ -1166,7 +1166,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 *((byte*)pPos4 + 1) = (byte)tmp;
                 propRec.GetValue(PropRecNv.sBGMMenu, i1, ref tmp);
                 *((byte*)pPos4 + 2) = (byte)tmp;
-                pPos4 = ((byte*)pPos4 + 68);
+                pPos4 = (byte*)pPos4 + 68;
             }
             propRec.GetValue(PropRecNv.TelopPlayType, ref tmp);
             *((byte*)pDat + 67968) = (byte)tmp;
