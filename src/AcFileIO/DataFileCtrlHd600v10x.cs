@@ -306,7 +306,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <returns>0 or 負の値</returns>
 		protected override int CheckVerBin(ushort fileVersion)
 		{
-			return (fileVersion != 0xFFFE) ?
+			return (fileVersion != (ushort)DataFileHd600v10x.FileFixedNum_HD6V10.SetupVersion) ?
 				EnAcErrorCode.DF_ERR_BIN_VERSION : EnAcErrorCode.DF_ERR_NONE;
 		}
 
@@ -317,7 +317,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <returns>0 or 負の値</returns>
 		protected override int CheckSizeBin(int len)
 		{
-			return (len == 25040) ? EnAcErrorCode.DF_ERR_NONE : EnAcErrorCode.DF_ERR_BIN_SIZE;
+			return (len == HD_FILE_SIZE) ? EnAcErrorCode.DF_ERR_NONE : EnAcErrorCode.DF_ERR_BIN_SIZE;
 		}
 
 		/// <summary>

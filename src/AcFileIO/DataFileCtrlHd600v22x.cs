@@ -105,7 +105,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <returns>0 or 負の値</returns>
 		protected override int CheckVerBin(ushort fileVersion)
 		{
-			if ((fileVersion != 0xFFFD) &&
+			if ((fileVersion != (ushort)DataFileHd600v22x.FileFixedNum_HD6V22.SetupVersion) &&
 					(EnAcErrorCode.DF_ERR_NONE != base.CheckVerBin(fileVersion)))
 			{
 				return EnAcErrorCode.DF_ERR_BIN_VERSION;
@@ -121,7 +121,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		protected override int CheckSizeBin(int len)
 		{
 			// HD6x全てのバージョンから変更された場合（バイナリサイズを変更）
-			if ((len != 27380) &&
+			if ((len != HD_FILE_SIZE_V22) &&
 					(EnAcErrorCode.DF_ERR_NONE != base.CheckSizeBin(len)))
 			{
 				return EnAcErrorCode.DF_ERR_BIN_SIZE;
@@ -204,7 +204,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <returns>0 or 負の値</returns>
 		protected override int CheckVerBin(ushort fileVersion)
 		{
-			if ((fileVersion != 0xFFFD) &&
+			if ((fileVersion != (ushort)DataFileHd600v22x.FileFixedNum_HD6V22.SetupVersion) &&
 					(EnAcErrorCode.DF_ERR_NONE != base.CheckVerBin(fileVersion)))
 			{
 				return EnAcErrorCode.DF_ERR_BIN_VERSION;
@@ -220,7 +220,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		protected override int CheckSizeBin(int len)
 		{
 			// HD6x全てのバージョンから変更された場合（バイナリサイズを変更）
-			if ((len != 27380) &&
+			if ((len != HD_FILE_SIZE_V22) &&
 					(EnAcErrorCode.DF_ERR_NONE != base.CheckSizeBin(len)))
 			{
 				return EnAcErrorCode.DF_ERR_BIN_SIZE;
