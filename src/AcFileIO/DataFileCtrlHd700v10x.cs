@@ -248,7 +248,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// スケジュールを保存します。
 		/// </summary>
 		/// <param name="propRec">設定保持クラス</param>
-		/// <param name="sch">読み込み用配列</param>
+		/// <param name="sch">書き込み用配列</param>
 		protected unsafe override int SaveSchedule(RecProperties propRec, DataFileHd600v10x.S_SETUP_SCHEDULEREC_HD6V10* sch)
 		{
 			int j;

@@ -11,10 +11,10 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
     public class DataFileNv25v11x : DataFileNv25v10x
     {
         /// <summary>
-        /// CNEバイナリーイメージに変換する
+        /// バイナリーイメージから設定を読み込む(v1.1 部：ビットレート、検知、プリセット名)
         /// </summary>
-        /// <param name="pDat">出力先バッファのポインタ</param>
-        /// <param name="nFileSize">出力するバッファのサイズ</param>
+        /// <param name="pDat">バイナリーイメージのポインタ</param>
+        /// <param name="nFileSize">ファイルサイズ</param>
         /// <returns>CfileIo.RET_OK:成功</returns>
         unsafe protected override int LoadBinNv(void* pDat, int nFileSize, RecProperties propRec)
         {
