@@ -23,8 +23,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 /* 異常終了 */
                 return lRtn;
             }
-            /* ターゲットCNEでのコードページを指定 ※ここから */
-            System.Text.Encoding.GetEncoding("utf-8");
 
             int i;
             int val = 0;

@@ -23,8 +23,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 /* 異常終了 */
                 return lRtn;
             }
-            /* ターゲットCNEでのコードページを指定 ※ここから */
-            System.Text.Encoding.GetEncoding("utf-8");
 
             return CfileIo.RET_OK;
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using Lorvolin.Bus.AdminConsole.AcCommon;
 using Lorvolin.Bus.AdminConsole.AcDocument;
 
@@ -24,8 +23,6 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
                 /* 異常終了 */
                 return lRtn;
             }
-            /* ターゲットCNEでのコードページを指定 ※ここから */
-            Encoding.GetEncoding("utf-8");
 
             /* BIT RATE Value */
             propRec.SetValue(RecKeys.EDIT_FILE_TOTAL_BITRATE, *((byte*)pDat + 103256));
