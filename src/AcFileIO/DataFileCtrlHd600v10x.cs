@@ -283,7 +283,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="pFileBuf">セットアップ情報を格納したバッファ</param>
 		/// <param name="dwFileLen">ファイルのサイズ</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
 			int retCode;
@@ -296,14 +296,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 
 			// ファイルサイズチェック
 			retCode = CheckSizeBin(dwFileLen);
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
 		/// ファイルバージョンをチェックします。
 		/// </summary>
 		/// <param name="fileVersion">ファイルバージョン</param>
-		/// <returns>0 or 負の値</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int CheckVerBin(ushort fileVersion)
 		{
 			return (fileVersion != (ushort)DataFileHd600v10x.FileFixedNum_HD6V10.SetupVersion) ?
@@ -314,7 +314,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// ファイルのサイズをチェックします。
 		/// </summary>
 		/// <param name="len">ファイルのサイズ</param>
-		/// <returns>0 or 負の値</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int CheckSizeBin(int len)
 		{
 			return (len == HD_FILE_SIZE) ? EnAcErrorCode.DF_ERR_NONE : EnAcErrorCode.DF_ERR_BIN_SIZE;

@@ -37,7 +37,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="fileName">読み込むファイル名</param>
 		/// <param name="propRec">設定保持クラス</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int LoadBin(string fileName, RecProperties propRec)
 		{
 			int retCode;
@@ -51,7 +51,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// DDNS設定の読み込みを行う
 			retCode = LoadDdns(fileName, propRec);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
@@ -59,7 +59,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="propRec">設定保持クラス</param>
 		/// <param name="strFileName">保存先ファイル名</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int SaveBin(RecProperties propRec, string strFileName)
 		{
 			int retCode;
@@ -73,7 +73,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// DDNS設定の保存を行う
 			retCode = SaveDdns(propRec, strFileName);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="pFileBuf">セットアップ情報を格納したバッファ</param>
 		/// <param name="dwFileLen">ファイルのサイズ</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override unsafe int ValidSetupFileBin(byte* pFileBuf, int dwFileLen)
 		{
 			int retCode;
@@ -95,14 +95,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// ファイルサイズチェック
 			retCode = CheckSizeBin(dwFileLen);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
 		/// ファイルバージョンをチェックします。
 		/// </summary>
 		/// <param name="fileVersion">ファイルバージョン</param>
-		/// <returns>0 or 負の値</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int CheckVerBin(ushort fileVersion)
 		{
 			if ((fileVersion != (ushort)DataFileHd600v22x.FileFixedNum_HD6V22.SetupVersion) &&
@@ -117,7 +117,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// ファイルのサイズをチェックします。
 		/// </summary>
 		/// <param name="len">ファイルのサイズ</param>
-		/// <returns>0 or 負の値</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int CheckSizeBin(int len)
 		{
 			// HD6x全てのバージョンから変更された場合（バイナリサイズを変更）
@@ -157,7 +157,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="fileName">読み込むファイル名</param>
 		/// <param name="propRec">設定保持クラス</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int LoadBin(string fileName, RecProperties propRec)
 		{
 			int retCode;
@@ -171,7 +171,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// DDNS設定の読み込みを行う
 			retCode = (new DataFileCtrlHd600v22x()).LoadDdns(fileName, propRec);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
@@ -179,7 +179,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="propRec">設定保持クラス</param>
 		/// <param name="strFileName">保存先ファイル名</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int SaveBin(RecProperties propRec, string strFileName)
 		{
 			int retCode;
@@ -194,14 +194,14 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// DDNS設定の保存を行う
 			retCode = (new DataFileCtrlHd600v22x()).SaveDdns(propRec, strFileName);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
 		/// ファイルバージョンをチェックします。
 		/// </summary>
 		/// <param name="fileVersion">ファイルバージョン</param>
-		/// <returns>0 or 負の値</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int CheckVerBin(ushort fileVersion)
 		{
 			if ((fileVersion != (ushort)DataFileHd600v22x.FileFixedNum_HD6V22.SetupVersion) &&
@@ -216,7 +216,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// ファイルのサイズをチェックします。
 		/// </summary>
 		/// <param name="len">ファイルのサイズ</param>
-		/// <returns>0 or 負の値</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int CheckSizeBin(int len)
 		{
 			// HD6x全てのバージョンから変更された場合（バイナリサイズを変更）
@@ -235,12 +235,12 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// <param name="copyFile">マージ先ファイル名(バイナリ保存先名)の文字列</param>
 		/// <param name="newFile">マージ先ファイル名(バイナリ保存先名)の文字列</param>
 		/// <param name="mergeFlg">書き込みするデータの条件</param>
-		/// <returns>0:OK　その他NG</returns>
+		/// <returns>3000:OK　その他NG</returns>
 		protected internal override int MergeFileBin(string baseFile, string copyFile, string newFile, Int64 mergeFlg)
 		{
 			int retCode = (new DataFileCtrlHd600v22x()).MergeFileBin(baseFile, copyFile, newFile, mergeFlg);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 	}
 }

@@ -233,7 +233,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 		/// </summary>
 		/// <param name="propRec">設定保持クラス</param>
 		/// <param name="strFileName">保存先ファイル名</param>
-		/// <returns>0:OK	その他NG</returns>
+		/// <returns>3000:OK	その他NG</returns>
 		protected override int SaveBin(RecProperties propRec, string strFileName)
 		{
 			int retCode;
@@ -241,7 +241,7 @@ namespace Lorvolin.Bus.AdminConsole.AcFileIO
 			// 通信設定ファイルの作成を行う
 			retCode = base.SaveBin(propRec, strFileName);
 
-			return (retCode == EnAcErrorCode.DF_ERR_NONE) ? EnAcErrorCode.DF_ERR_NONE : retCode;
+			return retCode;
 		}
 
 		/// <summary>
